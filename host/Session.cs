@@ -1,0 +1,236 @@
+// The host's run: starts the engine stand-in at scene 0 and carries out typed commands, one a line:
+//   tap NAME            a press and release on the UI object or collider of that name
+//   drag NAME DX DY     a touch that moves DX, DY pixels across the screen from that object
+//   type TEXT           types TEXT on the open on-screen keyboard and closes it
+//   key KEYCODE         presses and releases a key (Escape is the phone's back key)
+//   wait SECONDS        lets the game run
+//   load SCENE          opens a scene by name or build index, as pressing play on it in the editor
+//   show                prints the scene, the profiles, the current one, its level, the bag and the true flags
+//   quit                ends the run
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+
+namespace Host
+{
+	public class Session
+	{
+		readonly TextWriter output;
+		readonly string dataPath;
+		string lastTapped;
+		float lastTapTime = -1f;
+		int lastTapCount;
+
+		public bool Ended { get; private set; }
+
+		/// <param name="persistentDataPath">The game's Application.persistentDataPath; its save
+		/// files are written beside it, as the game appends their names to it.</param>
+		public Session(string persistentDataPath, TextWriter output)
+		{
+			this.output = output;
+			dataPath = persistentDataPath;
+		}
+
+		/// <summary>Fresh engine and game state, then scene 0.</summary>
+		public void Start()
+		{
+			Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(dataPath)));
+			Player.Reset();
+			ResetStatics();
+			UnityEngine.Random.InitState(1);
+			Application.persistentDataPath = dataPath;
+			Application.quitRequested = false;
+			Input.SetTouches();
+			Input.SetMouse(Vector3.zero, false);
+			SceneManager.buildList = Scenes.BuildList;
+			SceneManager.buildScene = (index, name) => { output.WriteLine("[scene] " + name); Scenes.Build(index, name); };
+			UnityEngine.Debug.output = output;
+			AudioSource.played = (source, clip) => output.WriteLine("[sound] " + clip.name);
+			SceneManager.LoadScene(0);
+			Frame();
+		}
+
+		static Dictionary<FieldInfo, object> initialStatics;
+
+		/// <summary>Puts the game's static fields back to their first values, as a new process
+		/// would have them (collections are copied, so a run cannot change the first values).</summary>
+		static void ResetStatics()
+		{
+			if (initialStatics == null)
+			{
+				initialStatics = new Dictionary<FieldInfo, object>();
+				foreach (Type t in typeof(Data).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = Copy(f.GetValue(null));
+			}
+			foreach (var entry in initialStatics) entry.Key.SetValue(null, Copy(entry.Value));
+		}
+
+		static object Copy(object value)
+		{
+			return value is ICollection && !(value is Array) ? Activator.CreateInstance(value.GetType(), value) : value;
+		}
+
+		public void Execute(string line)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#")) return;
+			string rest = line.Trim().Substring(words[0].Length).Trim();
+			switch (words[0])
+			{
+				case "tap": Tap(rest); break;
+				case "drag": Drag(string.Join(" ", words.Skip(1).Take(words.Length - 3)), Number(words[words.Length - 2]), Number(words[words.Length - 1])); break;
+				case "type": Type(rest); break;
+				case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); break;
+				case "wait": Wait(Number(rest)); break;
+				case "load": Load(rest); break;
+				case "show": Show(); break;
+				case "quit": Ended = true; break;
+				default: output.WriteLine("unknown command: " + words[0]); break;
+			}
+		}
+
+		static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
+
+		public string Scene { get { return SceneManager.GetActiveScene().name; } }
+
+		/// <summary>Runs one frame; the game's Application.Quit ends the run.</summary>
+		public void Frame()
+		{
+			Player.Frame();
+			if (Application.quitRequested && !Ended) { output.WriteLine("[quit]"); Ended = true; }
+		}
+
+		public void Wait(float seconds)
+		{
+			for (int i = 0, n = Mathf.RoundToInt(seconds / Time.step); i < n && !Ended; i++) Frame();
+		}
+
+		public void Load(string scene)
+		{
+			if (int.TryParse(scene, out int index)) SceneManager.LoadScene(index);
+			else SceneManager.LoadScene(scene);
+			Frame();
+		}
+
+		public void Key(KeyCode key)
+		{
+			Input.SetKey(key, true);
+			Frame();
+			Input.SetKey(key, false);
+			Frame();
+		}
+
+		public void Type(string text)
+		{
+			if (TouchScreenKeyboard.current == null) { output.WriteLine("no keyboard is open"); return; }
+			TouchScreenKeyboard.current.text = text;
+			Frame();
+			TouchScreenKeyboard.current.done = true;
+			Frame();
+		}
+
+		/// <summary>A press and release on the object: one touch (which the device also reports
+		/// as the mouse), held for a frame.</summary>
+		public bool Tap(string name)
+		{
+			Vector2? at = Reach(name);
+			if (at == null) return false;
+			Vector2 p = at.Value;
+			int taps = name == lastTapped && Time.time - lastTapTime < 0.3f ? lastTapCount + 1 : 1;
+			Touch(p, Vector2.zero, TouchPhase.Began, taps, true);
+			Touch(p, Vector2.zero, TouchPhase.Stationary, taps, true);
+			Touch(p, Vector2.zero, TouchPhase.Ended, taps, false);
+			lastTapped = name; lastTapTime = Time.time; lastTapCount = taps;
+			Release();
+			return true;
+		}
+
+		/// <summary>A touch that moves (dx, dy) pixels in ten steps, starting on the object.</summary>
+		public bool Drag(string name, float dx, float dy)
+		{
+			Vector2? at = Reach(name);
+			if (at == null) return false;
+			Vector2 p = at.Value, step = new Vector2(dx, dy) / 10f;
+			Touch(p, Vector2.zero, TouchPhase.Began, 1, true);
+			for (int i = 0; i < 10; i++) { p += step; Touch(p, step, TouchPhase.Moved, 1, true); }
+			Touch(p, Vector2.zero, TouchPhase.Stationary, 1, true);
+			Touch(p, Vector2.zero, TouchPhase.Ended, 1, false);
+			lastTapped = null;
+			Release();
+			return true;
+		}
+
+		void Touch(Vector2 p, Vector2 delta, TouchPhase phase, int taps, bool held)
+		{
+			Input.SetTouches(new Touch { fingerId = 0, position = p, deltaPosition = delta, deltaTime = Time.step, phase = phase, tapCount = taps });
+			Input.SetMouse(p, held);
+			Frame();
+		}
+
+		void Release()
+		{
+			Input.SetTouches();
+			Frame();
+		}
+
+		/// <summary>Where the object can be touched: the centre of a UI object that is in front
+		/// there, or of a collider that the front camera's ray reaches. Waits up to five seconds
+		/// for it (a fade in front, a camera on its way), as a player would.</summary>
+		Vector2? Reach(string name)
+		{
+			for (int i = 0; i < 300 && !Ended; i++)
+			{
+				Vector2? p = Spot(name);
+				if (p != null) return p;
+				Frame();
+			}
+			output.WriteLine("cannot reach " + name);
+			return null;
+		}
+
+		static Vector2? Spot(string name)
+		{
+			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == name))
+			{
+				if (go.transform is RectTransform rt && go.GetComponent<UnityEngine.UI.Graphic>() != null)
+				{
+					Vector2 c = rt.screenRect.center;
+					GameObject front = EventSystem.Hit(c);
+					if (front != null && front.transform.IsChildOf(go.transform)) return c;
+					continue;
+				}
+				Collider collider = go.GetComponent<Collider>();
+				if (collider == null || !collider.enabled) continue;
+				foreach (Camera cam in Camera.allCameras.OrderByDescending(c => c.depth))
+				{
+					Vector3 s = cam.WorldToScreenPoint(collider.bounds.center);
+					if (s.z <= 0 || s.x < 0 || s.y < 0 || s.x > Screen.width || s.y > Screen.height) continue;
+					if (EventSystem.Hit(s) != null) continue;
+					if (Physics.Raycast(cam.ScreenPointToRay(s), out RaycastHit hit) && hit.collider == collider) return (Vector2)s;
+				}
+			}
+			return null;
+		}
+
+		public void Show()
+		{
+			output.WriteLine("scene: " + Scene);
+			output.WriteLine("profiles: " + Data.file1 + " | " + Data.file2 + " | " + Data.file3);
+			output.WriteLine("profile: " + Data.curFileName + "  level: " + Data.sceneInFile);
+			output.WriteLine("bag: " + string.Join(", ", Data.toolBarBag.Cast<object>()));
+			var flags = typeof(Data).GetFields(BindingFlags.Public | BindingFlags.Static)
+				.Where(f => f.FieldType == typeof(bool) && (bool)f.GetValue(null)).Select(f => f.Name);
+			output.WriteLine("flags: " + string.Join(", ", flags));
+		}
+	}
+}
