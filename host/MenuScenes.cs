@@ -97,22 +97,5 @@ namespace Host
 			Transform canvas = Common();
 			Add<Btn_Play>(Label("Play", canvas, 640, 300, "The End").gameObject);
 		}
-
-		/// <summary>What every level scene holds around its machines: the save and pause keeper,
-		/// the state mirror, the sound registry and the side music.</summary>
-		static void Level(string name)
-		{
-			Transform canvas = Common();
-			Image paused = Cover("gamePaused", canvas, false);
-			Add<SaveFilesSecurity>(Go("SaveFilesSecurity")).gamePaused = paused;
-			Add<Btn_Resume>(Label("Resume", paused.transform, 640, 360, "Resume").gameObject).gamePaused = paused;
-			Add<DebugGame>(Go("LevelManager"));
-			Add<Sfx>(Go("Sfx"));
-			GameObject side = Go("SideMusic");
-			Add<AudioSource>(side).playOnAwake = false;
-			var clips = new List<AudioClip>();
-			for (int i = 0; i < 13; i++) clips.Add(new AudioClip { name = "sideMusic" + i, length = ClipLength });
-			Set(Add<SideMusicBehavior>(side), "sideMusic", clips);
-		}
 	}
 }

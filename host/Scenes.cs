@@ -92,7 +92,7 @@ namespace Host
 		/// a singleton kept across loads; a later copy removes itself).</summary>
 		static GameObject mainCamera;
 
-		static Transform Common(string canvasName = "Canvas")
+		static Transform Common(bool withCamera = true)
 		{
 			Add<EventSystem>(Go("EventSystem"));
 			GameObject music = Go("AudioMusic");
@@ -101,10 +101,13 @@ namespace Host
 			GameObject click = Go("PlaySounds");
 			Add<AudioSource>(click).playOnAwake = false;
 			Add<PlaySounds>(click);
-			mainCamera = Go("Main Camera");
-			mainCamera.tag = "MainCamera";
-			mainCamera.AddComponent<Camera>();
-			GameObject canvas = Go(canvasName);
+			if (withCamera)
+			{
+				mainCamera = Go("Main Camera");
+				mainCamera.tag = "MainCamera";
+				mainCamera.AddComponent<Camera>();
+			}
+			GameObject canvas = Go("Canvas");
 			canvas.AddComponent<Canvas>();
 			return canvas.transform;
 		}

@@ -1,6 +1,7 @@
 // The host's run: starts the engine stand-in at scene 0 and carries out typed commands, one a line:
 //   tap NAME            a press and release on the UI object or collider of that name
 //   drag NAME DX DY     a touch that moves DX, DY pixels across the screen from that object
+//   pinch AMOUNT        two fingers that move AMOUNT pixels apart (negative: together, zooming out)
 //   type TEXT           types TEXT on the open on-screen keyboard and closes it
 //   key KEYCODE         presses and releases a key (Escape is the phone's back key)
 //   wait SECONDS        lets the game run
@@ -89,6 +90,7 @@ namespace Host
 			{
 				case "tap": Tap(rest); break;
 				case "drag": Drag(string.Join(" ", words.Skip(1).Take(words.Length - 3)), Number(words[words.Length - 2]), Number(words[words.Length - 1])); break;
+				case "pinch": Pinch(Number(rest)); break;
 				case "type": Type(rest); break;
 				case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); break;
 				case "wait": Wait(Number(rest)); break;
@@ -168,6 +170,26 @@ namespace Host
 			lastTapped = null;
 			Release();
 			return true;
+		}
+
+		/// <summary>Two fingers on the middle of the screen, 400 pixels apart, whose span changes by
+		/// the amount in ten steps.</summary>
+		public void Pinch(float amount)
+		{
+			var centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
+			Vector2 half = new Vector2(200f, 0f), step = new Vector2(amount / 20f, 0f);
+			for (int i = 0; i <= 11; i++)
+			{
+				TouchPhase phase = i == 0 ? TouchPhase.Began : i == 11 ? TouchPhase.Ended : TouchPhase.Moved;
+				Vector2 delta = phase == TouchPhase.Moved ? step : Vector2.zero;
+				Input.SetTouches(new Touch { fingerId = 0, position = centre - half, deltaPosition = -delta, deltaTime = Time.step, phase = phase, tapCount = 1 },
+					new Touch { fingerId = 1, position = centre + half, deltaPosition = delta, deltaTime = Time.step, phase = phase, tapCount = 1 });
+				Input.SetMouse(centre - half, phase != TouchPhase.Ended);
+				Frame();
+				if (phase == TouchPhase.Moved) half += step;
+			}
+			lastTapped = null;
+			Release();
 		}
 
 		void Touch(Vector2 p, Vector2 delta, TouchPhase phase, int taps, bool held)

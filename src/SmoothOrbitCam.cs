@@ -9,7 +9,9 @@ using System.Collections;
 /// SmoothOrbitViewchangerDyna, which pose the rig while useable is false; otherView1 is the
 /// first-layer view. While active, a one-finger drag orbits within the limits (degrees around the
 /// view's own angles), two fingers zoom up to distanceMax, and a tap casts a ray from the camera:
-/// a "CloserPoint..." hit sends the camera there, and a tap on nothing goes back to otherView1.
+/// its hit is hitObject, and a double tap on a "CloserPoint..." sends the camera there. Pinching
+/// to zoom out goes back a layer: from a closer point to otherView1, and from otherView1 back
+/// along the camera path that brought the player here.
 /// </summary>
 public class SmoothOrbitCam : MonoBehaviour
 {
@@ -49,6 +51,8 @@ public class SmoothOrbitCam : MonoBehaviour
 	const float tapSlop = 10f;
 	const float tapTime = 0.5f;
 	const float originDuration = 0.8f;
+	// A pinch that ends below this share of the span it started with zooms out.
+	const float pinchOut = 0.8f;
 
 	Camera cam;
 	AudioListener listener;
@@ -64,7 +68,8 @@ public class SmoothOrbitCam : MonoBehaviour
 
 	bool pressing, overUI, onPart, isTap, pinching;
 	Vector2 lastPosition;
-	float pressTime, moved, lastSpan;
+	float pressTime, moved, lastSpan, firstSpan;
+	int tapCount;
 
 	/// <summary>
 	/// Whether a finger (or, with no touches, the mouse) is over a UI graphic.
@@ -251,10 +256,15 @@ public class SmoothOrbitCam : MonoBehaviour
 			return;
 		}
 		if (pinching)
+		{
 			pinching = Data.pinching = false;
+			if (lastSpan < firstSpan * pinchOut)
+				zoomOut();
+		}
 
 		if (down)
 		{
+			tapCount = Input.touchCount > 0 ? Input.GetTouch(0).tapCount : 1;
 			pressing = true;
 			isTap = true;
 			moved = 0f;
@@ -307,6 +317,8 @@ public class SmoothOrbitCam : MonoBehaviour
 		float span = (p0 - p1).magnitude;
 		if (pinching && span > 0f && useable && !transiting)
 			distance = Mathf.Clamp(distance * lastSpan / span, distanceMin, distanceMax);
+		if (!pinching)
+			firstSpan = span;
 		pinching = Data.pinching = true;
 		lastSpan = span;
 	}
@@ -319,8 +331,8 @@ public class SmoothOrbitCam : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A tap while no view change runs: the hit becomes hitObject, a "CloserPoint..." hit is flown
-	/// to, and a tap on nothing in the second layer goes back to the first.
+	/// A tap while no view change runs: the hit becomes hitObject, and a double tap on a
+	/// "CloserPoint..." flies there.
 	/// </summary>
 	void tap(Vector2 position)
 	{
@@ -330,13 +342,23 @@ public class SmoothOrbitCam : MonoBehaviour
 		if (Physics.Raycast(cam.ScreenPointToRay(position), out hit))
 		{
 			hitObject = hit.collider.gameObject;
-			if (hitObject.name.StartsWith("CloserPoint") && isMyView(hitObject))
+			if (tapCount >= 2 && hitObject.name.StartsWith("CloserPoint") && isMyView(hitObject))
 				goToCloserPoint(hitObject);
 		}
-		else if (cameraSystemState == Data.CameraSystemState.secondLayer)
-		{
+	}
+
+	/// <summary>
+	/// Back a layer: from a closer point to otherView1; from otherView1, when the swiper's camera
+	/// path brought the player to this system, the level's path mover plays that path back.
+	/// </summary>
+	void zoomOut()
+	{
+		if (transiting || !useable || Data.isFading)
+			return;
+		if (cameraSystemState == Data.CameraSystemState.secondLayer)
 			backToFirstLayer();
-		}
+		else if (Data.attachingSwiperCameraToOrbitCam && Data.currentCamSys == gameObject && !Data.curCamPathIsPlaying && Data.LevelManager != null)
+			Data.LevelManager.SendMessage("camPlay");
 	}
 
 	// The tapped closer point's collider is off while the camera is there, so the parts behind it
