@@ -143,6 +143,7 @@ namespace Host
 			{
 				GameObject collider = Go(name);
 				collider.transform.position = trigger;
+				collider.tag = "touchable";
 				collider.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
 			}
 			return animator;

@@ -358,7 +358,21 @@ public class SmoothOrbitCam : MonoBehaviour
 		if (cameraSystemState == Data.CameraSystemState.secondLayer)
 			backToFirstLayer();
 		else if (Data.attachingSwiperCameraToOrbitCam && Data.currentCamSys == gameObject && !Data.curCamPathIsPlaying && Data.LevelManager != null)
-			Data.LevelManager.SendMessage("camPlay");
+			playPathBack(Data.LevelManager, Data.curCameraPath);
+	}
+
+	/// <summary>
+	/// The path that brought the player here is played again (now reversed) through the level's
+	/// path mover, as a tap on a path is: that way the mover knows the camera is leaving this
+	/// system (endLeaving) and hands the view back to the swiper above 97 %.
+	/// </summary>
+	static void playPathBack(GameObject manager, CameraPathAnimator path)
+	{
+		if (manager.GetComponent<MovementScript>() != null) manager.GetComponent<MovementScript>().cameraPathPlay(path);
+		if (manager.GetComponent<MovementScript2>() != null) manager.GetComponent<MovementScript2>().cameraPathPlay(path, false);
+		if (manager.GetComponent<MovementScript3>() != null) manager.GetComponent<MovementScript3>().cameraPathPlay(path, false);
+		if (manager.GetComponent<MovementScript4>() != null) manager.GetComponent<MovementScript4>().cameraPathPlay(path, false);
+		if (manager.GetComponent<MovementScript5>() != null) manager.GetComponent<MovementScript5>().cameraPathPlay(path, false);
 	}
 
 	// The tapped closer point's collider is off while the camera is there, so the parts behind it

@@ -25,6 +25,11 @@ public class CameraPathAnimator : MonoBehaviour
 
     float _percentage;
     CameraPath _cameraPath;
+    readonly System.Collections.Generic.List<(float at, GameObject target, string method)> events = new System.Collections.Generic.List<(float, GameObject, string)>();
+
+    /// <summary>For the host: an event point of the package, which calls the method by name on the
+    /// target when a play passes that percentage, in either direction.</summary>
+    public void AddEvent(float percentage, GameObject target, string methodName) { events.Add((percentage, target, methodName)); }
 
     /// <summary>Progress along the path, 0 at the first point and 1 at the last, clamped.</summary>
     public float percentage
@@ -76,8 +81,12 @@ public class CameraPathAnimator : MonoBehaviour
         float step = length > 0f ? pathSpeed * Time.deltaTime / length : 1f;
         float end = isReversed ? 0f : 1f;
 
+        float from = _percentage;
         _percentage = Mathf.Clamp01(_percentage + (isReversed ? -step : step));
         if (_percentage == end) isPlaying = false;
+        foreach (var e in events.ToArray())
+            if (e.target != null && (isReversed ? e.at < from && e.at >= _percentage : e.at > from && e.at <= _percentage))
+                e.target.SendMessage(e.method);
 
         if (path != null && animationObject != null && path.orientationList.numberOfPoints > 0)
         {
