@@ -398,7 +398,7 @@ public class PoundMachineBehavior : MonoBehaviour
             {
                 Data.poundingMachine_TopDiscSolved = true;
                 _audio.volume = 0.5f;
-                _audio.PlayOneShot(Sfx.getSound("rollerSolved"));
+                _audio.PlayOneShot(Sfx.getSound("topRollerSolved"));
                 // An empty curFileName saves through the default overload. Otherwise the save is
                 // written under the current file name. The same choice is repeated after each
                 // stage is detected.

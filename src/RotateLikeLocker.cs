@@ -65,12 +65,13 @@ public class RotateLikeLocker : MonoBehaviour
 				rotZ = transform.localRotation.eulerAngles.z;
 				break;
 			}
+			// Angles just below 360 belong to the zero stop's window, which is checked from -range.
+			if (rotZ >= (float)LowBound[0])
+				rotZ -= 360.0f;
 			for (int i = 0; i < angles; i++)
 			{
 				if (i == 0)
 				{
-					// Only 0 to range counts here, so angles just below 360 fall into no window on
-					// this path.
 					if (rotZ >= (float)LowBound[0] - 360.0f && rotZ < (float)UpperBound[0])
 					{
 						heavy (rotZ);

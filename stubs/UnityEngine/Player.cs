@@ -172,7 +172,7 @@ namespace UnityEngine
 				IEnumerator top = co.stack.Peek();
 				bool more;
 				try { more = top.MoveNext(); }
-				catch (Exception e) { Report(e); more = false; co.stack.Clear(); }
+				catch (Exception e) { Report(e); co.stack.Clear(); break; }
 				if (co.done) return;
 				if (!more) { co.stack.Pop(); continue; }
 				object y = top.Current;
