@@ -119,9 +119,8 @@ namespace Host
 			finish.AddEvent(1f, drone.gameObject, "OnChangeScene");
 			hud.fadeOut.droneSound = swiper.transform.GetChild(1).gameObject;
 			hud.fadeOut.poundingMachineAnimMech = pound.Find("animMech").gameObject;
-			GameObject whoosh = Go("DroneWhoosh");
-			Add<AudioSource>(whoosh).playOnAwake = false;
-			Add<DroneWhoosh>(whoosh);
+			Add<DroneWhoosh>(Sound(Go("DroneWhoosh"), "whoosh"));
+			swiper.transform.GetChild(1).GetComponent<AudioSource>().clip.name = "drone";
 
 			Intro(hud, poundSystem, tableSystem, swiperCam, drone, observe, swiper.transform.GetChild(1).gameObject);
 		}
@@ -132,6 +131,15 @@ namespace Host
 			Transform view = system.otherView1.transform;
 			float distance = system.otherView1.GetComponent<SmoothOrbitViewchanger2>().Distance;
 			return Point(name, view.position + view.rotation * new Vector3(0, 0, -distance), view.rotation.eulerAngles);
+		}
+
+		/// <summary>A sound of its own on the object, by the clip's name.</summary>
+		static GameObject Sound(GameObject go, string clip)
+		{
+			var source = Add<AudioSource>(go);
+			source.playOnAwake = false;
+			source.clip = new AudioClip { name = clip, length = ClipLength };
+			return go;
 		}
 
 		static GameObject TriggerOf(string name)
@@ -160,8 +168,7 @@ namespace Host
 				roller.localRotation = Quaternion.Euler(0, 90, 0);
 				var locker = Add<RotateLikeLocker>(roller.gameObject);
 				locker.rotateXYZ = "z"; locker.angles = 8; locker.range = 20;
-				Add<AudioSource>(roller.gameObject).playOnAwake = false;
-				Add<BlockPointerBehavior>(roller.gameObject);
+				Add<BlockPointerBehavior>(Sound(roller.gameObject, "rollerTurn"));
 				roller.GetComponent<Collider>().enabled = false;
 			}
 			GameObject keyB1 = Go("keyB1", pound);
@@ -279,9 +286,7 @@ namespace Host
 			cut.subtitle = subtitle;
 			cut.cargoDrone = drone.gameObject;
 			cut.oldSceneCam = swiperCam;
-			GameObject transition = Go("TransitionSound");
-			Add<AudioSource>(transition).playOnAwake = false;
-			Add<TransitionOnlyBehavior>(transition).cameraJump = jump;
+			Add<TransitionOnlyBehavior>(Sound(Go("TransitionSound"), "transition")).cameraJump = jump;
 
 			var manager = Add<AnimationManager>(room);
 			Set(manager, "animObjects", new List<GameObject> { doorStep, lookDoor, self, lookDrone, jump });
@@ -296,8 +301,7 @@ namespace Host
 			// after the intro, the end of the tense music that opens the tutorial.
 			foreach (GameObject sounding in new[] { self, observe })
 			{
-				Add<AudioSource>(sounding).playOnAwake = false;
-				var play = Add<PlaySoundInAnimation>(sounding);
+				var play = Add<PlaySoundInAnimation>(Sound(sounding, "laser"));
 				play.subtitle = subtitle;
 				play.droneSound = droneSound;
 				play.tutorial_background = panel.gameObject;

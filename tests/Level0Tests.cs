@@ -16,7 +16,7 @@ namespace Tests
 			"drag roller1 0 57", "drag roller2 0 57", "wait 0.5", "drag roller2 0 80", "drag roller3 0 57", "wait 0.5",
 			"drag roller3 0 80", "wait 0.5", "drag roller3 0 57", "wait 0.5", "drag roller3 0 80", "wait 6", "pinch -300", "wait 2" }).ToArray();
 		static readonly string[] TakeKey = Closer("CloserPoint3").Concat(new[] { "tap keyB1", "wait 4", "pinch -300", "wait 2" }).ToArray();
-		static readonly string[] InsertKey = Closer("CloserPoint4").Concat(new[] { "drag frame1A 200 300", "wait 1" }).ToArray();
+		static readonly string[] InsertKey = Closer("CloserPoint4").Concat(new[] { "drag frame1A 200 280", "wait 1" }).ToArray();
 		static readonly string[] TurnKey = { "drag keyB1 -60 0", "wait 0.5", "drag keyB1 -60 -60", "wait 5" };
 
 		static string[] Closer(string point) { return new[] { "tap " + point, "tap " + point, "wait 2" }; }
@@ -35,6 +35,15 @@ namespace Tests
 			game.Run("tap NewGame", "wait 26");
 		}
 
+		/// <summary>The intro seen, the program started again and the profile continued, at the
+		/// pound machine's first view.</summary>
+		static void AtMachine(Game game)
+		{
+			NewGame(game);
+			Continue(game);
+			game.Run(ToMachine);
+		}
+
 		/// <summary>The program started again and the profile continued.</summary>
 		static void Continue(Game game)
 		{
@@ -50,8 +59,12 @@ namespace Tests
 			using (var game = new Game())
 			{
 				game.NewProfile("ann");
-				game.Run("tap NewGame", "wait 3");
+				game.Run("tap NewGame", "wait 0.5");
 				Assert.Equal("Level0", game.Scene);
+				// Nothing starts before the camera systems are ready: the white cover stays up.
+				Assert.False(Data.CameraSystemsAreReady);
+				Assert.Equal(1f, Data.screenFadeInWhite.color.a);
+				game.Run("wait 2.5");
 				Assert.True(Data.CameraSystemsAreReady);
 				Assert.False(Data.screenFadeInWhite.gameObject.activeSelf);
 				Assert.Contains("[sound] music2", game.Output.ToString());
@@ -60,7 +73,7 @@ namespace Tests
 				game.Run("wait 23");
 				Assert.True(Data.ModernKidsRoomAnimationFinished);
 				string heard = game.Output.ToString();
-				foreach (string sound in new[] { "tense", "whoosh_short", "music3" }) Assert.Contains("[sound] " + sound, heard);
+				foreach (string sound in new[] { "tense", "laser", "whoosh_short", "drone", "transition", "music3" }) Assert.Contains("[sound] " + sound, heard);
 				var tutor = Find<TutorBGBehavior>();
 				Assert.True(tutor.activate && tutor.GetComponent<Image>().enabled);
 				Assert.Equal("Swipe the screen to look around", tutor.t_Content.GetComponent<Text>().text);
@@ -95,6 +108,7 @@ namespace Tests
 
 				game.Run("drag DoorFinal_Out 100 0", "wait 1", "tap table", "tap table", "wait 4");
 				Assert.Equal(2, tutor.step);
+				Assert.Contains("[sound] whoosh\n", game.Output.ToString().Replace("\r", ""));
 				var table = (GameObject)Data.CameraSystems["CameraSystem-table"];
 				Assert.True(Data.attachingSwiperCameraToOrbitCam && table.GetComponent<SmoothOrbitCam>().isActivate());
 				Assert.False(swiper.GetComponentInChildren<Camera>().enabled);
@@ -123,9 +137,7 @@ namespace Tests
 		{
 			using (var game = new Game())
 			{
-				NewGame(game);
-				Continue(game);
-				game.Run(ToMachine);
+				AtMachine(game);
 				var orbit = Machine.smoothOrbitCam;
 				Quaternion first = orbit.transform.rotation;
 				game.Run("drag CloserPoint3 -200 0", "wait 0.5");
@@ -190,14 +202,13 @@ namespace Tests
 		{
 			using (var game = new Game())
 			{
-				NewGame(game);
-				Continue(game);
-				game.Run(ToMachine);
+				AtMachine(game);
 				Assert.All(Enumerable.Range(1, 5), i => Assert.Equal(7, Find<RotateLikeLocker>("topDisc" + i).curValue));
 				game.Run(Discs);
 				Assert.True(Data.poundingMachine_TopDiscSolved);
 				Assert.Contains("[sound] topRollerSolved", game.Output.ToString());
 				game.Run(Rollers);
+				Assert.Contains("[sound] rollerTurn", game.Output.ToString());
 				Assert.True(Data.poundingMachine_RollersSolved);
 				game.Run(TakeKey);
 				Assert.True(Data.poundingMachine_KeyB1Taken);
@@ -227,9 +238,7 @@ namespace Tests
 		{
 			using (var game = new Game())
 			{
-				NewGame(game);
-				Continue(game);
-				game.Run(ToMachine);
+				AtMachine(game);
 				game.Run(Closer("CloserPoint2"));
 				Assert.False(game.Session.Drag("roller1", 0, 57));
 				game.Run("pinch -300", "wait 2");
@@ -255,9 +264,7 @@ namespace Tests
 		{
 			using (var game = new Game())
 			{
-				NewGame(game);
-				Continue(game);
-				game.Run(ToMachine);
+				AtMachine(game);
 				game.Run(Discs);
 				game.Run(Rollers);
 				game.Run(TakeKey.Take(4).ToArray());
@@ -297,9 +304,7 @@ namespace Tests
 		{
 			using (var game = new Game())
 			{
-				NewGame(game);
-				Continue(game);
-				game.Run(ToMachine);
+				AtMachine(game);
 				game.Run(Closer("CloserPoint1"));
 				var disc = Find<RotateLikeLocker>("topDisc3");
 				Assert.Equal(7, disc.curValue);
