@@ -217,6 +217,10 @@ namespace Tests
 				game.Run(InsertKey);
 				Assert.True(Data.poundingMachine_KeyB1Found);
 				Assert.Empty(Data.toolBarBag);
+				// Turned the wrong way the key stops at exactly 0 and opens nothing.
+				game.Run("drag keyB1 60 0", "wait 1");
+				Assert.Equal(0f, Find<RotateLikeSmooth>().percent);
+				Assert.False(Data.poundingMachine_KeyB1Solved);
 				game.Run(TurnKey);
 				Assert.Equal(100f, Find<RotateLikeSmooth>().percent);
 				Assert.True(Data.poundingMachine_KeyB1Solved);
