@@ -260,7 +260,7 @@ namespace UnityEngine
 		// ---------------------------------------------------------------- the frame
 
 		/// <summary>One frame: engine parts, Start, Update, coroutines, animation, LateUpdate,
-		/// end-of-frame coroutines, destroys, then a pending scene load. Input must be set before.</summary>
+		/// end-of-frame coroutines, a pending scene load, then destroys. Input must be set before.</summary>
 		public static void Frame()
 		{
 			Physics.Step();
@@ -275,9 +275,11 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (!mb.destroyed && mb.started && mb.isActiveAndEnabled) Message(mb, "LateUpdate");
 			RunCoroutines(true);
+			// A scene loaded this frame is in before the destroys, so a copy that removes itself in
+			// Awake (a singleton kept across loads) is gone before its first Update.
+			SceneManagement.SceneManager.FinishLoad();
 			foreach (var entry in destroyQueue.ToArray())
 				if (entry.Value <= Time.time + 1e-5f) { destroyQueue.Remove(entry); DestroyNow(entry.Key); }
-			SceneManagement.SceneManager.FinishLoad();
 			Input.EndFrame();
 			Time.Advance();
 		}
