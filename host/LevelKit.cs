@@ -142,6 +142,7 @@ namespace Host
 			if (trigger != Vector3.zero)
 			{
 				GameObject collider = Go(name);
+				collider.tag = "touchable";
 				collider.transform.position = trigger;
 				collider.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
 			}

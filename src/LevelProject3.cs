@@ -216,6 +216,9 @@ public class LevelProject3 : MonoBehaviour
             tempCamSys = (GameObject)Data.CameraSystems["CameraSystem-microscope"];
             Data.WhichCameraSysIsActive["CameraSystem-microscope"] = tempCamSys.GetComponent<SmoothOrbitCam>().isActivate();
 
+            tempCamSys = (GameObject)Data.CameraSystems["CameraSystem-kichenTable"];
+            Data.WhichCameraSysIsActive["CameraSystem-kichenTable"] = tempCamSys.GetComponent<SmoothOrbitCam>().isActivate();
+
             tempCamSys = (GameObject)Data.CameraSystems["CameraSystem-shelf"];
             Data.WhichCameraSysIsActive["CameraSystem-shelf"] = tempCamSys.GetComponent<SmoothOrbitCam>().isActivate();
 

@@ -358,7 +358,9 @@ public class SmoothOrbitCam : MonoBehaviour
 		if (cameraSystemState == Data.CameraSystemState.secondLayer)
 			backToFirstLayer();
 		else if (Data.attachingSwiperCameraToOrbitCam && Data.currentCamSys == gameObject && !Data.curCamPathIsPlaying && Data.LevelManager != null)
-			Data.LevelManager.SendMessage("camPlay");
+			// cameraPlay (not camPlay) marks the reversed trip as leaving, so the mover hands the
+			// camera and audio back to the swiper near the path's start.
+			Data.LevelManager.SendMessage("cameraPlay");
 	}
 
 	// The tapped closer point's collider is off while the camera is there, so the parts behind it

@@ -47,6 +47,15 @@ public class CameraPathAnimator : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The package's path events of the kind that calls a method by name on a target object
+    /// when the animator passes their percentage.
+    /// </summary>
+    readonly System.Collections.Generic.List<(float at, GameObject target, string method)> events = new System.Collections.Generic.List<(float, GameObject, string)>();
+
+    /// <summary>For the host: an event calling the method on the target at that percentage.</summary>
+    public void AddEvent(float at, GameObject target, string method) { events.Add((at, target, method)); }
+
     /// <summary>Plays from the current percentage in the mode's direction.</summary>
     public void Play() { isPlaying = true; }
 
@@ -76,6 +85,7 @@ public class CameraPathAnimator : MonoBehaviour
         float step = length > 0f ? pathSpeed * Time.deltaTime / length : 1f;
         float end = isReversed ? 0f : 1f;
 
+        float before = _percentage;
         _percentage = Mathf.Clamp01(_percentage + (isReversed ? -step : step));
         if (_percentage == end) isPlaying = false;
 
@@ -84,5 +94,8 @@ public class CameraPathAnimator : MonoBehaviour
             animationObject.position = path.transform.TransformPoint(path.LocalPositionAt(_percentage));
             animationObject.rotation = path.transform.rotation * path.LocalRotationAt(_percentage);
         }
+        foreach (var e in events.ToArray())
+            if (e.target != null && Mathf.Min(before, _percentage) < e.at && e.at <= Mathf.Max(before, _percentage))
+                e.target.SendMessage(e.method);
     }
 }
