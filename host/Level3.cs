@@ -97,9 +97,9 @@ namespace Host
 			{
 				var m = machines3[i];
 				Station3 s = stations3[m.station];
-				Vector3 at = s.at + new Vector3(i % 2 == 0 ? -20 : 20, -30 - 20 * m.station, 20);
-				SmoothOrbitCam orbit = CameraSystem(m.system, at, new Vector3(30, 0, 0), 4f);
-				Transform end = Point("OtherView1-" + m.system, orbit.otherView1.transform.position + Quaternion.Euler(30, 0, 0) * new Vector3(0, 0, -4f), new Vector3(30, 0, 0));
+				Vector3 at = s.at + new Vector3(i % 2 == 0 ? -20 : 20, -30 - 40 * m.station, 20);
+				SmoothOrbitCam orbit = CameraSystem(m.system, at, Vector3.zero, 4f);
+				Transform end = Point("OtherView1-" + m.system, at + new Vector3(0, 0, -4f), Vector3.zero);
 				CameraPathAnimator path = Path3("path-" + m.system, Point(s.point + "-" + m.system, s.at, s.eulers), end, orbit, InView(s, m.slot));
 				paths.Add(path);
 				cams[m.system] = orbit;

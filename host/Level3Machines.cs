@@ -155,6 +155,72 @@ namespace Host
 			paperBehavior._camera = systems3["smallRoom"].GetComponentInChildren<Camera>(true);
 			paperBehavior.scope = scope;
 			paperBehavior.arrowUp = up; paperBehavior.arrowDown = down; paperBehavior.arrowLeft = left; paperBehavior.arrowRight = right;
+
+			Transform specialTable = Microscope3(canvas, paper.transform, scope, aim, up, down, left, right);
+			KitchenTable3(specialTable);
+			PictureFrame3();
+		}
+
+		/// <summary>The microscope: the driller key by its foot, the lens slot, the scope that
+		/// looks at the paper in the small room, the four rollers, and the kitchen's special table
+		/// it opens (watched by the kitchen camera).</summary>
+		static Transform Microscope3(Transform canvas, Transform paper, Image scope, Image aim, Image up, Image down, Image left, Image right)
+		{
+			Transform m = Machine3("microscope", "microscope");
+			Part3(m, "separateCollider2", new Vector3(2.5f, -1.2f, -0.25f), new Vector3(1.4f, 0.7f, 0.05f), "col");
+			Part3(m, "separateCollider3", new Vector3(0, -2, 0), Vector3.one * 0.1f);
+			Part3(m, "separateCollider4", new Vector3(-2.5f, -1.2f, -0.25f), new Vector3(1.2f, 0.7f, 0.05f), "col");
+			Part3(m, "lens", new Vector3(0, 1.2f, 0), new Vector3(0.4f, 0.4f, 0.2f), "hit");
+			Transform holder = Part3(m, "rollerHolder", new Vector3(2.5f, -1.2f, 0), Vector3.zero, "anim:rollerHolder_Open,rollerHolder_Close").transform;
+			holder.localRotation = Quaternion.Euler(0, 90, 0);
+			for (int i = 0; i < 4; i++)
+				Part3(holder, "roller" + (i + 1), new Vector3(0, 0, -0.45f + 0.3f * i), new Vector3(0.4f, 0.4f, 0.2f), "locker:z:10");
+			Part3(m, "footSlider", new Vector3(-3.2f, -1.9f, 0), new Vector3(0.3f, 0.2f, 0.3f), "drag");
+			Part3(m, "drillerKey", new Vector3(-2.5f, -1.2f, 0), new Vector3(0.4f, 0.2f, 0.2f), "grab");
+			Transform specialTable = Part3(m, "specialTable", new Vector3(0, -3, 2), Vector3.zero, "anim:specialTable_Open,specialTable_Close").transform;
+
+			GameObject light = Go("Light", m);
+			light.AddComponent<Light>().enabled = false;
+			var microscope = Add<MicroscopeBehavior>(m.gameObject);
+			microscope.smoothOrbitCam = systems3["microscope"];
+			microscope.smoothOrbit_smallRoom = systems3["smallRoom"];
+			microscope.Light = light;
+			microscope.paper = paper;
+			microscope.scope = scope; microscope.aim = aim;
+			microscope.arrowUp = up; microscope.arrowDown = down; microscope.arrowLeft = left; microscope.arrowRight = right;
+			microscope.CloserPoint1 = Closer3(m, "CloserPoint1", new Vector3(0, 1.2f, 0), new Vector2(1, 0.7f));
+			microscope.CloserPoint2 = Closer3(m, "CloserPoint2", new Vector3(0, 0.3f, 0), new Vector2(0.6f, 0.6f));
+			microscope.CloserPoint3 = Closer3(m, "CloserPoint3", new Vector3(2.5f, -1.2f, 0), new Vector2(1.5f, 0.8f));
+			microscope.CloserPoint5 = Closer3(m, "CloserPoint5", new Vector3(-2.5f, -1.2f, 0), new Vector2(1.3f, 0.8f));
+			microscope.numbersSolved_OtherView = View3(m, "numbersSolved_OtherView", new Vector3(2.5f, -1.2f, 0));
+			microscope.observeCamera_Kitchen = ObserveCamera("observeCamera_Kitchen", specialTable.position + new Vector3(0, 2, -4), new Vector3(20, 0, 0));
+			return specialTable;
+		}
+
+		/// <summary>The kitchen table: the big frame lies on the special table the microscope opens.</summary>
+		static void KitchenTable3(Transform specialTable)
+		{
+			Transform m = Machine3("kichenTable", "kitchenTable");
+			Part3(m, "bigFrame2", new Vector3(0, 0, 0), new Vector3(0.6f, 0.4f, 0.1f), "grab");
+			var kitchen = Add<KitchenTableBehavior>(m.gameObject);
+			kitchen.smoothOrbitCam = systems3["kichenTable"];
+			kitchen.CloserPoint1 = Closer3(m, "CloserPoint1", Vector3.zero, new Vector2(1.2f, 0.8f));
+			kitchen.specialTable = specialTable;
+		}
+
+		/// <summary>The picture frame in grandma's boudoir: the big frame hangs here, and the side
+		/// door then shows key3.</summary>
+		static void PictureFrame3()
+		{
+			Transform m = Machine3("pictureFrame", "pictureFrame");
+			Part3(m, "bigFrame2", new Vector3(-1, 0.5f, 0), new Vector3(0.8f, 0.6f, 0.1f), "hit");
+			Part3(m, "key3", new Vector3(1.5f, -0.8f, 0), new Vector3(0.3f, 0.15f, 0.1f), "grab");
+			Part3(m, "sideDoor", new Vector3(1.5f, -0.8f, 0.2f), Vector3.zero, "anim:sideDoor_Open,sideDoor_Close");
+			var frame = Add<PictureFrameBehavior>(m.gameObject);
+			frame.smoothOrbitCam = systems3["pictureFrame"];
+			frame.CloserPoint1 = Closer3(m, "CloserPoint1", new Vector3(-1, 0.5f, 0), new Vector2(1.2f, 0.9f));
+			frame.CloserPoint4 = Closer3(m, "CloserPoint4", new Vector3(1.5f, -0.8f, 0), new Vector2(0.9f, 0.7f));
+			frame.bigFrame2_OtherView = View3(m, "bigFrame2_OtherView", new Vector3(0, 0, 0));
 		}
 
 		static Image Arrow3<T>(Transform canvas, string name, float x, float y, Transform paper) where T : Component

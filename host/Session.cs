@@ -1,6 +1,7 @@
 // The host's run: starts the engine stand-in at scene 0 and carries out typed commands, one a line:
 //   tap NAME            a press and release on the UI object or collider of that name
 //   drag NAME DX DY     a touch that moves DX, DY pixels across the screen from that object
+//   drag NAME onto NAME2  a touch that moves from that object onto the other (a toolbar item onto its target)
 //   pinch AMOUNT        two fingers that move AMOUNT pixels apart (negative: together, zooming out)
 //   type TEXT           types TEXT on the open on-screen keyboard and closes it
 //   key KEYCODE         presses and releases a key (Escape is the phone's back key)
@@ -89,6 +90,7 @@ namespace Host
 			switch (words[0])
 			{
 				case "tap": Tap(rest); break;
+				case "drag" when words.Length == 4 && words[2] == "onto": DragOnto(words[1], words[3]); break;
 				case "drag": Drag(string.Join(" ", words.Skip(1).Take(words.Length - 3)), Number(words[words.Length - 2]), Number(words[words.Length - 1])); break;
 				case "pinch": Pinch(Number(rest)); break;
 				case "type": Type(rest); break;
@@ -170,6 +172,15 @@ namespace Host
 			lastTapped = null;
 			Release();
 			return true;
+		}
+
+		/// <summary>A drag from one object onto another, wherever they are on the screen.</summary>
+		public bool DragOnto(string name, string target)
+		{
+			Vector2? from = Reach(name), to = from == null ? null : Reach(target);
+			if (to == null) return false;
+			Vector2 delta = to.Value - from.Value;
+			return Drag(name, delta.x, delta.y);
 		}
 
 		/// <summary>Two fingers on the middle of the screen, 400 pixels apart, whose span changes by

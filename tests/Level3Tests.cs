@@ -24,6 +24,35 @@ namespace Tests
 			return game;
 		}
 
+		/// <summary>Level3 for ann, whose saved profile holds the given solved flags and toolbar
+		/// items (what the machines before this one in the chain leave).</summary>
+		static Game Level3(string[] solved, params string[] bag)
+		{
+			var game = new Game();
+			game.NewProfile("ann");
+			foreach (string flag in solved) typeof(Data).GetField(flag).SetValue(null, true);
+			Data.toolBarBag.AddRange(bag);
+			SaveFilesSecurity.Save("ANN");
+			game.Run("load Level3", "wait 5.5");
+			return game;
+		}
+
+		static bool Flag(string name) { return (bool)typeof(Data).GetField(name).GetValue(null); }
+
+		/// <summary>Whether the profile file holds the flag: it is cleared and the file loaded again.</summary>
+		static bool Saved(string flag)
+		{
+			typeof(Data).GetField(flag).SetValue(null, false);
+			SaveFilesSecurity.Load("ANN");
+			return Flag(flag);
+		}
+
+		/// <summary>A double tap on a closer point, and the flight there.</summary>
+		static void Zoom(Game game, string closerPoint)
+		{
+			game.Run("tap " + closerPoint, "tap " + closerPoint, "wait 1");
+		}
+
 		/// <summary>A double tap on a door or a machine's path collider, and the trip.</summary>
 		static void Fly(Game game, string name)
 		{
@@ -102,5 +131,56 @@ namespace Tests
 				Assert.True(File.Exists(game.ProfileFile("ANN")));
 			}
 		}
+	
+		[Fact]
+		public void MicroscopeGivesTheDrillerKey()
+		{
+			using (var game = Level3())
+			{
+				Fly(game, "Door1_In");
+				Fly(game, "path-microscope");
+				game.Run("tap drillerKey");
+				Assert.False(Data.microscope_DrillerKeyTaken);
+				Zoom(game, "CloserPoint5");
+				game.Run("tap drillerKey", "wait 0.5");
+				Assert.True(Data.microscope_DrillerKeyTaken);
+				Assert.Contains("drillerKey", Data.toolBarBag.Cast<string>());
+				Assert.True(Saved("microscope_DrillerKeyTaken"));
+			}
+		}
+
+		[Fact]
+		public void KitchenTableGivesTheBigFrameOnceTheMicroscopeOpenedIt()
+		{
+			using (var game = Level3(new[] { "microscope_RollersSolved" }))
+			{
+				Fly(game, "path-kichenTable");
+				Zoom(game, "CloserPoint1");
+				game.Run("tap bigFrame2", "wait 0.5");
+				Assert.True(Data.kitchenTable_BigFrame2Taken);
+				Assert.Contains("bigFrame2", Data.toolBarBag.Cast<string>());
+				Assert.True(Saved("kitchenTable_BigFrame2Taken"));
+			}
+		}
+
+		[Fact]
+		public void PictureFrameTakesTheBigFrameAndGivesKey3()
+		{
+			using (var game = Level3(new[] { "microscope_RollersSolved", "kitchenTable_BigFrame2Taken" }, "bigFrame2"))
+			{
+				Fly(game, "path-pictureFrame");
+				Zoom(game, "CloserPoint1");
+				game.Run("drag frame1A onto bigFrame2", "wait 3");
+				Assert.True(Data.pictureFrame_BigFrame2Found);
+				Assert.DoesNotContain("bigFrame2", Data.toolBarBag.Cast<string>());
+				Zoom(game, "CloserPoint4");
+				game.Run("tap key3", "wait 0.5");
+				Assert.True(Data.pictureFrame_Key3Taken);
+				Assert.Contains("key3", Data.toolBarBag.Cast<string>());
+				Assert.True(Saved("pictureFrame_BigFrame2Found"));
+				Assert.True(Saved("pictureFrame_Key3Taken"));
+			}
+		}
 	}
 }
+
