@@ -159,6 +159,12 @@ namespace Host
 			Transform specialTable = Microscope3(canvas, paper.transform, scope, aim, up, down, left, right);
 			KitchenTable3(specialTable);
 			PictureFrame3();
+			RoundTable3();
+			PiscesBox3();
+			Pillar3();
+			Shelf3();
+			LastMechanism3();
+			Exhibits3(level);
 		}
 
 		/// <summary>The microscope: the driller key by its foot, the lens slot, the scope that
@@ -229,6 +235,294 @@ namespace Host
 			Add<AudioSource>(image.gameObject).playOnAwake = false;
 			Set(Add<T>(image.gameObject), "paper", paper);
 			return image;
+		}
+	
+		/// <summary>The round table: drawer3 (pressed) with the right slider, key3 and the sunny
+		/// key in their holders, the sliding stones on drawer1 with the wing behind the right
+		/// cover and key4 under the left one, the X key and eight number rollers on drawer2, and
+		/// the exit door (watched by its own camera).</summary>
+		static void RoundTable3()
+		{
+			Transform m = Machine3("roundTable", "roundTable");
+			// key3 turns about the x axis of the screen, as the rollers do.
+			GameObject key3 = Part3(m, "key3", new Vector3(-3, 1.5f, 0), new Vector3(0.3f, 0.15f, 0.15f), "hit smooth:z:90 kinematic");
+			key3.transform.localRotation = Quaternion.Euler(0, 90, 0);
+			Part3(m, "keyHolder", new Vector3(-3, 1.5f, 0.3f), Vector3.zero, "anim:key3_Open");
+			Transform sunnyHolder = Part3(m, "sunnyKeyHolder", new Vector3(-2.3f, 1.5f, 0), Vector3.zero, "anim:sunnyKeyHolder_Open").transform;
+			Part3(sunnyHolder, "sunnyKey2", Vector3.zero, new Vector3(0.3f, 0.3f, 0.1f), "hit");
+
+			// drawer1 lies flat: its x-z plane (where the stones sit) faces the camera, five times
+			// the stones' size.
+			Transform drawer1 = Part3(m, "drawer1", new Vector3(0.2f, 0, 0), Vector3.zero, "anim:drawer1_Open").transform;
+			drawer1.localRotation = Quaternion.Euler(-90, 0, 0);
+			drawer1.localScale = Vector3.one * 5;
+			System.Func<float, float, float, Vector3> flat = (x, y, z) => new Vector3(x / 5, -z / 5, y / 5);
+			Vector3 stone = new Vector3(0.08f, 0.02f, 0.08f);
+			foreach (string name in new[] { "jiugongge", "jiugongge1", "jiugongge2", "jiugongge3", "jiugongge4", "jiugongge5", "jiugongge6", "jiugongge7" })
+				Part3(drawer1, name, Vector3.zero, stone, "touch").GetComponent<Touch_Rigidbody>().repeatTouch = true;
+			Go("empty", drawer1);
+			Part3(drawer1, "cover_Left", flat(-2.2f, -1.3f, -0.3f), new Vector3(0.12f, 0.02f, 0.08f), "slide:x:0.2:0.2");
+			Part3(drawer1, "key4", flat(-2.2f, -1.3f, 0), new Vector3(0.06f, 0.02f, 0.03f), "grab");
+			Part3(drawer1, "cover_Right", flat(2.2f, -1.3f, 0), Vector3.zero, "anim:cover_Right_Open,cover_Right_Close");
+			Transform drawer3 = Part3(drawer1, "drawer3", flat(1.3f, -1.5f, -0.2f), new Vector3(0.1f, 0.02f, 0.06f), "touch anim:drawer3_Pressed,drawer3_Open,drawer3_Close").transform;
+			Part3(drawer3, "sliderRight", new Vector3(0, -0.04f, 0), new Vector3(0.06f, 0.02f, 0.03f), "grab");
+			Transform wing = Part3(drawer1, "wing", flat(1.5f, 1.0f, -0.2f), new Vector3(0.1f, 0.02f, 0.06f), "grab").transform;
+			Part3(wing, "feather", Vector3.zero, Vector3.zero, "render");
+
+			// drawer2 turns its rollers' z axis to the screen's x axis.
+			Transform drawer2 = Part3(m, "drawer2", new Vector3(3, 1.2f, 0), Vector3.zero, "anim:drawer2_Open,drawer2_Close").transform;
+			drawer2.localRotation = Quaternion.Euler(0, 90, 0);
+			string[] rollers = { "roller", "roller1", "roller2", "roller3", "roller5", "roller6", "roller7", "roller8" };
+			for (int i = 0; i < rollers.Length; i++)
+				Part3(drawer2, rollers[i], new Vector3(0, 0, -0.77f + 0.22f * i), new Vector3(0.4f, 0.4f, 0.18f), "locker:z:10");
+			Part3(drawer2, "xKey", new Vector3(0, -0.7f, 0), new Vector3(0.1f, 0.15f, 0.3f), "hit");
+
+			var table = Add<RoundTableBehavior>(m.gameObject);
+			table.smoothOrbitCam = systems3["roundTable"];
+			table.CloserPoint1 = Closer3(m, "CloserPoint1", new Vector3(1.5f, -1.5f, -0.4f), new Vector2(0.9f, 0.6f));
+			table.CloserPoint2 = Closer3(m, "CloserPoint2", new Vector3(1.5f, -1.5f, -0.4f), new Vector2(0.9f, 0.6f));
+			table.CloserPoint3 = Closer3(m, "CloserPoint3", new Vector3(-2.65f, 1.5f, 0), new Vector2(1.3f, 0.6f));
+			table.CloserPoint4 = Closer3(m, "CloserPoint4", new Vector3(0, 0, -0.32f), new Vector2(1.6f, 1.6f));
+			table.CloserPoint5 = Closer3(m, "CloserPoint5", new Vector3(1.7f, 1.0f, -0.2f), new Vector2(0.9f, 0.6f));
+			table.CloserPoint6 = Closer3(m, "CloserPoint6", new Vector3(-2.0f, -1.3f, -0.3f), new Vector2(1.2f, 0.6f));
+			table.CloserPoint7 = Closer3(m, "CloserPoint7", new Vector3(3, 0.5f, 0), new Vector2(0.6f, 0.5f));
+			table.CloserPoint8 = Closer3(m, "CloserPoint8", new Vector3(3, 1.2f, 0), new Vector2(1.9f, 0.5f));
+			table.key3Solved_OtherView = View3(m, "key3Solved_OtherView", new Vector3(-1.5f, 0.5f, 0));
+			table.jiugonggeSolved_OtherView = View3(m, "jiugonggeSolved_OtherView", new Vector3(0.5f, 0.5f, 0));
+			table.drawer3Solved_OtherView = View3(m, "drawer3Solved_OtherView", new Vector3(1.5f, -1.5f, 0), 1.5f);
+			table.xKeyFound_OtherView = View3(m, "xKeyFound_OtherView", new Vector3(3, 1, 0));
+			table.addNumSolved_OtherView = View3(m, "addNumSolved_OtherView", new Vector3(3, 1, 0));
+			GameObject exitDoor = Go("exitDoor");
+			exitDoor.transform.position = new Vector3(40, 6, 60);
+			exitDoor.AddComponent<Animation>().AddClip(new AnimationClip { length = ClipLength }, "exitDoor_Open");
+			table.exitDoor = exitDoor.transform;
+			table.observeCamera_ExitDoor = ObserveCamera("observeCamera_ExitDoor", new Vector3(40, 4, 50), Vector3.zero);
+		}
+	
+		/// <summary>A slider that stops exactly at its ends: minimum and maximum along the axis.</summary>
+		static void Ends3(GameObject slider, float minimum, float maximum)
+		{
+			var ends = slider.GetComponent<TranslateStartEnd>();
+			ends.enterStartEndValue = true;
+			ends.minimum = minimum;
+			ends.maximum = maximum;
+		}
+
+		/// <summary>The pisces box: the side cover over the left slider, two top rollers, the two
+		/// sliders' slots, key1 behind the front door, the coin and key slots, the key spinner, and
+		/// the two handles over the hidden scroll.</summary>
+		static void PiscesBox3()
+		{
+			Transform m = Machine3("piscesBox", "piscesBox");
+			Part3(m, "separateCollider", new Vector3(0, -1, 0.5f), new Vector3(0.3f, 0.3f, 0.05f), "col");
+			// The top cover lies flat like a drawer: its x and z axes are the screen's.
+			Transform top = Part3(m, "topCover", new Vector3(0, 0.8f, 0), Vector3.zero, "anim:topCover_Open,topCover_Close").transform;
+			top.localRotation = Quaternion.Euler(-90, 0, 0);
+			System.Func<float, float, float, Vector3> flat = (x, y, z) => new Vector3(x, -z, y);
+			Vector3 flatBox = new Vector3(0.3f, 0.1f, 0.2f);
+			Part3(top, "sliderLeft", flat(-2.6f, -1.2f, 0), flatBox, "grab");
+			// The left slider's slot stops at 55.94107 % of its travel, the right one's at z -0.4128107.
+			GameObject left = Part3(top, "sliderLeft2", flat(-0.8f, -0.3f, 0), flatBox, "hit slide:z:0:1 kinematic");
+			Ends3(left, 0, 0.5594107f);
+			GameObject right = Part3(top, "sliderRight", flat(0.8f, 0.3f, 0), flatBox, "hit slide:z:0.4128107:0 kinematic");
+			Part3(top, "holder_Left", flat(-0.8f, -0.3f, 0.1f), Vector3.zero, "render anim:holder_Left_Up");
+			Part3(top, "holder_Right", flat(0.8f, 0.3f, 0.1f), Vector3.zero, "render anim:holder_Right_Up");
+			Part3(top, "innerRoller", flat(-0.25f, 0, 0), new Vector3(0.4f, 0.4f, 0.4f), "locker:z:10");
+			Part3(top, "outerRoller", flat(0.25f, 0, 0), new Vector3(0.4f, 0.4f, 0.4f), "locker:z:10");
+			Part3(top, "sideCover", flat(-2.6f, -1.2f, -0.25f), new Vector3(0.6f, 0.1f, 0.4f), "slide:x:1:0");
+			Part3(m, "key1", new Vector3(-1.2f, -1.2f, 0), new Vector3(0.3f, 0.15f, 0.1f), "grab");
+			Part3(m, "key12", new Vector3(0.4f, -1.0f, 0), new Vector3(0.3f, 0.15f, 0.1f), "hit");
+			Part3(m, "frontDoor", new Vector3(-1.2f, -1.2f, 0.2f), Vector3.zero, "anim:frontDoor_Open,frontDoor_Close");
+			Part3(m, "coin", new Vector3(1.2f, -1.2f, 0), new Vector3(0.3f, 0.3f, 0.1f), "hit");
+			Part3(m, "coverBottom", new Vector3(3, -1.2f, 0.3f), Vector3.zero, "anim:coverBottom_Open,coverBottom_Close");
+			Part3(m, "coverUpper", new Vector3(1.2f, -1.2f, 0.3f), Vector3.zero, "anim:coverUpper_Open,coverUpper_Close");
+			Part3(m, "keySpinner", new Vector3(0.4f, -1.35f, 0), new Vector3(0.25f, 0.25f, 0.25f), "smooth:y:90");
+			Transform hiding = Part3(m, "hidingScroll", new Vector3(2.6f, -1.75f, 0.2f), Vector3.zero, "anim:hidingScroll_Open").transform;
+			Part3(hiding, "scroll2", new Vector3(0, 0, -0.2f), new Vector3(0.4f, 0.2f, 0.1f), "grab");
+			Part3(hiding, "separateCollider2", new Vector3(0, 0, 0.3f), new Vector3(0.4f, 0.2f, 0.05f), "col");
+			// The handles stop at x -0.106.
+			Ends3(Part3(m, "slider2_Left", new Vector3(0, -1.85f, 0), new Vector3(0.2f, 0.15f, 0.1f), "slide:x:0.106:0"), -0.106f, 0);
+			Ends3(Part3(m, "slider2_Right", new Vector3(0, -2.15f, 0), new Vector3(0.2f, 0.15f, 0.1f), "slide:x:0.106:0"), -0.106f, 0);
+
+			var box = Add<PiscesBoxBehavior>(m.gameObject);
+			box.smoothOrbitCam = systems3["piscesBox"];
+			box.closerPoint1 = Closer3(m, "CloserPoint1", new Vector3(0, 0.8f, -0.2f), new Vector2(2.4f, 1.2f), 2f);
+			box.closerPoint2 = Closer3(m, "CloserPoint2", new Vector3(-2.6f, -0.4f, -0.3f), new Vector2(0.9f, 0.6f));
+			box.closerPoint3 = Closer3(m, "CloserPoint3", new Vector3(-1.2f, -1.2f, 0), new Vector2(0.6f, 0.5f));
+			box.closerPoint4 = Closer3(m, "CloserPoint4", new Vector3(1.2f, -1.2f, 0), new Vector2(0.6f, 0.5f));
+			box.closerPoint5 = Closer3(m, "CloserPoint5", new Vector3(0.4f, -1.15f, 0), new Vector2(0.6f, 0.7f));
+			box.closerPoint6 = Closer3(m, "CloserPoint6", new Vector3(1.3f, -1.95f, 0), new Vector2(3.2f, 0.7f), 2f);
+			box.topRollerSolved_OtherView = View3(m, "topRollerSolved_OtherView", new Vector3(0, 0.8f, 0));
+			box.bothSlidersSolved_OtherView = View3(m, "bothSlidersSolved_OtherView", new Vector3(-1.2f, -0.5f, 0));
+			box.coinFound_OtherView = View3(m, "coinFound_OtherView", new Vector3(1.2f, -1.2f, 0));
+		}
+	
+		/// <summary>The pillar's twenty letter buttons, five under each of closer points 2 to 5.</summary>
+		static readonly string[][] letters3 =
+		{
+			new[] { "circle_L", "circle_S", "circle_F", "circle_C", "circle_O" },
+			new[] { "circle_J", "circle_T", "circle_R", "circle_Y", "circle_B" },
+			new[] { "circle_W", "circle_K", "circle_D", "circleN_R", "circle_E" },
+			new[] { "circle_A", "circle_X", "circle_M", "circle_H", "circleN_S" },
+		};
+
+		/// <summary>The pillar: the key hole under the top cover (key1 goes in, key2 lies beside
+		/// it), the letter buttons, and the bagua board's three rollers over the coin.</summary>
+		static void Pillar3()
+		{
+			Transform m = Machine3("pillar", "pillar");
+			Part3(m, "separateCollider", new Vector3(0, -2.2f, 0.5f), new Vector3(0.3f, 0.3f, 0.05f), "col");
+			Transform top = Part3(m, "topCover", new Vector3(0, 1.3f, 0), Vector3.zero, "anim:topCover_Open,topCover_Close").transform;
+			Part3(top, "key1", new Vector3(-0.5f, 0, -0.1f), new Vector3(0.3f, 0.15f, 0.1f), "hit");
+			Part3(top, "key1_pop", new Vector3(-0.5f, 0, -0.2f), new Vector3(0.3f, 0.15f, 0.05f), "grab anim:key1_Pop");
+			Part3(top, "key2", new Vector3(0.5f, 0, 0), new Vector3(0.3f, 0.15f, 0.1f), "grab");
+			Part3(top, "keyHole", new Vector3(-0.5f, 0, 0.05f), new Vector3(0.3f, 0.3f, 0.1f), "smooth:y:90");
+			for (int g = 0; g < letters3.Length; g++)
+				for (int i = 0; i < 5; i++)
+				{
+					string name = letters3[g][i];
+					GameObject button = Part3(m, name, new Vector3(-3 + 2 * g + (i - 2) * 0.3f, (i % 2) * 0.3f - 0.15f, 0), new Vector3(0.2f, 0.2f, 0.1f), "anim:" + name + "_up," + name + "_down");
+					Interactive3(button, new Vector3(0.2f, 0.2f, 0.1f), RigidbodyConstraints.FreezeAll);
+					Add<PressRigidbody>(button).whichCameraSystem = "CameraSystem-pillar";
+				}
+			Transform bagua = Part3(m, "baguaBoard", new Vector3(0, -1.5f, 0), Vector3.zero, "anim:bagua_Open").transform;
+			foreach (var (name, x) in new[] { ("centerRoller", -0.5f), ("innerRoller", 0f), ("outerRoller", 0.5f) })
+				Part3(bagua, name, new Vector3(x, 0.15f, 0), new Vector3(0.4f, 0.3f, 0.4f), "locker:y:8");
+			Part3(bagua, "coin", new Vector3(0, -0.35f, 0), new Vector3(0.3f, 0.2f, 0.1f), "grab");
+
+			var pillar = Add<PillarBehavior>(m.gameObject);
+			pillar.smoothOrbitCam = systems3["pillar"];
+			pillar.CloserPoint1 = Closer3(m, "CloserPoint1", new Vector3(-0.5f, 1.3f, -0.2f), new Vector2(0.7f, 0.6f));
+			GameObject[] groups = new GameObject[4];
+			for (int g = 0; g < 4; g++)
+				groups[g] = Closer3(m, "CloserPoint" + (g + 2), new Vector3(-3 + 2 * g, 0, 0), new Vector2(1.5f, 0.7f));
+			pillar.CloserPoint2 = groups[0]; pillar.CloserPoint3 = groups[1]; pillar.CloserPoint4 = groups[2]; pillar.CloserPoint5 = groups[3];
+			pillar.CloserPoint6 = Closer3(m, "CloserPoint6", new Vector3(0.5f, 1.3f, 0), new Vector2(0.6f, 0.5f));
+			pillar.CloserPoint7 = Closer3(m, "CloserPoint7", new Vector3(0, -1.5f, 0), new Vector2(1.7f, 0.9f));
+			pillar.alphaSolved_OtherView = View3(m, "alphaSolved_OtherView", new Vector3(0, 1.3f, 0));
+			pillar.observeCamera_PiscesBox = ObserveCamera("observeCamera_PiscesBox", systems3["piscesBox"].targetObject.transform.position + new Vector3(0, 1, -5), Vector3.zero);
+		}
+	
+		/// <summary>A part turning about the screen's x axis: its z axis laid along x.</summary>
+		static GameObject Across3(GameObject part)
+		{
+			part.transform.localRotation = Quaternion.Euler(0, 90, 0);
+			return part;
+		}
+
+		/// <summary>The shelf: the stick, the four-digit pads, the key2 and key4 holes, three rows
+		/// of rollers, the driller key hole, the drawers with the lens and the sunny key, the nine
+		/// stamps, and the compass behind the bottom doors.</summary>
+		static void Shelf3()
+		{
+			Transform m = Machine3("shelf", "shelf");
+			Vector3 roller = new Vector3(0.18f, 0.3f, 0.3f), pad = new Vector3(0.15f, 0.15f, 0.1f);
+			Part3(m, "stick", new Vector3(-3.3f, 1.6f, 0), new Vector3(0.3f, 0.12f, 0.1f), "slide:x:0.5:0.5");
+			for (int i = 0; i < 4; i++)
+				Part3(m, "numPad" + (i + 1), new Vector3(-2.4f + 0.3f * i, 1.4f, 0), pad, "slide:y:0:0.6");
+			Across3(Part3(m, "key2", new Vector3(-0.5f, 1.6f, 0), new Vector3(0.3f, 0.15f, 0.15f), "hit smooth:z:90 kinematic"));
+			Across3(Part3(m, "top_Roller1", new Vector3(0.3f, 1.6f, 0), roller, "locker:z:10"));
+			Across3(Part3(m, "top_Roller2", new Vector3(0.55f, 1.6f, 0), roller, "locker:z:10"));
+			Part3(m, "drillerKey", new Vector3(1.5f, 1.6f, 0), new Vector3(0.3f, 0.15f, 0.1f), "hit");
+			for (int i = 0; i < 3; i++)
+				Across3(Part3(m, "mid_Roller" + (i + 1), new Vector3(2.5f + 0.25f * i, 1.6f, 0), roller, "locker:z:10"));
+			Transform drawer2 = Part3(m, "drawer2", new Vector3(-3.0f, 0.3f, 0.1f), Vector3.zero, "anim:drawer2_Open,drawer2_Close").transform;
+			Part3(drawer2, "lens", new Vector3(0, 0, -0.1f), new Vector3(0.3f, 0.3f, 0.1f), "grab");
+			for (int i = 0; i < 5; i++)
+				Across3(Part3(m, "r_Roller" + (i + 1), new Vector3(-1.9f + 0.25f * i, 0.3f, 0), roller, "locker:z:10"));
+			Transform drawer3 = Part3(m, "drawer3", new Vector3(0.4f, 0.3f, 0.1f), Vector3.zero, "anim:drawer3_Open,drawer3_Close").transform;
+			Part3(drawer3, "sunnyKey", new Vector3(0, 0, -0.1f), new Vector3(0.3f, 0.3f, 0.1f), "grab");
+			Across3(Part3(m, "key4", new Vector3(1.4f, 0.3f, 0), new Vector3(0.3f, 0.15f, 0.15f), "hit smooth:z:90 kinematic"));
+			Transform compass = Part3(m, "compass", new Vector3(2.8f, 0.3f, 0), new Vector3(0.3f, 0.3f, 0.1f), "grab").transform;
+			Part3(compass, "pointer", Vector3.zero, Vector3.zero, "render");
+			foreach (string door in new[] { "doorLeft", "doorRight", "sliderDoor1", "sliderDoor2", "sliderDoor3", "spinDoor1", "spinDoor2", "spinDoor3", "drawer1", "doorBottom_Left", "doorBottom_Right" })
+				Part3(m, door, new Vector3(0, 0, 0.5f), Vector3.zero, "anim:" + door + "_Open," + door + "_Close");
+			// The stamps move in the y-z plane of their parent, here turned to face the camera.
+			Transform stamps = Go("stamps", m).transform;
+			stamps.localPosition = new Vector3(-0.4f, -2.2f, 0);
+			stamps.localRotation = Quaternion.Euler(0, 90, 0);
+			stamps.localScale = Vector3.one * 2;
+			for (int i = 0; i < 9; i++)
+			{
+				GameObject stamp = Go("stamp" + (i + 1), stamps);
+				Interactive3(stamp, new Vector3(0.05f, 0.12f, 0.12f), RigidbodyConstraints.FreezeRotation);
+				stamp.AddComponent<MeshRenderer>();
+				Add<TouchDrag_Rigidbody>(stamp).whichCameraSystem = "CameraSystem-shelf";
+			}
+
+			var shelf = Add<ShelfBehavior>(m.gameObject);
+			shelf.smoothOrbitCam = systems3["shelf"];
+			Vector3[] spots =
+			{
+				new Vector3(-3.3f, 1.6f, 0), new Vector3(-1.95f, 1.5f, 0), new Vector3(-0.5f, 1.6f, 0), new Vector3(0.45f, 1.6f, 0),
+				new Vector3(1.5f, 1.6f, 0), new Vector3(2.75f, 1.6f, 0), new Vector3(-3.0f, 0.3f, -0.1f), new Vector3(-1.4f, 0.3f, 0),
+				new Vector3(0.4f, 0.3f, -0.1f), new Vector3(1.4f, 0.3f, 0), new Vector3(-1.14f, -0.78f, 0), new Vector3(2.8f, 0.3f, 0),
+			};
+			Vector2[] sizes =
+			{
+				new Vector2(0.8f, 0.5f), new Vector2(1.3f, 0.7f), new Vector2(0.6f, 0.5f), new Vector2(0.7f, 0.5f),
+				new Vector2(0.6f, 0.5f), new Vector2(0.9f, 0.5f), new Vector2(0.6f, 0.5f), new Vector2(1.4f, 0.5f),
+				new Vector2(0.6f, 0.5f), new Vector2(0.6f, 0.5f), new Vector2(1.0f, 1.8f), new Vector2(0.6f, 0.5f),
+			};
+			for (int i = 0; i < 12; i++)
+				Set(shelf, "CloserPoint" + (i + 1), Closer3(m, "CloserPoint" + (i + 1), spots[i], sizes[i], i == 10 ? 2.2f : 1.5f));
+			shelf.key2Solved_OtherView = View3(m, "key2Solved_OtherView", new Vector3(0, 1.6f, 0));
+			shelf.circle5Solved_OtherView = View3(m, "circle5Solved_OtherView", new Vector3(-0.7f, 0.3f, 0));
+			shelf.threeRollerSolved_OtherView = View3(m, "threeRollerSolved_OtherView", new Vector3(0, 1, 0));
+			shelf.key4Solved_OtherView = View3(m, "key4Solved_OtherView", new Vector3(1.4f, -0.5f, 0));
+		}
+	
+		/// <summary>The last mechanism: the compass slot, the diamond holder, the two round covers
+		/// holding the X halves, and the X holder where the halves make the X key.</summary>
+		static void LastMechanism3()
+		{
+			Transform m = Machine3("lastMechanism", "lastMechanism");
+			Transform compass = Part3(m, "compass", new Vector3(-2, 0, 0), new Vector3(0.4f, 0.4f, 0.1f), "hit").transform;
+			Part3(compass, "pointer", Vector3.zero, Vector3.zero, "render anim:pointer_Spins");
+			Transform diamondHolder = Part3(m, "diamondHolder", new Vector3(0, 1.2f, 0.1f), Vector3.zero, "anim:diamondHolder_Pop").transform;
+			Part3(diamondHolder, "diamond", new Vector3(0, 0, -0.1f), new Vector3(0.3f, 0.3f, 0.1f), "hit");
+			Transform cover2 = Part3(m, "roundCover2", new Vector3(-0.8f, -1.2f, 0.1f), Vector3.zero, "anim:roundCover2_Open").transform;
+			Part3(cover2, "xBottom", new Vector3(0, 0, -0.1f), new Vector3(0.3f, 0.2f, 0.1f), "grab");
+			Transform cover3 = Part3(m, "roundCover3", new Vector3(0.8f, -1.2f, 0.1f), Vector3.zero, "anim:roundCover3_Open").transform;
+			Part3(cover3, "xTop", new Vector3(0, 0, -0.1f), new Vector3(0.3f, 0.2f, 0.1f), "grab");
+			Part3(m, "roundCover4", new Vector3(-2, 0, 0.3f), Vector3.zero, "anim:roundCover4_Open");
+			Transform xHolder = Part3(m, "xHolder", new Vector3(2.2f, 0.3f, 0.1f), Vector3.zero, "anim:xHolder_Open").transform;
+			Part3(xHolder, "xKey", new Vector3(0, 0.3f, -0.1f), new Vector3(0.3f, 0.2f, 0.1f), "grab anim:xKey_Pop");
+			Part3(xHolder, "xTop2", new Vector3(0.2f, -0.1f, -0.1f), new Vector3(0.3f, 0.2f, 0.1f), "hit");
+			Part3(xHolder, "xBottom2", new Vector3(-0.2f, -0.1f, -0.1f), new Vector3(0.3f, 0.2f, 0.1f), "hit");
+
+			var last = Add<LastMechanismBehavior>(m.gameObject);
+			last.smoothOrbitCam = systems3["lastMechanism"];
+			last.CloserPoint1 = Closer3(m, "CloserPoint1", new Vector3(-2, 0, 0), new Vector2(0.7f, 0.7f));
+			last.CloserPoint2 = Closer3(m, "CloserPoint2", new Vector3(-0.8f, -1.2f, 0), new Vector2(0.6f, 0.5f));
+			last.CloserPoint3 = Closer3(m, "CloserPoint3", new Vector3(0, 1.2f, 0), new Vector2(0.6f, 0.6f));
+			last.CloserPoint4 = Closer3(m, "CloserPoint4", new Vector3(0.8f, -1.2f, 0), new Vector2(0.6f, 0.5f));
+			last.CloserPoint5 = Closer3(m, "CloserPoint5", new Vector3(2.2f, 0.35f, 0), new Vector2(0.9f, 0.8f));
+			last.compassFound_OtherView = View3(m, "compassFound_OtherView", new Vector3(0, 0.3f, 0));
+		}
+
+		/// <summary>The items that do something in the close-up viewer: the sunny key, whose button
+		/// opens its petals, and the wing, from which the diamond is taken.</summary>
+		static void Exhibits3(LevelScene level)
+		{
+			partSystem = "objView";
+			Hud hud = level.hud;
+			Transform sunny = Go("sunnyKey", level.exDynamicObjects.transform).transform;
+			Add<AudioSource>(sunny.gameObject).playOnAwake = false;
+			Part3(sunny, "sunnyKeyButton", new Vector3(0, 0, -0.3f), new Vector3(0.6f, 0.6f, 0.2f), "touch anim:btn_Press");
+			Part3(sunny, "triangle", new Vector3(0, 1, 0), Vector3.zero, "anim:tri_Open,tri_Close");
+			for (int i = 1; i < 12; i++)
+				Part3(sunny, "triangle" + i, new Vector3(0, 1, 0), Vector3.zero, "anim:tri" + i + "_Open,tri" + i + "_Close");
+			var sunnyKey = Add<SunnyKeyBehavior>(sunny.gameObject);
+			sunnyKey.smoothOrbitCam = level.objView;
+			sunnyKey.frame1A = hud.framesA[0]; sunnyKey.frame2A = hud.framesA[1]; sunnyKey.frame3A = hud.framesA[2]; sunnyKey.frame4A = hud.framesA[3]; sunnyKey.frame5A = hud.framesA[4];
+
+			Transform wing = Go("wing", level.exDynamicObjects.transform).transform;
+			Add<AudioSource>(wing.gameObject).playOnAwake = false;
+			Part3(wing, "diamond", new Vector3(0, 0, -0.3f), new Vector3(0.6f, 0.6f, 0.2f), "grab").GetComponent<GrabIt_Rigidbody>().wingDiamondOnly = true;
+			var wingBehavior = Add<WingBehavior>(wing.gameObject);
+			wingBehavior.smoothOrbitCam = level.objView;
+			wingBehavior.frame1A = hud.framesA[0]; wingBehavior.frame2A = hud.framesA[1]; wingBehavior.frame3A = hud.framesA[2]; wingBehavior.frame4A = hud.framesA[3]; wingBehavior.frame5A = hud.framesA[4];
 		}
 	}
 }

@@ -184,3 +184,32 @@ namespace Tests
 	}
 }
 
+namespace Tests
+{
+	public class Level3Probe
+	{
+		[Fact]
+		public void Probe()
+		{
+			using (var game = new Game())
+			{
+				game.NewProfile("ann");
+				Data.shelf_ConvexLensFound = true;
+				Data.microscope_DrillerKeyTaken = true;
+				Data.toolBarBag.Add("lens");
+				SaveFilesSecurity.Save("ANN");
+				game.Run("load Level3", "wait 5.5", "tap Door1_In", "tap Door1_In", "wait 3", "tap path-microscope", "tap path-microscope", "wait 3");
+				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 1", "drag frame1A onto lens", "wait 2");
+				global::System.Console.WriteLine("P1 " + Data.microscope_LensFound);
+				game.Run("tap CloserPoint2", "tap CloserPoint2", "wait 2");
+				var paper = Object.FindObjectOfType<PaperBehavior>();
+				global::System.Console.WriteLine("P2 " + (paper == null ? "null" : paper.transform.localPosition.ToString()));
+				game.Run("drag Btn_ArrowRight 0 0");
+				global::System.Console.WriteLine("P3 " + paper.transform.localPosition.x);
+				game.Run("tap Btn_ArrowDown");
+				global::System.Console.WriteLine("P4 " + paper.transform.localPosition.y);
+				global::System.Console.WriteLine(game.Output.ToString());
+			}
+		}
+	}
+}
