@@ -139,7 +139,7 @@ namespace Host
 			// The paper under the microscope, in the small room; the arrows slide it.
 			partSystem = "smallRoom";
 			GameObject paper = Go("paper", systems3["smallRoom"].targetObject.transform);
-			paper.transform.localPosition = new Vector3(-98.5f, 90.5f, 0);
+			paper.transform.localPosition = new Vector3(-98.3f, 89.9f, 0);
 			Go("pointer", paper.transform);
 			Add<AudioSource>(paper).playOnAwake = false;
 			Image scope = Overlay3(canvas, "scope", 640, 360, 500, 500);

@@ -53,6 +53,17 @@ namespace Tests
 			game.Run("tap " + closerPoint, "tap " + closerPoint, "wait 1");
 		}
 
+		/// <summary>Turns a dial by dragging it up, a step at a time, as a player would until it
+		/// shows the number (or the machine locks it, solved).</summary>
+		static void TurnTo(Game game, string machine, string dial, int value)
+		{
+			var locker = Object.FindObjectsOfType<RotateLikeLocker>().First(l => l.name == dial && l.transform.IsChildOf(Machine(machine)));
+			for (int i = 0; i < 30 && locker.curValue != value && locker.GetComponent<Collider>().enabled; i++)
+				game.Run("drag " + dial + " 0 60", "wait 0.5");
+		}
+
+		static Transform Machine(string name) { return Object.FindObjectsOfType<Transform>().First(t => t.name == name && t.parent == null); }
+
 		/// <summary>A double tap on a door or a machine's path collider, and the trip.</summary>
 		static void Fly(Game game, string name)
 		{
@@ -181,34 +192,36 @@ namespace Tests
 				Assert.True(Saved("pictureFrame_Key3Taken"));
 			}
 		}
-	}
-}
-
-namespace Tests
-{
-	public class Level3Probe
-	{
+	
 		[Fact]
-		public void Probe()
+		public void MicroscopeTakesTheLensShowsThePaperAndOpensTheSpecialTable()
 		{
-			using (var game = new Game())
+			using (var game = Level3(new[] { "microscope_DrillerKeyTaken", "shelf_ConvexLensFound" }, "lens"))
 			{
-				game.NewProfile("ann");
-				Data.shelf_ConvexLensFound = true;
-				Data.microscope_DrillerKeyTaken = true;
-				Data.toolBarBag.Add("lens");
-				SaveFilesSecurity.Save("ANN");
-				game.Run("load Level3", "wait 5.5", "tap Door1_In", "tap Door1_In", "wait 3", "tap path-microscope", "tap path-microscope", "wait 3");
-				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 1", "drag frame1A onto lens", "wait 2");
-				global::System.Console.WriteLine("P1 " + Data.microscope_LensFound);
-				game.Run("tap CloserPoint2", "tap CloserPoint2", "wait 2");
-				var paper = Object.FindObjectOfType<PaperBehavior>();
-				global::System.Console.WriteLine("P2 " + (paper == null ? "null" : paper.transform.localPosition.ToString()));
-				game.Run("drag Btn_ArrowRight 0 0");
-				global::System.Console.WriteLine("P3 " + paper.transform.localPosition.x);
-				game.Run("tap Btn_ArrowDown");
-				global::System.Console.WriteLine("P4 " + paper.transform.localPosition.y);
-				global::System.Console.WriteLine(game.Output.ToString());
+				Fly(game, "Door1_In");
+				Fly(game, "path-microscope");
+				Zoom(game, "CloserPoint1");
+				game.Run("drag frame1A onto lens", "wait 2");
+				Assert.True(Data.microscope_LensFound);
+				Assert.Empty(Data.toolBarBag);
+
+				// Through the scope: the arrows slide the paper until its numbers line up.
+				Zoom(game, "CloserPoint2");
+				Assert.True(Orbit("smallRoom").isActivate());
+				game.Run("drag Btn_ArrowRight 0 0", "drag Btn_ArrowRight 0 0", "drag Btn_ArrowDown 0 0", "drag Btn_ArrowDown 0 0", "wait 3");
+				Assert.True(Data.paper_paperPass);
+				Assert.True(Orbit("microscope").isActivate());
+				Assert.True(Data.microscope_NumbersSolved);
+
+				Zoom(game, "CloserPoint3");
+				TurnTo(game, "microscope", "roller1", 6);
+				TurnTo(game, "microscope", "roller2", 8);
+				TurnTo(game, "microscope", "roller3", 9);
+				TurnTo(game, "microscope", "roller4", 6);
+				game.Run("wait 1");
+				Assert.True(Data.microscope_RollersSolved);
+				foreach (string flag in new[] { "microscope_LensFound", "paper_paperPass", "microscope_NumbersSolved", "microscope_RollersSolved" })
+					Assert.True(Saved(flag));
 			}
 		}
 	}
