@@ -320,16 +320,17 @@ namespace Host
 			top.localRotation = Quaternion.Euler(-90, 0, 0);
 			System.Func<float, float, float, Vector3> flat = (x, y, z) => new Vector3(x, -z, y);
 			Vector3 flatBox = new Vector3(0.3f, 0.1f, 0.2f);
-			Part3(top, "sliderLeft", flat(-2.6f, -1.2f, 0), flatBox, "grab");
+			Part3(top, "sliderLeft", flat(0.43f, -1.2f, 0), flatBox, "grab");
 			// The left slider's slot stops at 55.94107 % of its travel, the right one's at z -0.4128107.
-			GameObject left = Part3(top, "sliderLeft2", flat(-0.8f, -0.3f, 0), flatBox, "hit slide:z:0:1 kinematic");
+			GameObject left = Part3(top, "sliderLeft2", flat(-0.8f, 0, 0), flatBox, "hit slide:z:0:1 kinematic");
 			Ends3(left, 0, 0.5594107f);
-			GameObject right = Part3(top, "sliderRight", flat(0.8f, 0.3f, 0), flatBox, "hit slide:z:0.4128107:0 kinematic");
-			Part3(top, "holder_Left", flat(-0.8f, -0.3f, 0.1f), Vector3.zero, "render anim:holder_Left_Up");
-			Part3(top, "holder_Right", flat(0.8f, 0.3f, 0.1f), Vector3.zero, "render anim:holder_Right_Up");
-			Part3(top, "innerRoller", flat(-0.25f, 0, 0), new Vector3(0.4f, 0.4f, 0.4f), "locker:z:10");
-			Part3(top, "outerRoller", flat(0.25f, 0, 0), new Vector3(0.4f, 0.4f, 0.4f), "locker:z:10");
-			Part3(top, "sideCover", flat(-2.6f, -1.2f, -0.25f), new Vector3(0.6f, 0.1f, 0.4f), "slide:x:1:0");
+			Part3(top, "sliderRight", flat(0.8f, 0, 0), flatBox, "hit slide:z:0.4128107:0 kinematic");
+			Part3(top, "holder_Left", flat(-0.8f, 0, 0.1f), Vector3.zero, "render anim:holder_Left_Up");
+			Part3(top, "holder_Right", flat(0.8f, 0, 0.1f), Vector3.zero, "render anim:holder_Right_Up");
+			Across3(Part3(top, "innerRoller", flat(-0.25f, 0, 0), new Vector3(0.4f, 0.4f, 0.18f), "locker:z:10"));
+			Across3(Part3(top, "outerRoller", flat(0.25f, 0, 0), new Vector3(0.4f, 0.4f, 0.18f), "locker:z:10"));
+			// The side cover slides open to x -0.1689149, where the box locks it.
+			Part3(top, "sideCover", flat(0.4311f, -1.2f, -0.25f), new Vector3(0.6f, 0.1f, 0.4f), "slide:x:0.6:0");
 			Part3(m, "key1", new Vector3(-1.2f, -1.2f, 0), new Vector3(0.3f, 0.15f, 0.1f), "grab");
 			Part3(m, "key12", new Vector3(0.4f, -1.0f, 0), new Vector3(0.3f, 0.15f, 0.1f), "hit");
 			Part3(m, "frontDoor", new Vector3(-1.2f, -1.2f, 0.2f), Vector3.zero, "anim:frontDoor_Open,frontDoor_Close");
@@ -347,7 +348,7 @@ namespace Host
 			var box = Add<PiscesBoxBehavior>(m.gameObject);
 			box.smoothOrbitCam = systems3["piscesBox"];
 			box.closerPoint1 = Closer3(m, "CloserPoint1", new Vector3(0, 0.8f, -0.2f), new Vector2(2.4f, 1.2f), 2f);
-			box.closerPoint2 = Closer3(m, "CloserPoint2", new Vector3(-2.6f, -0.4f, -0.3f), new Vector2(0.9f, 0.6f));
+			box.closerPoint2 = Closer3(m, "CloserPoint2", new Vector3(0.3f, -0.4f, -0.3f), new Vector2(1.1f, 0.6f));
 			box.closerPoint3 = Closer3(m, "CloserPoint3", new Vector3(-1.2f, -1.2f, 0), new Vector2(0.6f, 0.5f));
 			box.closerPoint4 = Closer3(m, "CloserPoint4", new Vector3(1.2f, -1.2f, 0), new Vector2(0.6f, 0.5f));
 			box.closerPoint5 = Closer3(m, "CloserPoint5", new Vector3(0.4f, -1.15f, 0), new Vector2(0.6f, 0.7f));

@@ -775,8 +775,8 @@ public class PiscesBoxBehavior : MonoBehaviour{
   }
   
   /// <summary>
-  /// Counter2 is used for the press sound and also gates action_LeftSliderSolved. The solved
-  /// effects therefore wait until the slider is released.
+  /// Counter2 is used for the press sound and also gates action_LeftSliderSolved, so it is
+  /// cleared when the slider is solved: detection stops then, and nothing else would clear it.
   /// </summary>
   void detact_LeftSliderSolvedOrNot(){
     if(sliderLeft2.GetComponent<DragRigidbody>().pressing && LeftSliderSolvedCounter2 == 0){
@@ -796,6 +796,7 @@ public class PiscesBoxBehavior : MonoBehaviour{
       LeftSliderSolvedCounter1++;
       if(LeftSliderSolvedCounter1 == 1){
         Data.piscesBox_LeftSliderSolved = true;
+        LeftSliderSolvedCounter2 = 0;
         _audio.volume = 0.3f;
         _audio.PlayOneShot(Sfx.getSound("cupPutDown"));
         if(Data.curFileName.Equals( String.Empty )){
@@ -840,6 +841,7 @@ public class PiscesBoxBehavior : MonoBehaviour{
       RightSliderSolvedCounter1++;
       if(RightSliderSolvedCounter1 == 1){
         Data.piscesBox_RightSliderSolved = true;
+        RightSliderSolvedCounter2 = 0;
         _audio.volume = 0.3f;
         _audio.PlayOneShot(Sfx.getSound("cupPutDown"));
         if(Data.curFileName.Equals( String.Empty )){

@@ -47,19 +47,24 @@ namespace Tests
 			return Flag(flag);
 		}
 
-		/// <summary>A double tap on a closer point, and the flight there.</summary>
+		/// <summary>A double tap on a closer point, and the flight there, once the taken item's
+		/// pop-up has faded; from another closer point, a pinch back to the machine's first view
+		/// before.</summary>
 		static void Zoom(Game game, string closerPoint)
 		{
+			for (int i = 0; i < 300 && Data.isFading; i++) game.Session.Frame();
+			if (Object.FindObjectsOfType<SmoothOrbitCam>().Any(o => o.isActivate() && o.cameraSystemState == Data.CameraSystemState.secondLayer))
+				game.Run("pinch -300", "wait 2");
 			game.Run("tap " + closerPoint, "tap " + closerPoint, "wait 1");
 		}
 
-		/// <summary>Turns a dial by dragging it up, a step at a time, as a player would until it
-		/// shows the number (or the machine locks it, solved).</summary>
+		/// <summary>Turns a dial a step at a time, as a player would until it shows the number (or
+		/// the machine locks it, solved): up, or down onto 1, whose stop counts only from above.</summary>
 		static void TurnTo(Game game, string machine, string dial, int value)
 		{
 			var locker = Object.FindObjectsOfType<RotateLikeLocker>().First(l => l.name == dial && l.transform.IsChildOf(Machine(machine)));
 			for (int i = 0; i < 30 && locker.curValue != value && locker.GetComponent<Collider>().enabled; i++)
-				game.Run("drag " + dial + " 0 60", "wait 0.5");
+				game.Run("drag " + dial + (value == 1 ? " 0 -60" : " 0 60"), "wait 0.5");
 		}
 
 		static Transform Machine(string name) { return Object.FindObjectsOfType<Transform>().First(t => t.name == name && t.parent == null); }
@@ -67,7 +72,7 @@ namespace Tests
 		/// <summary>A double tap on a door or a machine's path collider, and the trip.</summary>
 		static void Fly(Game game, string name)
 		{
-			game.Run("tap " + name, "tap " + name, "wait 3");
+			game.Run("tap " + name, "tap " + name, "wait 4");
 		}
 
 		[Fact]
@@ -221,6 +226,67 @@ namespace Tests
 				game.Run("wait 1");
 				Assert.True(Data.microscope_RollersSolved);
 				foreach (string flag in new[] { "microscope_LensFound", "paper_paperPass", "microscope_NumbersSolved", "microscope_RollersSolved" })
+					Assert.True(Saved(flag));
+			}
+		}
+	
+		[Fact]
+		public void RoundTableDrawerGivesTheRightSlider()
+		{
+			using (var game = Level3())
+			{
+				Fly(game, "Door1_In");
+				Fly(game, "Door3_In");
+				Fly(game, "path-roundTable");
+				Zoom(game, "CloserPoint1");
+				game.Run("tap drawer3", "wait 2");
+				Assert.True(Data.roundTable_Drawer3Solved);
+				Zoom(game, "CloserPoint2");
+				game.Run("tap sliderRight", "wait 0.5");
+				Assert.True(Data.roundTable_SliderRightTaken);
+				Assert.Contains("sliderRight", Data.toolBarBag.Cast<string>());
+				Assert.True(Saved("roundTable_Drawer3Solved"));
+				Assert.True(Saved("roundTable_SliderRightTaken"));
+			}
+		}
+	
+		[Fact]
+		public void PiscesBoxTakesBothSlidersAndGivesKey1()
+		{
+			using (var game = Level3(new[] { "roundTable_Drawer3Solved", "roundTable_SliderRightTaken" }, "sliderRight"))
+			{
+				Fly(game, "Door1_In");
+				Fly(game, "Door2_In");
+				Fly(game, "path-piscesBox");
+				Zoom(game, "CloserPoint2");
+				game.Run("drag sideCover -200 0", "tap sliderLeft", "wait 0.5");
+				Assert.True(Data.piscesBox_LeftSliderTaken);
+				Assert.Equal(new[] { "sliderRight", "sliderLeft" }, Data.toolBarBag.Cast<string>());
+
+				Zoom(game, "CloserPoint1");
+				TurnTo(game, "piscesBox", "innerRoller", 1);
+				TurnTo(game, "piscesBox", "outerRoller", 1);
+				game.Run("wait 3");
+				Assert.True(Data.piscesBox_TopRollerSolved);
+
+				Zoom(game, "CloserPoint1");
+				game.Run("drag frame2A onto sliderLeft", "wait 0.5", "drag frame1A onto sliderRight", "wait 0.5");
+				Assert.True(Data.piscesBox_LeftSliderFound);
+				Assert.True(Data.piscesBox_RightSliderFound);
+				Assert.Empty(Data.toolBarBag);
+				game.Run("drag sliderLeft 0 300", "drag sliderRight 0 -300", "wait 2");
+				Assert.True(Data.piscesBox_LeftSliderSolved);
+				Assert.True(Data.piscesBox_RightSliderSolved);
+				Assert.True(Data.piscesBox_BothSlidersSolved);
+				// Solved while still held, both sliders are locked in place all the same.
+				foreach (var slider in Machine("piscesBox").GetComponentsInChildren<TranslateStartEnd>().Where(t => t.name.StartsWith("slider")))
+					Assert.True(slider.GetComponent<Rigidbody>().isKinematic && !slider.GetComponent<Collider>().enabled);
+
+				Zoom(game, "CloserPoint3");
+				game.Run("tap key1", "wait 0.5");
+				Assert.True(Data.piscesBox_Key1Taken);
+				Assert.Equal(new[] { "key1" }, Data.toolBarBag.Cast<string>());
+				foreach (string flag in new[] { "piscesBox_LeftSliderTaken", "piscesBox_TopRollerSolved", "piscesBox_BothSlidersSolved", "piscesBox_Key1Taken" })
 					Assert.True(Saved(flag));
 			}
 		}
