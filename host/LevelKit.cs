@@ -144,7 +144,6 @@ namespace Host
 				GameObject collider = Go(name);
 				collider.tag = "touchable";
 				collider.transform.position = trigger;
-				collider.tag = "touchable";
 				collider.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
 			}
 			return animator;
