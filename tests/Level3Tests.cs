@@ -279,7 +279,7 @@ namespace Tests
 				Assert.True(Data.piscesBox_RightSliderSolved);
 				Assert.True(Data.piscesBox_BothSlidersSolved);
 				// Solved while still held, both sliders are locked in place all the same.
-				foreach (var slider in Machine("piscesBox").GetComponentsInChildren<TranslateStartEnd>().Where(t => t.name.StartsWith("slider")))
+				foreach (var slider in Machine("piscesBox").GetComponentsInChildren<TranslateStartEnd>().Where(t => t.name == "sliderLeft" || t.name == "sliderRight"))
 					Assert.True(slider.GetComponent<Rigidbody>().isKinematic && !slider.GetComponent<Collider>().enabled);
 
 				Zoom(game, "CloserPoint3");
