@@ -358,7 +358,23 @@ public class SmoothOrbitCam : MonoBehaviour
 		if (cameraSystemState == Data.CameraSystemState.secondLayer)
 			backToFirstLayer();
 		else if (Data.attachingSwiperCameraToOrbitCam && Data.currentCamSys == gameObject && !Data.curCamPathIsPlaying && Data.LevelManager != null)
-			Data.LevelManager.SendMessage("camPlay");
+			playPathBack(Data.curCameraPath);
+	}
+
+	// The level's path mover plays its path again, now reversed, as a tap on it would: that marks
+	// the trip as leaving, so near the end control passes back to the swiper.
+	static void playPathBack(CameraPathAnimator path)
+	{
+		if (Data.curScene.Equals("Level1"))
+			Data.LevelManager.GetComponent<MovementScript>().cameraPathPlay(path);
+		else if (Data.curScene.Equals("Level2"))
+			Data.LevelManager.GetComponent<MovementScript2>().cameraPathPlay(path, false);
+		else if (Data.curScene.Equals("Level3"))
+			Data.LevelManager.GetComponent<MovementScript3>().cameraPathPlay(path, false);
+		else if (Data.curScene.Equals("Level4"))
+			Data.LevelManager.GetComponent<MovementScript4>().cameraPathPlay(path, false);
+		else if (Data.curScene.Equals("Level0"))
+			Data.LevelManager.GetComponent<MovementScript5>().cameraPathPlay(path, false);
 	}
 
 	// The tapped closer point's collider is off while the camera is there, so the parts behind it
