@@ -1,0 +1,216 @@
+// Level2 through the host's scene and typed input: the level starts, the swiper flies between stations and hands over to the machines' orbit cameras, and the machines are solved, saved and restored.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class Level2Tests
+	{
+		// ------------------------------------------------------------ helpers
+
+		/// <summary>Level2 opened as from the editor, past its chapter title.</summary>
+		static Game Level2()
+		{
+			var game = new Game();
+			game.Run("load Level2", "wait 6");
+			return game;
+		}
+
+		/// <summary>A double tap on a collider: a path from the swiper, a closer point in an orbit view.</summary>
+		static void DoubleTap(Game game, string name, float wait)
+		{
+			game.Run("tap " + name, "tap " + name, "wait " + wait);
+		}
+
+		static MovementScript2 Mover { get { return Object.FindObjectOfType<MovementScript2>(); } }
+
+		static Transform Named(string name, string parent = null)
+		{
+			return Object.FindObjectsOfType<Transform>().First(t => t.name == name && (parent == null || t.parent?.name == parent));
+		}
+
+		/// <summary>Drags `from` (a toolbar slot or a part) so that the finger ends over the world
+		/// point, as seen by the active camera.</summary>
+		static void DragTo(Game game, string from, Vector3 start, Vector3 world)
+		{
+			Vector3 a = start, b = Data.activateCamera.WorldToScreenPoint(world);
+			game.Run($"drag {from} {Mathf.RoundToInt(b.x - a.x)} {Mathf.RoundToInt(b.y - a.y)}", "wait 0.2");
+		}
+
+		/// <summary>Drags the first toolbar item onto the named target.</summary>
+		static void DropItem(Game game, string target, string parent)
+		{
+			Vector3 slot = ((RectTransform)Named("frame1A").transform).position;
+			DragTo(game, "frame1A", slot, Named(target, parent).GetComponent<Collider>().bounds.center);
+		}
+
+		/// <summary>The tomb's slots, as SkullTombBehavior lays them out, and the order it accepts first.</summary>
+		static readonly Vector3[] TombSlots =
+		{
+			new Vector3(0.049f, 0.4116f, 0), new Vector3(-0.0689f, 0.4116f, 0), new Vector3(-0.1283f, 0.4116f, 0),
+			new Vector3(0.1101f, 0.366f, 0), new Vector3(0.049f, 0.366f, 0), new Vector3(-0.0689f, 0.366f, 0),
+			new Vector3(-0.1283f, 0.366f, 0), new Vector3(0.1101f, 0.2705f, 0), new Vector3(0.049f, 0.2705f, 0),
+			new Vector3(-0.0689f, 0.2705f, 0), new Vector3(-0.1283f, 0.2705f, 0), new Vector3(0.1101f, 0.2205f, 0),
+			new Vector3(0.049f, 0.2205f, 0), new Vector3(-0.0689f, 0.2205f, 0),
+		};
+		static readonly string[] TombOrder = { "n28", "n29", "n21", "n27", "n23", "n30", "n20", "n18", "n32", "n33", "n17", "n31", "n19", "n26" };
+
+		/// <summary>Drags a stone to a slot; TouchDrag_Rigidbody holds a tomb stone half a unit to
+		/// the right of the finger, on the plane of the stone's face.</summary>
+		static void PlaceStone(Game game, string stone, int slot)
+		{
+			Transform t = Named(stone, "numbers");
+			Bounds b = t.GetComponent<Collider>().bounds;
+			Vector3 face = new Vector3(0, 0, b.min.z - t.position.z);
+			DragTo(game, stone, Data.activateCamera.WorldToScreenPoint(b.center), t.parent.TransformPoint(TombSlots[slot]) - new Vector3(0.5f, 0, 0) + face);
+		}
+
+		/// <summary>From the level's start: the table's skull into the bag, back to the swiper.</summary>
+		static void TakeSkull(Game game)
+		{
+			DoubleTap(game, "table", 5);
+			DoubleTap(game, "CloserPoint1", 2);
+			game.Run("tap skull", "wait 4", "pinch -200", "wait 2", "pinch -200", "wait 6");
+		}
+
+		/// <summary>After TakeSkull: the tomb, its skull laid down, and the view of the stones.</summary>
+		static void FindTombSkull(Game game)
+		{
+			DoubleTap(game, "Door1_In", 5);
+			DoubleTap(game, "CloserPoint1", 2);
+			DropItem(game, "skull", "floorSpecial");
+			game.Run("wait 13", "pinch -200", "wait 2");
+			DoubleTap(game, "CloserPoint2", 2);
+		}
+
+		// ------------------------------------------------------------ the level
+
+		[Fact]
+		public void LevelBecomesReadyAndFliesToAMachineAndBack()
+		{
+			using (var game = Level2())
+			{
+				Assert.True(Data.CameraSystemsAreReady);
+				Assert.Equal(10, Data.CameraSystems.Count);
+				Assert.Equal(12, Data.CameraPaths.Count);
+				Transform rig = Object.FindObjectOfType<NewSwiperRotation2>().transform;
+
+				DoubleTap(game, "table", 5);
+				Assert.True(Data.attachingSwiperCameraToOrbitCam);
+				Assert.Equal("CameraSystem-table", Data.activateCamSys.name);
+				Assert.Equal(new[] { "Camera-table" }, Camera.allCameras.Select(c => c.name));
+
+				game.Run("pinch -200", "wait 6");
+				Assert.False(Data.attachingSwiperCameraToOrbitCam);
+				Assert.DoesNotContain(true, Data.WhichCameraSysIsActive.Values.Cast<bool>());
+				Assert.Equal(new[] { "SwiperCamera" }, Camera.allCameras.Select(c => c.name));
+				Assert.Equal(Vector3.zero, rig.position);
+			}
+		}
+
+		[Fact]
+		public void ATapDuringTheChapterTitleOrASingleTapDoesNotFly()
+		{
+			using (var game = new Game())
+			{
+				game.Run("load Level2");
+				for (int i = 0; i < 600 && !Data.showingChapter; i++) game.Session.Frame();
+				Assert.True(Data.showingChapter);
+				DoubleTap(game, "table", 3);
+				Assert.Null(Mover.curCameraPath);
+				game.Run("wait 2", "tap table", "wait 3");
+				Assert.Null(Mover.curCameraPath);
+			}
+		}
+
+		[Fact]
+		public void PathHandsOverAtTheEndAndBackBelow97Percent()
+		{
+			using (var game = Level2())
+			{
+				DoubleTap(game, "table", 0.5f);
+				Assert.True(Mover.percentage > 0 && Mover.percentage < 100);
+				Assert.False(Data.attachingSwiperCameraToOrbitCam);
+				game.Run("wait 5");
+				Assert.Equal(100, Mover.percentage);
+				Assert.True(Data.attachingSwiperCameraToOrbitCam);
+				game.Run("pinch -200");
+				for (int i = 0; i < 600 && Mover.percentage > 96; i++) game.Session.Frame();
+				Assert.False(Mover.attachingSwiperCamToOrbitCam);
+				Assert.True(Camera.allCameras.Single().name == "SwiperCamera");
+			}
+		}
+
+		// ------------------------------------------------------------ machines
+
+		[Fact]
+		public void TableSkullIsTakenIntoTheBagAndSaved()
+		{
+			using (var game = Level2())
+			{
+				TakeSkull(game);
+				Assert.True(Data.tableSkull_SkullTaken);
+				Assert.Equal(new object[] { "skull" }, Data.toolBarBag.Cast<object>());
+				Assert.True(File.Exists(game.ProfileFile("")));
+			}
+		}
+
+		[Fact]
+		public void TableSkullIsOnlyReachedFromItsCloserPointAndStaysTakenOnReload()
+		{
+			using (var game = Level2())
+			{
+				DoubleTap(game, "table", 5);
+				Assert.False(Named("skull", "TableSkull").GetComponent<Collider>().enabled);
+				game.Run("pinch -200", "wait 6");
+				TakeSkull(game);
+				game.Restart();
+				game.Run("load Level2", "wait 2");
+				Assert.True(Data.tableSkull_SkullTaken);
+				Assert.False(Object.FindObjectOfType<TableSkullBehavior>().closerPoint1.GetComponent<Collider>().enabled);
+				Assert.False(Named("skull", "TableSkull").GetComponent<Collider>().enabled);
+				Assert.All(Named("skull", "skull").GetComponentsInChildren<MeshRenderer>().Skip(1), r => Assert.False(r.enabled));
+			}
+		}
+
+		[Fact]
+		public void SkullTombTakesTheSkullThenTheStonesOpenTheDoor()
+		{
+			using (var game = Level2())
+			{
+				TakeSkull(game);
+				FindTombSkull(game);
+				Assert.True(Data.skullTomb_skullFound);
+				Assert.Empty(Data.toolBarBag);
+				for (int i = 0; i < TombOrder.Length; i++) PlaceStone(game, TombOrder[i], i);
+				game.Run("wait 4");
+				Assert.True(Data.skullTomb_TombCoreSolved);
+				Assert.True(Named("Door2_In").GetComponent<Collider>().enabled);
+
+				game.Restart();
+				game.Run("load Level2", "wait 2");
+				Assert.True(Data.skullTomb_skullFound && Data.skullTomb_TombCoreSolved);
+				Assert.True(Named("Door2_In").GetComponent<Collider>().enabled);
+				Assert.False(Object.FindObjectOfType<SkullTombBehavior>().floorSpecial.gameObject.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void TombStonesInAWrongOrderDoNotSolve()
+		{
+			using (var game = Level2())
+			{
+				TakeSkull(game);
+				FindTombSkull(game);
+				string[] wrong = (string[])TombOrder.Clone();
+				wrong[0] = "n26"; wrong[13] = "n28";
+				for (int i = 0; i < wrong.Length; i++) PlaceStone(game, wrong[i], i);
+				game.Run("wait 2");
+				Assert.False(Data.skullTomb_TombCoreSolved);
+				Assert.False(Named("Door2_In").GetComponent<Collider>().enabled);
+			}
+		}
+	}
+}
