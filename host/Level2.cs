@@ -84,7 +84,7 @@ namespace Host
 			for (int i = 0; i < Level2Systems.Length; i++)
 			{
 				var s = Level2Systems[i];
-				SmoothOrbitCam orbit = CameraSystem(s.name, Machine2At(i), new Vector3(20, 0, 0));
+				SmoothOrbitCam orbit = CameraSystem(s.name, Machine2At(i), new Vector3(20, 0, 0), 15f);
 				systems[s.name] = orbit;
 				Set(project, "CameraSystem_" + s.name, orbit.gameObject);
 				Set(project, "cam_" + s.name, orbit.GetComponentInChildren<Camera>());

@@ -14,6 +14,7 @@ namespace Host
 			foreach (string item in Level2Items) Go(item, level.exDynamicObjects.transform);
 			TableSkull(systems["table"]);
 			SkullTomb(systems["tomb"], doors);
+			HourHGlass(systems["hourGlass"]);
 		}
 
 		// ------------------------------------------------------------ building blocks
@@ -66,6 +67,45 @@ namespace Host
 			return View(orbit, name, at, eulers ?? Vector3.zero, distance, size > 0 ? Vector3.one * size : Vector3.zero);
 		}
 
+		/// <summary>A part that turns about its local z when dragged: a body free to turn about that
+		/// axis only, held by DragRigidbody. Its collider is a handle `handle` away from the axis,
+		/// where a finger takes it.</summary>
+		static GameObject Dial(string name, Transform parent, Vector3 local, Vector3 handle, float size, SmoothOrbitCam orbit, bool kinematic = false)
+		{
+			GameObject go = Go(name, parent);
+			go.transform.localPosition = local;
+			var box = go.AddComponent<BoxCollider>();
+			box.center = handle;
+			box.size = Vector3.one * size;
+			go.AddComponent<MeshRenderer>();
+			go.layer = LayerMask.NameToLayer("Interactive");
+			var body = go.AddComponent<Rigidbody>();
+			body.constraints = RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+			body.isKinematic = kinematic;
+			var drag = Add<DragRigidbody>(go);
+			drag.whichCameraSystem = orbit.name;
+			drag.whichCamera = orbit.GetComponentInChildren<Camera>().name;
+			return go;
+		}
+
+		/// <summary>A dial with `stops` values about its local z (value 1 at 0 degrees).</summary>
+		static RotateLikeLocker Locker(GameObject dial, int stops)
+		{
+			var locker = Add<RotateLikeLocker>(dial);
+			locker.rotateXYZ = "z";
+			locker.angles = stops;
+			return locker;
+		}
+
+		/// <summary>An item to tap up into the bag (GrabIt_Rigidbody of the system).</summary>
+		static GameObject Item(string name, Transform parent, Vector3 local, float size, SmoothOrbitCam orbit)
+		{
+			GameObject go = Part(name, parent, local, size, true);
+			go.AddComponent<Rigidbody>();
+			Add<GrabIt_Rigidbody>(go).whichCameraSystem = orbit.name;
+			return go;
+		}
+
 		/// <summary>A camera that shows a door opening, off until the machine turns it on.</summary>
 		static Camera ObserveCamera(string name, Vector3 at)
 		{
@@ -93,6 +133,52 @@ namespace Host
 			Mesh("skull_Up", skull);
 			Mesh("skull_Down", skull);
 			table.closerPoint1 = Closer(orbit, "CloserPoint1", at, 4f, 2.5f);
+		}
+
+		/// <summary>How the hourglass's body lies once flipped (HourHGlassBehavior's setFlipBody).</summary>
+		static readonly Quaternion Flipped = Quaternion.Euler(0, 0, 179);
+
+		/// <summary>The hourglass: the body to flip (CloserPoint1) holding the two discs and the
+		/// pointer behind them (CloserPoint6) and the two rollers under their covers (CloserPoint2, 3);
+		/// below it the bottom cover and keyD (CloserPoint7).</summary>
+		static void HourHGlass(SmoothOrbitCam orbit)
+		{
+			var glass = Machine<HourHGlassBehavior>("HourHGlass", orbit);
+			Vector3 at = orbit.targetObject.transform.position;
+			GameObject body = Dial("body", glass.transform, Vector3.zero, new Vector3(3, 2, 0), 1f, orbit);
+			var flip = Add<RotateLikeSmooth>(body);
+			flip.rotateXYZ = "z";
+			flip.setRotZMax = 179;
+			Clips(Go("discCenter", body.transform), "discCenter_Open", "discCenter_Close");
+			Item("pointer", body.transform.Find("discCenter"), new Vector3(0, 0, -0.6f), 0.6f, orbit);
+			Locker(Dial("discMiddle", body.transform, new Vector3(0, 0, -0.3f), new Vector3(1, 0, 0), 0.5f, orbit, true), 8);
+			Locker(Dial("discOuter", body.transform, new Vector3(0, 0, -0.3f), new Vector3(0, 1.8f, 0), 0.5f, orbit, true), 8);
+			Mesh("ans3", body.transform);
+			Mesh("ans4", body.transform);
+			GameObject covers = Go("covers", body.transform);
+			Clips(Go("cover1", covers.transform), "cover1_Open", "cover1_Close");
+			Clips(Go("cover2", covers.transform), "cover2_Open", "cover2_Close");
+			Vector3[] rollers = { new Vector3(2.5f, -2.5f, -0.3f), new Vector3(-2.5f, -2.5f, -0.3f) };
+			for (int i = 0; i < 2; i++)
+				Locker(Dial("roller" + (i + 1), body.transform, rollers[i], new Vector3(0.8f, 0, 0), 0.5f, orbit, true), 6);
+			Clips(Part("bottomCover", glass.transform, new Vector3(0, -5, 0), 1.5f, true), "bottomCover_Open");
+			body = glass.transform.Find("bottomCover").gameObject;
+			body.AddComponent<Rigidbody>().isKinematic = true;
+			var cover = Add<DragRigidbody>(body);
+			cover.whichCameraSystem = orbit.name;
+			cover.whichCamera = orbit.GetComponentInChildren<Camera>().name;
+			Item("keyD", glass.transform, new Vector3(1.2f, -5, -0.8f), 0.5f, orbit);
+
+			glass.CloserPoint1 = Closer(orbit, "CloserPoint1", at, 9f, 5f);
+			glass.CloserPoint6 = Closer(orbit, "CloserPoint6", at + new Vector3(0, 0, -0.5f), 6f, 4.5f);
+			glass.CloserPoint2 = Closer(orbit, "CloserPoint2", at + Flipped * rollers[0], 4f, 2f);
+			glass.CloserPoint3 = Closer(orbit, "CloserPoint3", at + Flipped * rollers[1], 4f, 2f);
+			glass.CloserPoint7 = Closer(orbit, "CloserPoint7", at + new Vector3(0, -5, 0), 4f, 2.5f);
+			foreach (GameObject p in new[] { glass.CloserPoint2, glass.CloserPoint3, glass.CloserPoint6 }) p.GetComponent<Collider>().enabled = false;
+			glass.flipBody_OtherView = Closer(orbit, "flipBody_OtherView", at, 10f, 0f);
+			glass.circleSolved_OtherView = Closer(orbit, "circleSolved_OtherView", at, 6f, 0f);
+			glass.roller1Solved_OtherView = Closer(orbit, "roller1Solved_OtherView", at + Flipped * rollers[1], 4f, 0f);
+			glass.roller2Solved_OtherView = Closer(orbit, "roller2Solved_OtherView", at, 6f, 0f);
 		}
 
 		/// <summary>The tomb's stone grid: slot i of SkullTombBehavior is at numbers-local

@@ -11,7 +11,7 @@ namespace Tests
 		// ------------------------------------------------------------ helpers
 
 		/// <summary>Level2 opened as from the editor, past its chapter title.</summary>
-		static Game Level2()
+		internal static Game Level2()
 		{
 			var game = new Game();
 			game.Run("load Level2", "wait 6");
@@ -19,28 +19,28 @@ namespace Tests
 		}
 
 		/// <summary>A double tap on a collider: a path from the swiper, a closer point in an orbit view.</summary>
-		static void DoubleTap(Game game, string name, float wait)
+		internal static void DoubleTap(Game game, string name, float wait)
 		{
 			game.Run("tap " + name, "tap " + name, "wait " + wait);
 		}
 
 		static MovementScript2 Mover { get { return Object.FindObjectOfType<MovementScript2>(); } }
 
-		static Transform Named(string name, string parent = null)
+		internal static Transform Named(string name, string parent = null)
 		{
 			return Object.FindObjectsOfType<Transform>().First(t => t.name == name && (parent == null || t.parent?.name == parent));
 		}
 
 		/// <summary>Drags `from` (a toolbar slot or a part) so that the finger ends over the world
 		/// point, as seen by the active camera.</summary>
-		static void DragTo(Game game, string from, Vector3 start, Vector3 world)
+		internal static void DragTo(Game game, string from, Vector3 start, Vector3 world)
 		{
 			Vector3 a = start, b = Data.activateCamera.WorldToScreenPoint(world);
 			game.Run($"drag {from} {Mathf.RoundToInt(b.x - a.x)} {Mathf.RoundToInt(b.y - a.y)}", "wait 0.2");
 		}
 
 		/// <summary>Drags the first toolbar item onto the named target.</summary>
-		static void DropItem(Game game, string target, string parent)
+		internal static void DropItem(Game game, string target, string parent)
 		{
 			Vector3 slot = ((RectTransform)Named("frame1A").transform).position;
 			DragTo(game, "frame1A", slot, Named(target, parent).GetComponent<Collider>().bounds.center);
@@ -59,7 +59,7 @@ namespace Tests
 
 		/// <summary>Drags a stone to a slot; TouchDrag_Rigidbody holds a tomb stone half a unit to
 		/// the right of the finger, on the plane of the stone's face.</summary>
-		static void PlaceStone(Game game, string stone, int slot)
+		internal static void PlaceStone(Game game, string stone, int slot)
 		{
 			Transform t = Named(stone, "numbers");
 			Bounds b = t.GetComponent<Collider>().bounds;
@@ -67,8 +67,32 @@ namespace Tests
 			DragTo(game, stone, Data.activateCamera.WorldToScreenPoint(b.center), t.parent.TransformPoint(TombSlots[slot]) - new Vector3(0.5f, 0, 0) + face);
 		}
 
+		/// <summary>Turns a dial (a DragRigidbody free about the camera's view axis) by the given
+		/// degrees: the finger takes its handle and goes round the axis.</summary>
+		internal static void Turn(Game game, string dial, float degrees)
+		{
+			Transform t = Named(dial);
+			Camera cam = Data.activateCamera;
+			Vector3 from = cam.WorldToScreenPoint(t.GetComponent<Collider>().bounds.center);
+			Physics.Raycast(cam.ScreenPointToRay(from), out RaycastHit hit);
+			Vector3 to = Quaternion.AngleAxis(degrees, t.forward) * (hit.point - t.position) + t.position;
+			DragTo(game, dial, from, to);
+			// DragRigidbody lets go of a press half a second after it began.
+			game.Run("wait 0.4");
+		}
+
+		/// <summary>Solves the table and the tomb, which opens the door to the second room, and flies there.</summary>
+		internal static void ToRoom2(Game game)
+		{
+			TakeSkull(game);
+			FindTombSkull(game);
+			for (int i = 0; i < TombOrder.Length; i++) PlaceStone(game, TombOrder[i], i);
+			game.Run("wait 5", "pinch -200", "wait 2", "pinch -200", "wait 6");
+			DoubleTap(game, "Door2_In", 4);
+		}
+
 		/// <summary>From the level's start: the table's skull into the bag, back to the swiper.</summary>
-		static void TakeSkull(Game game)
+		internal static void TakeSkull(Game game)
 		{
 			DoubleTap(game, "table", 5);
 			DoubleTap(game, "CloserPoint1", 2);
@@ -76,7 +100,7 @@ namespace Tests
 		}
 
 		/// <summary>After TakeSkull: the tomb, its skull laid down, and the view of the stones.</summary>
-		static void FindTombSkull(Game game)
+		internal static void FindTombSkull(Game game)
 		{
 			DoubleTap(game, "Door1_In", 5);
 			DoubleTap(game, "CloserPoint1", 2);
@@ -210,6 +234,87 @@ namespace Tests
 				game.Run("wait 2");
 				Assert.False(Data.skullTomb_TombCoreSolved);
 				Assert.False(Named("Door2_In").GetComponent<Collider>().enabled);
+			}
+		}
+	
+		/// <summary>In the second room: the hourglass, flipped from CloserPoint1.</summary>
+		static void FlipHourGlass(Game game)
+		{
+			DoubleTap(game, "hourGlass", 5);
+			DoubleTap(game, "CloserPoint1", 2);
+			Turn(game, "body", 185);
+			game.Run("wait 3", "pinch -200", "wait 2");
+		}
+
+		static int Value(string dial) { return Named(dial).GetComponent<RotateLikeLocker>().curValue; }
+
+		[Fact]
+		public void HourGlassFlipsThenDiscsAndRollersOpenThePointerAndKeyDIsTaken()
+		{
+			using (var game = Level2())
+			{
+				ToRoom2(game);
+				FlipHourGlass(game);
+				Assert.True(Data.hourGlass_FlipBody);
+				DoubleTap(game, "CloserPoint6", 2);
+				Assert.Equal(8, Value("discMiddle"));
+				Turn(game, "discMiddle", 45);
+				Turn(game, "discOuter", 135);
+				game.Run("wait 4", "pinch -200", "wait 2");
+				Assert.True(Data.hourGlass_CirclesSolved);
+				DoubleTap(game, "CloserPoint2", 2);
+				Turn(game, "roller1", 120);
+				game.Run("wait 4", "pinch -200", "wait 2");
+				Assert.True(Data.hourGlass_Roller1Solved);
+				DoubleTap(game, "CloserPoint3", 2);
+				Turn(game, "roller2", 90);
+				Turn(game, "roller2", 90);
+				game.Run("wait 3", "pinch -200", "wait 2");
+				Assert.True(Data.hourGlass_Roller2Solved);
+				DoubleTap(game, "CloserPoint6", 2);
+				game.Run("tap pointer", "wait 4", "pinch -200", "wait 2");
+				DoubleTap(game, "CloserPoint7", 2);
+				game.Run("tap keyD", "wait 4");
+				Assert.True(Data.hourGlass_PointerTaken && Data.hourGlass_KeyDTaken);
+				Assert.Equal(new object[] { "pointer", "keyD" }, Data.toolBarBag.Cast<object>());
+
+				game.Restart();
+				game.Run("load Level2", "wait 2");
+				Assert.True(Data.hourGlass_Roller2Solved && Data.hourGlass_PointerTaken);
+				var glass = Object.FindObjectOfType<HourHGlassBehavior>();
+				Assert.False(glass.CloserPoint1.activeSelf);
+				Assert.True(glass.CloserPoint6.GetComponent<Collider>().enabled);
+				Assert.Equal(1, Value("discMiddle"));
+				Assert.False(Named("pointer").GetComponent<Renderer>().enabled);
+			}
+		}
+
+		[Fact]
+		public void HourGlassDiscsAndRollersDoNotSolveOutOfOrder()
+		{
+			using (var game = Level2())
+			{
+				ToRoom2(game);
+				DoubleTap(game, "hourGlass", 5);
+				DoubleTap(game, "CloserPoint1", 2);
+				Turn(game, "discOuter", 135);
+				Assert.Equal(6, Value("discOuter"));
+				Turn(game, "body", 90);
+				game.Run("wait 2");
+				Assert.False(Data.hourGlass_FlipBody);
+				Turn(game, "body", 95);
+				game.Run("wait 3", "pinch -200", "wait 2");
+				DoubleTap(game, "CloserPoint2", 2);
+				Turn(game, "roller1", 120);
+				game.Run("wait 2");
+				Assert.Equal(3, Value("roller1"));
+				Assert.False(Data.hourGlass_Roller1Solved);
+				game.Run("pinch -200", "wait 2");
+				DoubleTap(game, "CloserPoint6", 2);
+				Turn(game, "discMiddle", 90);
+				Turn(game, "discOuter", 135);
+				game.Run("wait 2");
+				Assert.False(Data.hourGlass_CirclesSolved);
 			}
 		}
 	}
