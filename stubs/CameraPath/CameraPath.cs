@@ -15,6 +15,9 @@ public class CameraPath : MonoBehaviour
 
     readonly List<CameraPathControlPoint> points = new List<CameraPathControlPoint>();
 
+    /// <summary>The package's "call" events: at a percentage, a method of a target object by name.</summary>
+    internal readonly List<(float percentage, GameObject target, string methodName)> events = new List<(float, GameObject, string)>();
+
     public CameraPathControlPoint GetPoint(int index) { return points[index]; }
 
     /// <summary>
@@ -32,6 +35,12 @@ public class CameraPath : MonoBehaviour
     {
         points.Add(new CameraPathControlPoint { localPosition = localPosition });
         orientationList.Add(new CameraPathOrientation { rotation = rotation });
+    }
+
+    /// <summary>For the host: an event that calls the target's method when the animator passes the percentage, either way.</summary>
+    public void AddEvent(float percentage, GameObject target, string methodName)
+    {
+        events.Add((percentage, target, methodName));
     }
 
     /// <summary>Length of the polyline through the points, in local units.</summary>

@@ -76,6 +76,7 @@ public class CameraPathAnimator : MonoBehaviour
         float step = length > 0f ? pathSpeed * Time.deltaTime / length : 1f;
         float end = isReversed ? 0f : 1f;
 
+        float before = _percentage;
         _percentage = Mathf.Clamp01(_percentage + (isReversed ? -step : step));
         if (_percentage == end) isPlaying = false;
 
@@ -84,5 +85,10 @@ public class CameraPathAnimator : MonoBehaviour
             animationObject.position = path.transform.TransformPoint(path.LocalPositionAt(_percentage));
             animationObject.rotation = path.transform.rotation * path.LocalRotationAt(_percentage);
         }
+
+        if (path != null)
+            foreach (var e in path.events)
+                if (e.percentage > Mathf.Min(before, _percentage) && e.percentage <= Mathf.Max(before, _percentage) && e.target != null)
+                    e.target.SendMessage(e.methodName, null, SendMessageOptions.DontRequireReceiver);
     }
 }
