@@ -1,6 +1,7 @@
 // The host's Level2 machines: each one's graph (the children its Awake looks up, their colliders and parts, its clips, closer points and fields), placed at its orbit system's pivot.
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Host
 {
@@ -15,6 +16,7 @@ namespace Host
 			TableSkull(systems["table"]);
 			SkullTomb(systems["tomb"], doors);
 			HourHGlass(systems["hourGlass"]);
+			Balance(systems["balance"], level.hud);
 		}
 
 		// ------------------------------------------------------------ building blocks
@@ -179,6 +181,81 @@ namespace Host
 			glass.circleSolved_OtherView = Closer(orbit, "circleSolved_OtherView", at, 6f, 0f);
 			glass.roller1Solved_OtherView = Closer(orbit, "roller1Solved_OtherView", at + Flipped * rollers[1], 4f, 0f);
 			glass.roller2Solved_OtherView = Closer(orbit, "roller2Solved_OtherView", at, 6f, 0f);
+		}
+
+		/// <summary>The balance's eleven weights on their tray, and where the beam rests at first
+		/// (BalanceBehavior needs it within 260..280 and off 270).</summary>
+		static readonly string[] BalanceWeights = { "wgt_A_1", "wgt_A_2", "wgt_B_3", "wgt_B_4", "wgt_B_5", "wgt_B_6", "wgt_C_7", "wgt_C_8", "wgt_C_9", "wgt_C_10", "wgt_C_11" };
+		const float BalanceBeamAtStart = 265f;
+
+		/// <summary>The balance: the pointer's place (closerPoint1), the beam and discs with the
+		/// weights' tray (closerPoint5; the tray runs along its local z, ten times larger), the
+		/// twelve buttons (closerPoint3), the dial (closerPoint2), keyB (closerPoint4) and the
+		/// pendulum behind the side door; the weight being dragged is shown by a raw image.</summary>
+		static void Balance(SmoothOrbitCam orbit, Hud hud)
+		{
+			var balance = Machine<BalanceBehavior>("Balance", orbit);
+			Vector3 at = orbit.targetObject.transform.position;
+			Transform root = balance.transform;
+			GameObject pointer = Part("pointer", root, new Vector3(0, 3, -0.5f), 0.6f, false, "hitable");
+			pointer.AddComponent<CheckWasHit>();
+			foreach (string door in new[] { "topDoor", "sideDoor", "frontDoor" }) Clips(Go(door, root), door + "_Open", door + "_Close");
+			GameObject btns = Go("btns", root);
+			btns.transform.localPosition = new Vector3(0, -4, 0);
+			for (int i = 0; i < 12; i++)
+			{
+				string b = "btn" + (char)('A' + i);
+				GameObject btn = Part(b, btns.transform, new Vector3(-1.25f + 0.5f * (i % 6), i < 6 ? 0.3f : -0.3f, 0), 0.35f, true);
+				btn.AddComponent<Rigidbody>();
+				Add<PressRigidbody>(btn).whichCameraSystem = orbit.name;
+				Clips(btn, b + "_PDown", b + "_PUp", b + "_Reset");
+			}
+			GameObject weights = Go("weights", root);
+			weights.transform.localPosition = new Vector3(0, -1.5f, 0);
+			weights.transform.localRotation = Quaternion.Euler(0, 90, 0);
+			weights.transform.localScale = Vector3.one * 10f;
+			Clips(weights, "weights_Up", "weights_Down");
+			foreach (string w in BalanceWeights)
+			{
+				GameObject weight = Part(w, weights.transform, Vector3.zero, 0.03f, true);
+				weight.AddComponent<Rigidbody>();
+				Add<TouchDrag_Rigidbody>(weight).whichCameraSystem = orbit.name;
+			}
+			GameObject dial = Go("dial", root);
+			dial.transform.localPosition = new Vector3(0, -7, 0);
+			Clips(dial, "dial_Up", "dial_Down");
+			Dial("dial_face", dial.transform, Vector3.zero, new Vector3(0.5f, 0, 0), 0.4f, orbit);
+			GameObject beam = Go("mainBalance", root);
+			beam.transform.localPosition = new Vector3(0, 1, 0);
+			beam.transform.localEulerAngles = new Vector3(0, 0, BalanceBeamAtStart);
+			Go("left_disc", root).transform.localPosition = new Vector3(-3, 0.2f, 0);
+			GameObject disc = Go("right_disc", root);
+			disc.transform.localPosition = new Vector3(3, 0.2f, 0);
+			Part("wgtCollider", disc.transform, new Vector3(0, 0, -1), 1f).GetComponent<BoxCollider>().size = new Vector3(1.5f, 1f, 0.5f);
+			Go("static", disc.transform);
+			for (int i = 0; i < BalanceWeights.Length; i++)
+			{
+				GameObject copy = Part(BalanceWeights[i], disc.transform, new Vector3(-0.75f + 0.15f * i, 0.4f, -0.3f), 0.12f, true);
+				copy.AddComponent<Rigidbody>();
+				var touch = Add<Touch_Rigidbody>(copy);
+				touch.whichCameraSystem = orbit.name;
+				touch.repeatTouch = true;
+			}
+			Item("pendulum", root, new Vector3(-4, 1, 0), 0.6f, orbit).GetComponent<Collider>().enabled = false;
+			Item("keyB", root, new Vector3(4, -4, 0), 0.5f, orbit);
+
+			balance._camera = orbit.GetComponentInChildren<Camera>();
+			balance.closerPoint1 = Closer(orbit, "CloserPoint1", at + new Vector3(0, 3, 0), 4f, 1.5f);
+			balance.closerPoint2 = Closer(orbit, "CloserPoint2", at + new Vector3(0, -7, 0), 4f, 1.5f);
+			balance.closerPoint3 = Closer(orbit, "CloserPoint3", at + new Vector3(0, -4, 0), 4f, 2.5f);
+			balance.closerPoint4 = Closer(orbit, "CloserPoint4", at + new Vector3(4, -4, 0), 4f, 1.5f);
+			balance.closerPoint5 = Closer(orbit, "CloserPoint5", at + new Vector3(0.5f, -0.5f, 0), 8f, 3.5f);
+			balance.balanceSolved_OtherView = Closer(orbit, "balanceSolved_OtherView", at + new Vector3(0, -2, 0), 10f, 0f);
+			balance.btnSolved_OtherView = Closer(orbit, "btnSolved_OtherView", at + new Vector3(-4, 1, 0), 4f, 0f);
+			RawImage image = Ui("wgtImage", hud.canvas, 0, 0, 80, 80).AddComponent<RawImage>();
+			image.raycastTarget = false;
+			image.enabled = false;
+			balance.wgtImage = image;
 		}
 
 		/// <summary>The tomb's stone grid: slot i of SkullTombBehavior is at numbers-local

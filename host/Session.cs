@@ -1,5 +1,6 @@
 // The host's run: starts the engine stand-in at scene 0 and carries out typed commands, one a line:
 //   tap NAME            a press and release on the UI object or collider of that name
+//                       (PARENT/NAME: the one of that name under an object named PARENT)
 //   drag NAME DX DY     a touch that moves DX, DY pixels across the screen from that object
 //   pinch AMOUNT        two fingers that move AMOUNT pixels apart (negative: together, zooming out)
 //   type TEXT           types TEXT on the open on-screen keyboard and closes it
@@ -222,7 +223,11 @@ namespace Host
 
 		static Vector2? Spot(string name)
 		{
-			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == name))
+			int slash = name.LastIndexOf('/');
+			string parent = slash < 0 ? null : name.Substring(0, slash);
+			name = name.Substring(slash + 1);
+			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject)
+				.Where(g => g.name == name && (parent == null || (g.transform.parent != null && g.transform.parent.name == parent))))
 			{
 				if (go.transform is RectTransform rt && go.GetComponent<UnityEngine.UI.Graphic>() != null)
 				{

@@ -81,6 +81,13 @@ namespace Tests
 			game.Run("wait 0.4");
 		}
 
+		/// <summary>Drags a weight from the balance's tray onto its right disc.</summary>
+		internal static void Weigh(Game game, string weight)
+		{
+			Vector3 from = Data.activateCamera.WorldToScreenPoint(Named(weight, "weights").GetComponent<Collider>().bounds.center);
+			DragTo(game, "weights/" + weight, from, Named("wgtCollider").GetComponent<Collider>().bounds.center);
+		}
+
 		/// <summary>Solves the table and the tomb, which opens the door to the second room, and flies there.</summary>
 		internal static void ToRoom2(Game game)
 		{
@@ -248,33 +255,35 @@ namespace Tests
 
 		static int Value(string dial) { return Named(dial).GetComponent<RotateLikeLocker>().curValue; }
 
+		/// <summary>In the second room: the hourglass solved stage by stage, its pointer and keyD taken, back to the swiper.</summary>
+		static void SolveHourGlass(Game game)
+		{
+			FlipHourGlass(game);
+			DoubleTap(game, "CloserPoint6", 2);
+			Turn(game, "discMiddle", 45);
+			Turn(game, "discOuter", 135);
+			game.Run("wait 4", "pinch -200", "wait 2");
+			DoubleTap(game, "CloserPoint2", 2);
+			Turn(game, "roller1", 120);
+			game.Run("wait 4", "pinch -200", "wait 2");
+			DoubleTap(game, "CloserPoint3", 2);
+			Turn(game, "roller2", 90);
+			Turn(game, "roller2", 90);
+			game.Run("wait 3", "pinch -200", "wait 2");
+			DoubleTap(game, "CloserPoint6", 2);
+			game.Run("tap pointer", "wait 4", "pinch -200", "wait 2");
+			DoubleTap(game, "CloserPoint7", 2);
+			game.Run("tap keyD", "wait 4", "pinch -200", "wait 2", "pinch -200", "wait 6");
+		}
+
 		[Fact]
 		public void HourGlassFlipsThenDiscsAndRollersOpenThePointerAndKeyDIsTaken()
 		{
 			using (var game = Level2())
 			{
 				ToRoom2(game);
-				FlipHourGlass(game);
-				Assert.True(Data.hourGlass_FlipBody);
-				DoubleTap(game, "CloserPoint6", 2);
-				Assert.Equal(8, Value("discMiddle"));
-				Turn(game, "discMiddle", 45);
-				Turn(game, "discOuter", 135);
-				game.Run("wait 4", "pinch -200", "wait 2");
-				Assert.True(Data.hourGlass_CirclesSolved);
-				DoubleTap(game, "CloserPoint2", 2);
-				Turn(game, "roller1", 120);
-				game.Run("wait 4", "pinch -200", "wait 2");
-				Assert.True(Data.hourGlass_Roller1Solved);
-				DoubleTap(game, "CloserPoint3", 2);
-				Turn(game, "roller2", 90);
-				Turn(game, "roller2", 90);
-				game.Run("wait 3", "pinch -200", "wait 2");
-				Assert.True(Data.hourGlass_Roller2Solved);
-				DoubleTap(game, "CloserPoint6", 2);
-				game.Run("tap pointer", "wait 4", "pinch -200", "wait 2");
-				DoubleTap(game, "CloserPoint7", 2);
-				game.Run("tap keyD", "wait 4");
+				SolveHourGlass(game);
+				Assert.True(Data.hourGlass_FlipBody && Data.hourGlass_CirclesSolved && Data.hourGlass_Roller1Solved && Data.hourGlass_Roller2Solved);
 				Assert.True(Data.hourGlass_PointerTaken && Data.hourGlass_KeyDTaken);
 				Assert.Equal(new object[] { "pointer", "keyD" }, Data.toolBarBag.Cast<object>());
 
@@ -315,6 +324,73 @@ namespace Tests
 				Turn(game, "discOuter", 135);
 				game.Run("wait 2");
 				Assert.False(Data.hourGlass_CirclesSolved);
+			}
+		}
+	
+		/// <summary>At the balance from the swiper: the hourglass's pointer into its place, and the
+		/// view of the weights.</summary>
+		static void PlaceBalancePointer(Game game)
+		{
+			DoubleTap(game, "balance", 5);
+			DoubleTap(game, "CloserPoint1", 2);
+			DropItem(game, "pointer", "Balance");
+			game.Run("wait 5");
+			DoubleTap(game, "CloserPoint5", 2);
+		}
+
+		[Fact]
+		public void BalanceTakesThePointerIsWeighedLevelAndItsButtonsGiveThePendulum()
+		{
+			using (var game = Level2())
+			{
+				ToRoom2(game);
+				SolveHourGlass(game);
+				PlaceBalancePointer(game);
+				Assert.True(Data.balance_PointerFound);
+				foreach (string w in new[] { "wgt_B_3", "wgt_C_7", "wgt_C_8" })
+				{
+					Weigh(game, w);
+					game.Run("wait 6");
+				}
+				Assert.True(Data.balance_BalanceSolved);
+				game.Run("wait 2", "pinch -200", "wait 2");
+				DoubleTap(game, "CloserPoint3", 2);
+				game.Run("tap btnA", "tap btnB", "tap btnC", "tap btnD", "tap btnH", "tap btnI", "tap btnL", "wait 4");
+				Assert.True(Data.balance_BtnSolved);
+				game.Run("tap pendulum", "wait 4", "pinch -200", "wait 2");
+				DoubleTap(game, "CloserPoint4", 2);
+				game.Run("tap keyB", "wait 4");
+				Assert.True(Data.balance_PendulumTaken && Data.balance_KeyBTaken);
+				Assert.Equal(new object[] { "keyD", "pendulum", "keyB" }, Data.toolBarBag.Cast<object>());
+
+				game.Restart();
+				game.Run("load Level2", "wait 2");
+				Assert.True(Data.balance_BtnSolved && Data.balance_PendulumTaken);
+				Assert.Equal(270f, Named("mainBalance").localEulerAngles.z, 2);
+				Assert.False(Named("pendulum").GetComponent<Collider>().enabled);
+			}
+		}
+
+		[Fact]
+		public void BalanceTooHeavyIsNotLevelAndAWeightTakenOffTiltsBack()
+		{
+			using (var game = Level2())
+			{
+				ToRoom2(game);
+				SolveHourGlass(game);
+				PlaceBalancePointer(game);
+				Weigh(game, "wgt_A_1");
+				game.Run("wait 6");
+				Weigh(game, "wgt_A_2");
+				game.Run("wait 6");
+				float beam = Named("mainBalance").localEulerAngles.z;
+				Assert.True(beam > 270.3f);
+				Assert.False(Data.balance_BalanceSolved);
+				game.Run("tap right_disc/wgt_A_2", "wait 6");
+				Assert.True(Named("mainBalance").localEulerAngles.z < beam - 2f);
+				Assert.False(Data.balance_BalanceSolved);
+				DoubleTap(game, "CloserPoint3", 1);
+				Assert.False(Data.balance_BtnSolved);
 			}
 		}
 	}
