@@ -98,7 +98,7 @@ namespace Host
 			paths.Add(Path("room3_360", Point("room2_360View-room3", Room2Spots[1], Room2Facing[1]), Point("room3_360View", Room2Spots[2], Room2Facing[2]), null, Vector3.zero));
 			CameraPathAnimator finish = Path("finish_360", Point("room3_360View-finish", Room2Spots[2], Room2Facing[2]), Point("finish_360View", Room2Spots[2] + new Vector3(0, 0, 60), Room2Facing[2]), null, Vector3.zero);
 			// The drone's events on the way out: the finish camera takes over, then the scene changes.
-			finish.GetComponent<CameraPath>().AddEvent(0.5f, drone.gameObject, "OnChangeCameraFinish");
+			finish.GetComponent<CameraPath>().AddEvent(0.3f, drone.gameObject, "OnChangeCameraFinish");
 			finish.GetComponent<CameraPath>().AddEvent(0.9f, drone.gameObject, "OnChangeScene");
 			paths.Add(finish);
 			var doors = new Dictionary<string, GameObject>();

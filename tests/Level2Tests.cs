@@ -142,6 +142,32 @@ namespace Tests
 		}
 
 		[Fact]
+		public void RoomsAreJoinedByTheirDoorsAndTheFinalDoorLeavesForLevel3()
+		{
+			using (var game = Level2())
+			{
+				// A door the machines have not opened yet is not flown through.
+				DoubleTap(game, "Door2_In", 4);
+				Assert.Null(Mover.curCameraPath);
+				// The doors are opened here as the tomb, the mirror and the strange box open them
+				// (SkullTombBehavior, MirrorBehavior and StrangeBoxBehavior enable these colliders).
+				foreach (string door in new[] { "Door2_In", "Door2_Out", "Door3_In", "Door3_Out", "DoorFinal_Out" })
+					Named(door).GetComponent<Collider>().enabled = true;
+				Transform rig = Object.FindObjectOfType<NewSwiperRotation2>().transform;
+				DoubleTap(game, "Door2_In", 4);
+				Assert.Equal(new Vector3(0, 0, 100), rig.position);
+				DoubleTap(game, "Door3_In", 4);
+				Assert.Equal(new Vector3(0, 0, 200), rig.position);
+				DoubleTap(game, "DoorFinal_Out", 1);
+				Assert.Equal(new[] { "observeCamera_finish" }, Camera.allCameras.Select(c => c.name));
+				game.Run("wait 4");
+				Assert.Equal("Level3", game.Scene);
+				Assert.Equal("Level3", Data.sceneInFile);
+				Assert.Empty(Data.toolBarBag);
+			}
+		}
+
+		[Fact]
 		public void ATapDuringTheChapterTitleOrASingleTapDoesNotFly()
 		{
 			using (var game = new Game())
