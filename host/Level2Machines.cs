@@ -17,6 +17,7 @@ namespace Host
 			SkullTomb(systems["tomb"], doors);
 			HourHGlass(systems["hourGlass"]);
 			Balance(systems["balance"], level.hud);
+			Mirror(systems["mirror"], doors);
 		}
 
 		// ------------------------------------------------------------ building blocks
@@ -256,6 +257,62 @@ namespace Host
 			image.raycastTarget = false;
 			image.enabled = false;
 			balance.wgtImage = image;
+		}
+
+		/// <summary>The mirror wall: the clock's hands in the key hole (CloserPoint1) where the mirror
+		/// key goes, key A behind a cover that turns aside (CloserPoint2), the picture that turns
+		/// with the stick (CloserPoint3), the badge (CloserPoint4), the twelve pizza tiles
+		/// (CloserPoint5) and the stick (CloserPoint6); door2 and its camera.</summary>
+		static void Mirror(SmoothOrbitCam orbit, Dictionary<string, GameObject> doors)
+		{
+			var mirror = Machine<MirrorBehavior>("Mirror", orbit);
+			Vector3 at = orbit.targetObject.transform.position;
+			Transform root = mirror.transform;
+			for (int i = 0; i < 12; i++)
+				Locker(Dial("pizza" + (i + 1), root, new Vector3(-4.5f + (i % 4), -2.5f - (i / 4), 0), new Vector3(0.3f, 0, 0), 0.25f, orbit), 12);
+			GameObject key = Part("mirrorKey", root, new Vector3(0, 2, -0.6f), 0.4f, true, "hitable");
+			key.AddComponent<CheckWasHit>();
+			key.AddComponent<Rigidbody>().isKinematic = true;
+			Add<RotateLikeSmooth>(key).rotateXYZ = "z";
+			Clips(Go("mirror1", root), "bigMirror_Down", "bigMirror_Up");
+			Clips(Go("leftDoor", root), "leftDoor_Open", "leftDoor_Close");
+			Clips(Go("rightDoor", root), "rightDoor_Open", "rightDoor_Close");
+			Item("mirrorStick", root, new Vector3(-4, 2, 0), 0.5f, orbit);
+			GameObject hidingBadge = Go("hidingBadge", root);
+			hidingBadge.transform.localPosition = new Vector3(4, -5, 0);
+			Clips(hidingBadge, "hidingBadge_Open");
+			Item("badge", hidingBadge.transform, Vector3.zero, 0.5f, orbit);
+			Dial("hidingKeyCover", root, new Vector3(3, -2, 0), new Vector3(0.7f, 0, 0), 0.6f, orbit);
+			Item("keyA", root, new Vector3(3.7f, -2, 0.5f), 0.3f, orbit);
+			GameObject keyHole = Go("hidingKeyHole", root);
+			keyHole.transform.localPosition = new Vector3(0, 2, 0);
+			Clips(keyHole, "hidingKeyHole_Open");
+			Locker(Dial("hourPointer", keyHole.transform, new Vector3(0, 0, -0.2f), new Vector3(0.8f, 0, 0), 0.4f, orbit), 21);
+			Locker(Dial("minutePointer", keyHole.transform, new Vector3(0, 0, -0.3f), new Vector3(0, 1.5f, 0), 0.4f, orbit), 12);
+			GameObject stick = Part("mirrorStick2", root, new Vector3(4, 2, -0.3f), 0.5f, false, "hitable");
+			stick.AddComponent<CheckWasHit>();
+			stick.GetComponent<Renderer>().enabled = false;
+			GameObject picture = Dial("pictureSpin", root, new Vector3(4, 2, 0), new Vector3(0.8f, 0, 0), 0.4f, orbit, true);
+			var spin = Add<RotateLikeSmooth>(picture);
+			spin.rotateXYZ = "z";
+			spin.setRotZMax = 180;
+
+			mirror._camera = orbit.GetComponentInChildren<Camera>();
+			mirror.closerPoint1 = Closer(orbit, "CloserPoint1", at + new Vector3(0, 2, 0), 5f, 3.5f);
+			mirror.closerPoint2 = Closer(orbit, "CloserPoint2", at + new Vector3(3.35f, -2, 0), 4f, 1.8f);
+			mirror.closerPoint3 = Closer(orbit, "CloserPoint3", at + new Vector3(4, 2, 0), 4f, 2.5f);
+			mirror.closerPoint4 = Closer(orbit, "CloserPoint4", at + new Vector3(4, -5, 0), 4f, 1.5f);
+			mirror.closerPoint5 = Closer(orbit, "CloserPoint5", at + new Vector3(-3, -3.5f, 0), 6f, 2.8f);
+			mirror.closerPoint6 = Closer(orbit, "CloserPoint6", at + new Vector3(-4, 2, 0), 4f, 1.5f);
+			mirror.hourMinuteSolved_OtherView = Closer(orbit, "hourMinuteSolved_OtherView", at + new Vector3(0, 2, 0), 6f, 0f);
+			mirror.keySolved_OtherView = Closer(orbit, "keySolved_OtherView", at + new Vector3(0, 2, 0), 8f, 0f);
+			mirror.pizzaSolved_OtherView = Closer(orbit, "pizzaSolved_OtherView", at + new Vector3(-3, -3.5f, 0), 8f, 0f);
+			mirror.pictureTurned_OtherView = Closer(orbit, "pictureTurned_OtherView", at + new Vector3(4, -1.5f, 0), 8f, 0f);
+			mirror.observeCamera_door2 = ObserveCamera("observeCamera_door2", Room2Spots[1]);
+			mirror.door2 = Go("door2").transform;
+			Clips(mirror.door2.gameObject, "door2_Open");
+			mirror.door3_In = doors["Door3_In"].transform;
+			mirror.door3_Out = doors["Door3_Out"].transform;
 		}
 
 		/// <summary>The tomb's stone grid: slot i of SkullTombBehavior is at numbers-local

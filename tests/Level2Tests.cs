@@ -419,5 +419,39 @@ namespace Tests
 				Assert.False(Data.balance_BtnSolved);
 			}
 		}
+	
+		[Fact]
+		public void MirrorClockHandsOpenTheKeyHoleAndKeyAIsTakenFromBehindItsCover()
+		{
+			using (var game = Level2())
+			{
+				ToRoom2(game);
+				DoubleTap(game, "mirror", 5);
+				DoubleTap(game, "CloserPoint1", 2);
+				Turn(game, "hourPointer", 137.14f);
+				game.Run("wait 1");
+				Assert.False(Data.mirror_HourMinuteSolved);
+				Turn(game, "minutePointer", 90);
+				Turn(game, "minutePointer", 90);
+				game.Run("wait 3", "pinch -200", "wait 2");
+				Assert.True(Data.mirror_HourMinuteSolved);
+				Assert.False(Data.mirror_KeyFound);
+
+				DoubleTap(game, "CloserPoint2", 2);
+				game.Run("tap keyA", "wait 1");
+				Assert.False(Data.mirror_KeyATaken);
+				Turn(game, "hidingKeyCover", 90);
+				game.Run("tap keyA", "wait 4");
+				Assert.True(Data.mirror_KeyATaken);
+				Assert.Equal(new object[] { "keyA" }, Data.toolBarBag.Cast<object>());
+
+				game.Restart();
+				game.Run("load Level2", "wait 2");
+				Assert.True(Data.mirror_HourMinuteSolved && Data.mirror_KeyATaken);
+				Assert.False(Named("hourPointer").GetComponent<Collider>().enabled);
+				Assert.Equal(180f, Named("minutePointer").localEulerAngles.z, 1);
+				Assert.False(Named("keyA").GetComponent<Renderer>().enabled);
+			}
+		}
 	}
 }
