@@ -13,12 +13,13 @@ namespace Host
 		static readonly Vector3[] Room2Facing = { Vector3.zero, new Vector3(6.9f, 42.7502f, 0f), new Vector3(7.199901136f, 58.34893f, 0f) };
 
 		/// <summary>The orbit systems: name, room whose view shows the collider that starts its path
-		/// (-1: none), that collider's place across the view, and the collider's name when it is
+		/// (-1: no path leads there; the small room is entered from the pyramid, whose puzzle is not
+		/// in the code), that collider's place across the view, and the collider's name when it is
 		/// not the system's own.</summary>
 		static readonly (string name, int room, float across, string door)[] Level2Systems =
 		{
 			("table", 0, -8, null), ("tomb", 0, -3, "Door1_In"),
-			("hourGlass", 1, -10, null), ("balance", 1, -6, null), ("pyramid", 1, -2, null), ("smallRoom", 1, 2, null), ("mirror", 1, 6, null),
+			("hourGlass", 1, -10, null), ("balance", 1, -6, null), ("pyramid", 1, -2, null), ("smallRoom", -1, 0, null), ("mirror", 1, 6, null),
 			("woodBox", 2, -6, null), ("strangeBox", 2, -2, null),
 		};
 
@@ -88,6 +89,7 @@ namespace Host
 				systems[s.name] = orbit;
 				Set(project, "CameraSystem_" + s.name, orbit.gameObject);
 				Set(project, "cam_" + s.name, orbit.GetComponentInChildren<Camera>());
+				if (s.room < 0) continue;
 				Transform from = Point(s.room == 0 ? "startPoint-" + s.name : "room" + (s.room + 1) + "_360View-" + s.name, Room2Spots[s.room], Room2Facing[s.room]);
 				CameraPathAnimator path = Path(s.name, from, orbit.otherView1.transform, orbit, Vector3.zero);
 				Touchable(s.door ?? s.name, InRoom2(s.room, s.across), true);

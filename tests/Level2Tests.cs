@@ -125,7 +125,7 @@ namespace Tests
 			{
 				Assert.True(Data.CameraSystemsAreReady);
 				Assert.Equal(10, Data.CameraSystems.Count);
-				Assert.Equal(12, Data.CameraPaths.Count);
+				Assert.Equal(11, Data.CameraPaths.Count);
 				Transform rig = Object.FindObjectOfType<NewSwiperRotation2>().transform;
 
 				DoubleTap(game, "table", 5);
@@ -164,6 +164,26 @@ namespace Tests
 				Assert.Equal("Level3", game.Scene);
 				Assert.Equal("Level3", Data.sceneInFile);
 				Assert.Empty(Data.toolBarBag);
+			}
+		}
+
+		[Fact]
+		public void ContinueBringsBackLevel2WithTheBagItsProfileSaved()
+		{
+			using (var game = new Game())
+			{
+				game.NewProfile("ann");
+				game.Run("load Level2", "wait 6");
+				// As a profile that has come through Level0 (Continue shows only after its intro).
+				Data.ModernKidsRoomAnimationFinished = true;
+				TakeSkull(game);
+				game.Restart();
+				game.ToProfiles();
+				game.Run("tap File1", "wait 2", "tap ContinueGame", "wait 5");
+				Assert.Equal("Level2", game.Scene);
+				Assert.Equal("ANN", Data.curFileName);
+				Assert.Equal(new object[] { "skull" }, Data.toolBarBag.Cast<object>());
+				Assert.True(Data.tableSkull_SkullTaken && Data.CameraSystemsAreReady);
 			}
 		}
 
