@@ -144,6 +144,7 @@ namespace Host
 				GameObject collider = Go(name);
 				collider.transform.position = trigger;
 				collider.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+				collider.tag = "touchable";
 			}
 			return animator;
 		}

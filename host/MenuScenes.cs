@@ -95,6 +95,9 @@ namespace Host
 		static void Ending()
 		{
 			Transform canvas = Common();
+			// The scene is recorded in the profile, as in every level: the menu then shows "Game Over".
+			Add<SaveFilesSecurity>(Go("SaveFilesSecurity"));
+			Add<DebugGame>(Go("DebugGame"));
 			Add<Btn_Play>(Label("Play", canvas, 640, 300, "The End").gameObject);
 		}
 	}

@@ -349,7 +349,8 @@ public class SmoothOrbitCam : MonoBehaviour
 
 	/// <summary>
 	/// Back a layer: from a closer point to otherView1; from otherView1, when the swiper's camera
-	/// path brought the player to this system, the level's path mover plays that path back.
+	/// path brought the player to this system, the level's path mover plays that path back as
+	/// leaving the end (its cameraPlay), so that the swiper takes the view again past 97 %.
 	/// </summary>
 	void zoomOut()
 	{
@@ -358,7 +359,7 @@ public class SmoothOrbitCam : MonoBehaviour
 		if (cameraSystemState == Data.CameraSystemState.secondLayer)
 			backToFirstLayer();
 		else if (Data.attachingSwiperCameraToOrbitCam && Data.currentCamSys == gameObject && !Data.curCamPathIsPlaying && Data.LevelManager != null)
-			Data.LevelManager.SendMessage("camPlay");
+			Data.LevelManager.SendMessage("cameraPlay");
 	}
 
 	// The tapped closer point's collider is off while the camera is there, so the parts behind it

@@ -15,6 +15,14 @@ public class CameraPath : MonoBehaviour
 
     readonly List<CameraPathControlPoint> points = new List<CameraPathControlPoint>();
 
+    /// <summary>The path's event points: at a percentage, a method called by name on a target
+    /// (the package's "Call" events), as the scene's event list holds them.</summary>
+    internal readonly List<(float percentage, GameObject target, string methodName)> events = new List<(float, GameObject, string)>();
+
+    /// <summary>For the host: an event point that calls the method on the target when the
+    /// animator passes that percentage.</summary>
+    public void AddEvent(float percentage, GameObject target, string methodName) { events.Add((percentage, target, methodName)); }
+
     public CameraPathControlPoint GetPoint(int index) { return points[index]; }
 
     /// <summary>

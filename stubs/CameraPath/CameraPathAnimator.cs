@@ -76,8 +76,13 @@ public class CameraPathAnimator : MonoBehaviour
         float step = length > 0f ? pathSpeed * Time.deltaTime / length : 1f;
         float end = isReversed ? 0f : 1f;
 
+        float last = _percentage;
         _percentage = Mathf.Clamp01(_percentage + (isReversed ? -step : step));
         if (_percentage == end) isPlaying = false;
+        if (path != null)
+            foreach (var e in path.events.ToArray())
+                if (Mathf.Min(last, _percentage) < e.percentage && e.percentage <= Mathf.Max(last, _percentage))
+                    e.target.SendMessage(e.methodName, null, SendMessageOptions.DontRequireReceiver);
 
         if (path != null && animationObject != null && path.orientationList.numberOfPoints > 0)
         {
