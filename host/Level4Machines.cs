@@ -47,9 +47,97 @@ namespace Host
 			return machine;
 		}
 
+		/// <summary>A part the finger moves: DragRigidbody on a body whose constraints leave one
+		/// axis free (the joint turns or slides it), seen through the system's camera.</summary>
+		static DragRigidbody L4Drag(GameObject go, SmoothOrbitCam system, RigidbodyConstraints constraints, float size = 1f)
+		{
+			L4Hit(go, size);
+			go.AddComponent<Rigidbody>().constraints = constraints;
+			var drag = Add<DragRigidbody>(go);
+			drag.whichCameraSystem = system.name;
+			drag.whichCamera = system.GetComponentInChildren<Camera>().name;
+			drag.dragContinuously = true;
+			return drag;
+		}
+
+		/// <summary>An item to take into the toolbar: shown, hit, held by GrabIt_Rigidbody.</summary>
+		static GrabIt_Rigidbody L4Grab(GameObject go, SmoothOrbitCam system)
+		{
+			L4Hit(go);
+			go.AddComponent<MeshRenderer>();
+			go.AddComponent<Rigidbody>();
+			var grab = Add<GrabIt_Rigidbody>(go);
+			grab.whichCameraSystem = system.name;
+			return grab;
+		}
+
+		/// <summary>A place an item is dropped on from the toolbar: tagged "hitable", with CheckWasHit.</summary>
+		static GameObject L4Target(GameObject go, bool check = true)
+		{
+			L4Hit(go);
+			go.tag = "hitable";
+			if (check) Add<CheckWasHit>(go);
+			return go;
+		}
+
+		/// <summary>A camera that shows a machine's effect elsewhere, off until the machine turns it on.</summary>
+		static Camera L4Observer(string name)
+		{
+			GameObject go = Go(name);
+			go.AddComponent<AudioListener>().enabled = false;
+			var camera = go.AddComponent<Camera>();
+			camera.enabled = false;
+			return camera;
+		}
+
+		/// <summary>A closer point of the machine: a view with a collider, at a place relative to the machine.</summary>
+		static GameObject L4Closer(SmoothOrbitCam system, string name, Vector3 local, float distance = 4f)
+		{
+			return View(system, name, system.targetObject.transform.position + local, Vector3.zero, distance, new Vector3(1.5f, 1.5f, 0.2f));
+		}
+
 		static partial void Level4Machines(LevelScene level, Dictionary<string, SmoothOrbitCam> systems)
 		{
 			MazRoom(systems["smallRoom"]);
+			Book(systems["book"]);
+		}
+
+		/// <summary>The book: its side slides out (CloserPoint1) to pop the cube horse, which is dropped
+		/// on pillar24 among the pillars (CloserPoint2); the sphere wall opens.</summary>
+		static void Book(SmoothOrbitCam system)
+		{
+			var book = L4Machine<BookBehavior>("book", system);
+			GameObject root = book.gameObject;
+			book.CloserPoint1 = L4Closer(system, "CloserPoint1", new Vector3(-3, 0, 0));
+			book.CloserPoint2 = L4Closer(system, "CloserPoint2", new Vector3(3, 0, 0));
+			book.CloserPoint3 = L4Closer(system, "CloserPoint3", new Vector3(-3, -2, 0));
+			book.cubeHorseTaken_OtherView = View(system, "cubeHorseTaken_OtherView", system.targetObject.transform.position, Vector3.zero, 10f, Vector3.zero);
+			book.observeCamera_sphere = L4Observer("observeCamera_sphere");
+			L4Clips(L4Child(root, "sphereWall"), "sphereWall_Open");
+			L4Clips(L4Child(root, "bookCover"), "bookCover_Open", "bookCover_Close");
+			GameObject side = L4Child(root, "bookSide", new Vector3(-3, 0, 1));
+			L4Drag(side, system, RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ);
+			var slide = Add<TranslateStartEnd>(side);
+			slide.translateXYZ = "x";
+			slide.setAxisMin = 0f;
+			slide.setAxisMax = 1f;
+			GameObject horse = L4Child(root, "cubeHorse", new Vector3(-3, 0.8f, 1.5f));
+			L4Grab(horse, system);
+			L4Clips(horse, "cubeHorse_Pop");
+			// The pillars (a wrong one gives the horse back when touched), each with a part that
+			// shows the horse on it, behind it.
+			foreach (var pillar in new[] { ("pillar1", 2f), ("pillar2", 3f), ("pillar24", 4f) })
+			{
+				GameObject p = L4Target(L4Child(root, "pillars/" + pillar.Item1, new Vector3(pillar.Item2, 0, 1)), pillar.Item1 == "pillar24");
+				p.AddComponent<MeshRenderer>();
+				p.AddComponent<Rigidbody>();
+				var touch = Add<Touch_Rigidbody>(p);
+				touch.repeatTouch = true;
+				touch.whichCameraSystem = system.name;
+				GameObject shown = L4Child(p, "horseOnPillar", new Vector3(0, 0, 1));
+				shown.AddComponent<MeshRenderer>();
+				shown.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
+			}
 		}
 
 		/// <summary>The organ's small room: twelve platforms in a 4 x 3 grid before the camera, each

@@ -16,11 +16,14 @@ namespace Tests
 
 		internal static MovementScript4 Movement { get { return Object.FindObjectOfType<MovementScript4>(); } }
 
-		/// <summary>A profile "ann" in Level4, ready, with the intro flown and the chapter title gone.</summary>
+		/// <summary>A profile "ann" that has been through Level0's intro, in Level4, ready, with the
+		/// intro path flown and the chapter title gone.</summary>
 		internal static Game Level4()
 		{
 			var game = new Game();
 			game.NewProfile("ann");
+			Data.ModernKidsRoomAnimationFinished = true;
+			SaveFilesSecurity.Save("ANN");
 			game.Run("load Level4", "wait 5");
 			return game;
 		}
@@ -97,6 +100,23 @@ namespace Tests
 				game.Run("tap Play", "wait 2");
 				Assert.Equal("menu_SelectProfile", game.Scene);
 				Assert.Equal(" @ Game Over", Find<Text>("Chapter1").text);
+			}
+		}
+	
+
+		[Fact]
+		public void EscapePausesAtAMachineAndResumeGoesOn()
+		{
+			using (Game game = Level4())
+			{
+				game.Run("key Escape");
+				Assert.False(Data.gamePaused);
+				game.Run("tap windMill", "tap windMill", "wait 3", "key Escape");
+				Assert.True(Data.gamePaused);
+				Assert.Equal(0, Time.timeScale);
+				game.Run("tap Resume");
+				Assert.False(Data.gamePaused);
+				Assert.Equal(1, Time.timeScale);
 			}
 		}
 	}

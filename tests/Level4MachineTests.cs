@@ -1,0 +1,93 @@
+// Level4's machines, each solved stage by stage from typed taps and drags, saved, and restored
+// when the profile is loaded again.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class Level4MachineTests
+	{
+		/// <summary>Flies from the first station (through the doors given) to a machine.</summary>
+		static void FlyTo(Game game, string machine, params string[] doors)
+		{
+			foreach (string door in doors) game.Run("tap " + door, "tap " + door, "wait 3");
+			game.Run("tap " + machine, "tap " + machine, "wait 3");
+			Assert.Equal("CameraSystem-" + machine, Data.currentCamSys.name);
+		}
+
+		static void Closer(Game game, string point) { game.Run("tap " + point, "tap " + point, "wait 2"); }
+
+		/// <summary>The drag from a toolbar slot to where the system's camera shows the named part.</summary>
+		static string DragTo(string frame, string system, Transform part)
+		{
+			Camera cam = Level4Tests.Find<Transform>("Camera-" + system).GetComponent<Camera>();
+			Vector3 to = cam.WorldToScreenPoint(part.position);
+			Vector2 from = ((RectTransform)Level4Tests.Find<Transform>(frame)).screenRect.center;
+			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag {0} {1:0} {2:0}", frame, to.x - from.x, to.y - from.y);
+		}
+
+		/// <summary>The program started again, the profile chosen and Continue pressed.</summary>
+		static void Continue(Game game)
+		{
+			game.Restart();
+			game.ToProfiles();
+			game.Run("wait 0.2", "tap File1", "wait 0.5", "wait 2", "tap ContinueGame", "wait 6");
+			Assert.Equal("Level4", game.Scene);
+		}
+
+		static Transform Pillar(int i) { return Level4Tests.Find<Transform>("pillars").GetChild(i); }
+
+		/// <summary>In the book's first stage: the horse popped out at CloserPoint1.</summary>
+		static void BookHorseOut(Game game)
+		{
+			FlyTo(game, "book", "Door1_In");
+			Closer(game, "CloserPoint1");
+			game.Run("drag bookSide 200 0", "wait 0.5");
+		}
+
+		[Fact]
+		public void BookSlidesPopsTheHorseAndTakesItOnPillar24()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				BookHorseOut(game);
+				game.Run("tap cubeHorse", "wait 0.5");
+				Assert.True(Data.book_CubeHorseTaken);
+				Assert.Contains("cubeHorse", Data.toolBarBag.Cast<string>());
+				game.Run("wait 5");
+				Closer(game, "CloserPoint2");
+				game.Run(DragTo("frame1A", "book", Pillar(2)), "wait 4");
+				Assert.True(Data.book_GameSolved);
+				Assert.Empty(Data.toolBarBag);
+			}
+		}
+	
+
+		[Fact]
+		public void BookRulesShortSlideWrongPillarAndReload()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				FlyTo(game, "book", "Door1_In");
+				Closer(game, "CloserPoint1");
+				game.Run("drag bookSide 40 0", "wait 0.5");
+				Assert.False(Level4Tests.Find<Transform>("cubeHorse").GetComponent<Collider>().enabled);
+				game.Run("drag bookSide 160 0", "wait 0.5", "tap cubeHorse", "wait 5.5");
+				Closer(game, "CloserPoint2");
+				game.Run(DragTo("frame1A", "book", Pillar(0)), "wait 1");
+				Assert.Empty(Data.toolBarBag);
+				game.Run("tap cubeHorse", "wait 1");
+				Assert.Equal(new[] { "cubeHorse" }, Data.toolBarBag.Cast<string>());
+				Assert.False(Data.book_GameSolved);
+
+				Continue(game);
+				Assert.True(Data.book_CubeHorseTaken);
+				Assert.False(Data.book_GameSolved);
+				Assert.Equal(new[] { "cubeHorse" }, Data.toolBarBag.Cast<string>());
+				Assert.Equal("cubeHorse", Pillar(2).name);
+			}
+		}
+	}
+}
