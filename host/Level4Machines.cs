@@ -23,7 +23,7 @@ namespace Host
 		/// <summary>A part that takes touches: a box collider on the "Interactive" layer.</summary>
 		static GameObject L4Hit(GameObject go, float size = 1f)
 		{
-			go.AddComponent<BoxCollider>().size = new Vector3(size, size, size);
+			if (go.GetComponent<Collider>() == null) go.AddComponent<BoxCollider>().size = new Vector3(size, size, size);
 			go.layer = LayerMask.NameToLayer("Interactive");
 			return go;
 		}
@@ -100,6 +100,70 @@ namespace Host
 		{
 			MazRoom(systems["smallRoom"]);
 			Book(systems["book"]);
+			Sphere(systems["sphere"]);
+		}
+
+		/// <summary>A part turned by the finger within a range about one local axis (RotateLikeSmooth).</summary>
+		static RotateLikeSmooth L4Turn(GameObject go, SmoothOrbitCam system, string axis, float max)
+		{
+			var free = axis == "x" ? RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ
+				: axis == "y" ? RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ
+				: RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+			L4Drag(go, system, RigidbodyConstraints.FreezePosition | free);
+			var turn = Add<RotateLikeSmooth>(go);
+			turn.rotateXYZ = axis;
+			turn.setRotZMin = 0f;
+			turn.setRotZMax = max;
+			return turn;
+		}
+
+		/// <summary>The sphere: the ring and the slider (CloserPoint1) open the top cover with keyA2
+		/// (CloserPoint2); keyA2 fits one of twelve holes, keyA2-9 (CloserPoint3..14), and turned
+		/// there opens the bottom with keyA3.</summary>
+		static void Sphere(SmoothOrbitCam system)
+		{
+			var sphere = L4Machine<SphereBehavior>("sphere", system);
+			GameObject root = sphere.gameObject;
+			Vector3 at = system.targetObject.transform.position;
+			sphere.CloserPoint1 = L4Closer(system, "CloserPoint1", new Vector3(0, 2, 0));
+			sphere.CloserPoint2 = L4Closer(system, "CloserPoint2", new Vector3(-4, 0, 0));
+			sphere.CloserPoint15 = L4Closer(system, "CloserPoint15", new Vector3(0, -4, 0));
+			sphere.sliderSolved_OtherView = View(system, "sliderSolved_OtherView", at, Vector3.zero, 10f, Vector3.zero);
+			sphere.keyA2Solved_OtherView = View(system, "keyA2Solved_OtherView", at + new Vector3(0, -3, 0), Vector3.zero, 6f, Vector3.zero);
+			L4Clips(L4Child(root, "sphereTopCover"), "sphereTopCover_Open", "sphereTopCover_Close");
+			L4Clips(L4Child(root, "bottoms"), "bottoms_Open");
+			// The ring turns half round about y; the slider, turned sideways, a lever of 40 degrees.
+			L4Turn(L4Child(root, "sphereRing", new Vector3(-0.8f, 2, 1)), system, "y", 180f);
+			GameObject slider = L4Child(root, "slider", new Vector3(0.8f, 2.8f, 1));
+			slider.transform.localEulerAngles = new Vector3(0, 270.3201f, 0);
+			L4Turn(slider, system, "z", 40f);
+			L4Grab(L4Child(root, "keyA2", new Vector3(-4, 0, 1)), system);
+			GameObject keyA3 = L4Child(root, "keyA3", new Vector3(0, -4, 1));
+			L4Grab(keyA3, system);
+			keyA3.GetComponent<Collider>().enabled = false;
+			keyA3.GetComponent<Rigidbody>().isKinematic = true;
+			// The twelve holes, each seen closer from its own point; a wrong one gives the key back
+			// when touched.
+			for (int i = 3; i <= 14; i++)
+			{
+				float x = 1.6f * (i - 8.5f);
+				Set(sphere, "CloserPoint" + i, L4Closer(system, "CloserPoint" + i, new Vector3(x, -2, 0)));
+				GameObject hole = L4Target(L4Child(root, "keyAs/keyA2-" + i, new Vector3(x, -2, 1)), i == 9);
+				hole.AddComponent<MeshRenderer>();
+				GameObject shown = L4Child(hole, "keyInHole", new Vector3(0, 0, 1));
+				shown.AddComponent<MeshRenderer>();
+				shown.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
+				if (i == 9)
+				{
+					L4Turn(hole, system, "y", 90f);
+					hole.GetComponent<Rigidbody>().isKinematic = true;
+					continue;
+				}
+				hole.AddComponent<Rigidbody>();
+				var touch = Add<Touch_Rigidbody>(hole);
+				touch.repeatTouch = true;
+				touch.whichCameraSystem = system.name;
+			}
 		}
 
 		/// <summary>The book: its side slides out (CloserPoint1) to pop the cube horse, which is dropped

@@ -89,5 +89,84 @@ namespace Tests
 				Assert.Equal("cubeHorse", Pillar(2).name);
 			}
 		}
+	
+
+		/// <summary>The book solved in this session (the sphere's ring waits on it).</summary>
+		static void SolveBook(Game game, params string[] doors)
+		{
+			FlyTo(game, "book", doors);
+			Closer(game, "CloserPoint1");
+			game.Run("drag bookSide 200 0", "wait 0.5");
+			game.Run("tap cubeHorse", "wait 5.5");
+			Closer(game, "CloserPoint2");
+			game.Run(DragTo("frame1A", "book", Pillar(2)), "wait 4");
+			Assert.True(Data.book_GameSolved);
+			game.Run("pinch -300", "wait 2", "pinch -300", "wait 3");
+		}
+
+		static Transform Hole(int i) { return Level4Tests.Find<Transform>("keyAs").GetChild(i - 3); }
+
+		[Fact]
+		public void SphereRingSliderKeyA2InItsHoleAndKeyA3()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				SolveBook(game, "Door1_In");
+				game.Run("tap sphere", "tap sphere", "wait 3");
+				Closer(game, "CloserPoint1");
+				game.Run("drag sphereRing -300 0", "drag sphereRing -300 0", "drag sphereRing -300 0", "wait 0.5");
+				Assert.True(Data.sphere_CircleSolved);
+				game.Run("drag slider 0 -200", "wait 0.5");
+				Assert.True(Data.sphere_SliderSolved);
+				game.Run("wait 2.5");
+				Closer(game, "CloserPoint2");
+				game.Run("tap keyA2", "wait 3.5");
+				Assert.True(Data.sphere_KeyA2Taken);
+				Assert.Equal(new[] { "keyA2" }, Data.toolBarBag.Cast<string>());
+				game.Run("pinch -300", "wait 2");
+				Closer(game, "CloserPoint9");
+				game.Run(DragTo("frame1A", "sphere", Hole(9)), "wait 0.5");
+				Assert.True(Data.sphere_KeyA2Found);
+				game.Run("drag keyA2 -300 0", "drag keyA2 -300 0", "wait 0.5");
+				Assert.True(Data.sphere_KeyA2Solved);
+				game.Run("wait 3");
+				Closer(game, "CloserPoint15");
+				game.Run("tap keyA3", "wait 0.5");
+				Assert.True(Data.sphere_KeyA3Taken);
+				Assert.Equal(new[] { "keyA3" }, Data.toolBarBag.Cast<string>());
+			}
+		}
+	
+
+		[Fact]
+		public void SphereRulesRingWaitsOnTheBookWrongHoleAndReload()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				FlyTo(game, "sphere", "Door1_In");
+				Closer(game, "CloserPoint1");
+				game.Run("drag sphereRing -300 0", "drag sphereRing -300 0", "drag sphereRing -300 0", "wait 0.5");
+				Assert.False(Data.sphere_CircleSolved);
+				game.Run("pinch -300", "wait 2", "pinch -300", "wait 3");
+				SolveBook(game);
+				game.Run("tap sphere", "tap sphere", "wait 3");
+				Assert.True(Data.sphere_CircleSolved);
+				Closer(game, "CloserPoint1");
+				game.Run("drag slider 0 -200", "wait 2.5");
+				Closer(game, "CloserPoint2");
+				game.Run("tap keyA2", "wait 3.5", "pinch -300", "wait 2");
+				Closer(game, "CloserPoint3");
+				game.Run(DragTo("frame1A", "sphere", Hole(3)), "wait 0.5");
+				Assert.False(Data.sphere_KeyA2Found);
+				Assert.Empty(Data.toolBarBag);
+				game.Run("tap keyA2", "wait 0.5");
+				Assert.Equal(new[] { "keyA2" }, Data.toolBarBag.Cast<string>());
+
+				Continue(game);
+				Assert.True(Data.sphere_SliderSolved && Data.sphere_KeyA2Taken && !Data.sphere_KeyA2Found);
+				Assert.Equal("keyA2", Hole(9).name);
+				Assert.False(Level4Tests.Find<Transform>("keyAs").parent.Find("keyA2").gameObject.activeSelf);
+			}
+		}
 	}
 }
