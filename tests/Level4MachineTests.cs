@@ -63,7 +63,6 @@ namespace Tests
 				Assert.Empty(Data.toolBarBag);
 			}
 		}
-	
 
 		[Fact]
 		public void BookRulesShortSlideWrongPillarAndReload()
@@ -89,7 +88,6 @@ namespace Tests
 				Assert.Equal("cubeHorse", Pillar(2).name);
 			}
 		}
-	
 
 		/// <summary>The book solved in this session (the sphere's ring waits on it).</summary>
 		static void SolveBook(Game game, params string[] doors)
@@ -106,6 +104,21 @@ namespace Tests
 
 		static Transform Hole(int i) { return Level4Tests.Find<Transform>("keyAs").GetChild(i - 3); }
 
+		const string TurnRing = "drag sphereRing -300 0";
+
+		/// <summary>At the sphere with its ring turned: the slider, then keyA2 taken, back at the first layer.</summary>
+		static void SphereSliderAndKeyA2(Game game)
+		{
+			Closer(game, "CloserPoint1");
+			game.Run("drag slider 0 -200", "wait 0.5");
+			Assert.True(Data.sphere_SliderSolved);
+			game.Run("wait 2.5");
+			Closer(game, "CloserPoint2");
+			game.Run("tap keyA2", "wait 3.5", "pinch -300", "wait 2");
+			Assert.True(Data.sphere_KeyA2Taken);
+			Assert.Equal(new[] { "keyA2" }, Data.toolBarBag.Cast<string>());
+		}
+
 		[Fact]
 		public void SphereRingSliderKeyA2InItsHoleAndKeyA3()
 		{
@@ -114,16 +127,9 @@ namespace Tests
 				SolveBook(game, "Door1_In");
 				game.Run("tap sphere", "tap sphere", "wait 3");
 				Closer(game, "CloserPoint1");
-				game.Run("drag sphereRing -300 0", "drag sphereRing -300 0", "drag sphereRing -300 0", "wait 0.5");
+				game.Run(TurnRing, TurnRing, TurnRing, "wait 0.5");
 				Assert.True(Data.sphere_CircleSolved);
-				game.Run("drag slider 0 -200", "wait 0.5");
-				Assert.True(Data.sphere_SliderSolved);
-				game.Run("wait 2.5");
-				Closer(game, "CloserPoint2");
-				game.Run("tap keyA2", "wait 3.5");
-				Assert.True(Data.sphere_KeyA2Taken);
-				Assert.Equal(new[] { "keyA2" }, Data.toolBarBag.Cast<string>());
-				game.Run("pinch -300", "wait 2");
+				SphereSliderAndKeyA2(game);
 				Closer(game, "CloserPoint9");
 				game.Run(DragTo("frame1A", "sphere", Hole(9)), "wait 0.5");
 				Assert.True(Data.sphere_KeyA2Found);
@@ -136,7 +142,6 @@ namespace Tests
 				Assert.Equal(new[] { "keyA3" }, Data.toolBarBag.Cast<string>());
 			}
 		}
-	
 
 		[Fact]
 		public void SphereRulesRingWaitsOnTheBookWrongHoleAndReload()
@@ -145,16 +150,13 @@ namespace Tests
 			{
 				FlyTo(game, "sphere", "Door1_In");
 				Closer(game, "CloserPoint1");
-				game.Run("drag sphereRing -300 0", "drag sphereRing -300 0", "drag sphereRing -300 0", "wait 0.5");
+				game.Run(TurnRing, TurnRing, TurnRing, "wait 0.5");
 				Assert.False(Data.sphere_CircleSolved);
 				game.Run("pinch -300", "wait 2", "pinch -300", "wait 3");
 				SolveBook(game);
 				game.Run("tap sphere", "tap sphere", "wait 3");
 				Assert.True(Data.sphere_CircleSolved);
-				Closer(game, "CloserPoint1");
-				game.Run("drag slider 0 -200", "wait 2.5");
-				Closer(game, "CloserPoint2");
-				game.Run("tap keyA2", "wait 3.5", "pinch -300", "wait 2");
+				SphereSliderAndKeyA2(game);
 				Closer(game, "CloserPoint3");
 				game.Run(DragTo("frame1A", "sphere", Hole(3)), "wait 0.5");
 				Assert.False(Data.sphere_KeyA2Found);
