@@ -101,6 +101,120 @@ namespace Host
 			MazRoom(systems["smallRoom"]);
 			Book(systems["book"]);
 			Sphere(systems["sphere"]);
+			WindMill(systems["windMill"]);
+			RollingMachine(systems["rollingMachine"]);
+		}
+
+		/// <summary>A button that stays down when tapped (PressRigidbody), with its clips.</summary>
+		static void L4Button(GameObject go, SmoothOrbitCam system, float size, params string[] clips)
+		{
+			L4Hit(go, size);
+			go.AddComponent<Rigidbody>();
+			Add<PressRigidbody>(go).whichCameraSystem = system.name;
+			L4Clips(go, clips);
+		}
+
+		/// <summary>The rolling machine, built at a tenth of its size and scaled up ten times (its
+		/// maze is laid out in small local units): the front rollers (CloserPoint1), the right
+		/// panel's maze (CloserPoint2, seen from the side) whose corridor runs over the eight flaps'
+		/// triggers, the left panel's five pointers (CloserPoint3), the bottom's buttons
+		/// (CloserPoint5) and disc (CloserPoint4), and keyA1 (CloserPoint6).</summary>
+		static void RollingMachine(SmoothOrbitCam system)
+		{
+			var machine = L4Machine<RollingMachineBehavior>("rollingMachine", system);
+			GameObject root = machine.gameObject;
+			root.transform.localScale = Vector3.one * 10f;
+			Vector3 at = system.targetObject.transform.position;
+			machine.CloserPoint1 = L4Closer(system, "CloserPoint1", new Vector3(-5, 0, 0));
+			machine.CloserPoint2 = View(system, "CloserPoint2", at + new Vector3(2, 2.5f, 3.2f), new Vector3(0, -90, 0), 4f, new Vector3(0.2f, 1.5f, 1.5f));
+			machine.CloserPoint3 = L4Closer(system, "CloserPoint3", new Vector3(-5, -4, 0));
+			machine.CloserPoint4 = L4Closer(system, "CloserPoint4", new Vector3(4, -4, 0));
+			machine.CloserPoint5 = L4Closer(system, "CloserPoint5", new Vector3(0, -4, 0));
+			machine.CloserPoint6 = L4Closer(system, "CloserPoint6", new Vector3(6, 0, 0));
+			machine.CloserPoint7 = L4Closer(system, "CloserPoint7", new Vector3(-5, -7, 0));
+			machine.frontPanelSolved_OtherView = View(system, "frontPanelSolved_OtherView", at, Vector3.zero, 10f, Vector3.zero);
+			machine.rightPanelSolved_OtherView = View(system, "rightPanelSolved_OtherView", at, Vector3.zero, 10f, Vector3.zero);
+			machine.leftPanelSolved_OtherView = View(system, "leftPanelSolved_OtherView", at, Vector3.zero, 10f, Vector3.zero);
+			machine.bottomSolved_OtherView = View(system, "bottomSolved_OtherView", at + new Vector3(3, -2, 0), Vector3.zero, 8f, Vector3.zero);
+			foreach (string gate in new[] { "xMaxB", "xMinB", "yMaxB", "yMinB" }) L4Clips(L4Child(root, gate), gate + "_Open", gate + "_Close");
+			foreach (string cover in new[] { "mazCover", "clockCover", "buttonCover", "keyCover", "drawer" }) L4Clips(L4Child(root, cover), cover + "_Open", cover + "_Close");
+			L4Clips(L4Child(root, "gear"), "gear_rotate");
+			L4Clips(L4Child(root, "spinner"), "spinner_rotate");
+			for (int i = 1; i <= 4; i++) L4Roller(L4Child(root, "roller" + i, new Vector3(-0.62f + 0.08f * (i - 1), 0, 0.05f)), system, 8, 0.05f);
+			GameObject pointer = L4Hit(L4Child(root, "blockPointer", new Vector3(0, 0.26f, 0.05f)), 0.02f);
+			pointer.AddComponent<Rigidbody>();
+			for (int i = 1; i <= 5; i++) L4Roller(L4Child(root, "pointer" + i, new Vector3(-0.66f + 0.08f * (i - 1), -0.4f, 0.05f)), system, 30, 0.05f);
+			L4Drag(L4Child(root, "drawer/disc", new Vector3(0.4f, -0.4f, 0.05f)), system, RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY, 0.05f);
+			string[] buttons = { "btnO", "btnK", "btnA", "btnW", "btnH", "btnL", "btnS", "btnT" };
+			for (int i = 0; i < buttons.Length; i++)
+			{
+				string b = buttons[i];
+				L4Button(L4Child(root, b, new Vector3(-0.14f + 0.04f * i, -0.4f, 0.05f)), system, 0.03f, b + "_Down", b + "_Up", b + "_DUP");
+			}
+			GameObject key = L4Child(root, "keyA1", new Vector3(0.6f, 0, 0.05f));
+			L4Grab(key, system);
+			key.transform.localScale = Vector3.one * 0.1f;
+			L4Clips(key, "keyA1_Out");
+			// The maze, on the right side: the block starts at node 3 (y 0.31154, z 0.4399516) of the
+			// row that runs to node 7, over the eight flaps' triggers.
+			GameObject block = L4Child(root, "mazBlock", new Vector3(0.2f, 0.31154f, 0.4399516f));
+			L4Drag(block, system, RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotation, 0.03f);
+			for (int i = 1; i <= 8; i++)
+			{
+				GameObject holder = L4Child(root, "block" + i);
+				Add<AudioSource>(holder).playOnAwake = false;
+				GameObject flip = L4Child(holder, "flip" + i);
+				Add<CheckWasOpen>(flip).block = holder;
+				L4Clips(flip, "flip" + i + "_Open", "flip" + i + "_Close");
+				GameObject trigger = L4Child(holder, "trigger", new Vector3(0.2f, 0.31154f, 0.418f - 0.028f * (i - 1)));
+				var box = trigger.AddComponent<BoxCollider>();
+				box.size = Vector3.one * 0.004f;
+				box.isTrigger = true;
+				Add<TriggerBehavior>(trigger).flip = flip.transform;
+			}
+		}
+
+		/// <summary>A number roller: a dial of ten stops (RotateLikeLocker), set on its side so that
+		/// its z axis runs across the view and a drag up or down turns it; its round collider is
+		/// grabbed at the same radius however far it has turned.</summary>
+		static RotateLikeLocker L4Roller(GameObject go, SmoothOrbitCam system, int stops = 10, float size = 0.5f)
+		{
+			go.transform.localEulerAngles = new Vector3(0, 90, 0);
+			go.AddComponent<SphereCollider>().radius = size / 2f;
+			L4Drag(go, system, RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY, size);
+			var locker = Add<RotateLikeLocker>(go);
+			locker.rotateXYZ = "z";
+			locker.angles = stops;
+			return locker;
+		}
+
+		/// <summary>The windmill: the pillar cover opens on the radio stick (CloserPoint4); the
+		/// radio's windmill stick is put in and turned (CloserPoint1), which frees the four rollers
+		/// (CloserPoint2); then the projector's coin goes in and the film comes out (CloserPoint3).</summary>
+		static void WindMill(SmoothOrbitCam system)
+		{
+			var mill = L4Machine<WindMillBehavior>("windMill", system);
+			GameObject root = mill.gameObject;
+			mill.CloserPoint1 = L4Closer(system, "CloserPoint1", new Vector3(0, 3, 0));
+			mill.CloserPoint2 = L4Closer(system, "CloserPoint2", new Vector3(4, 0, 0));
+			mill.CloserPoint3 = L4Closer(system, "CloserPoint3", new Vector3(0, -3, 0));
+			mill.CloserPoint4 = L4Closer(system, "CloserPoint4", new Vector3(-4, 0, 0));
+			mill.numSolved_OtherView = View(system, "numSolved_OtherView", system.targetObject.transform.position + new Vector3(0, -1.5f, 0), Vector3.zero, 7f, Vector3.zero);
+			L4Turn(L4Child(root, "pillarCover", new Vector3(-4.6f, 0, 1)), system, "y", 90f);
+			L4Grab(L4Child(root, "radioStick", new Vector3(-3.4f, 0, 1)), system);
+			GameObject stick = L4Target(L4Child(root, "windMillStick", new Vector3(0, 3, 1)));
+			stick.AddComponent<MeshRenderer>();
+			L4Turn(stick, system, "x", 32f);
+			stick.GetComponent<Rigidbody>().isKinematic = true;
+			for (int i = 1; i <= 4; i++) L4Roller(L4Child(root, "roller" + i, new Vector3(3.1f + 0.6f * (i - 1), 0, 1)), system);
+			GameObject coin = L4Target(L4Child(root, "coin2", new Vector3(0, -3, 1)));
+			coin.AddComponent<MeshRenderer>();
+			L4Clips(coin, "coin_Insert");
+			L4Grab(L4Child(root, "film", new Vector3(0.8f, -3, 1)), system);
+			L4Clips(L4Child(root, "gameCover1"), "gameCover1_Open", "gameCover1_Close");
+			L4Clips(L4Child(root, "gameCover2"), "gameCover2_Close");
+			L4Clips(L4Child(root, "spinnerCover"), "spinnerCover_Open", "spinnerCover_Close");
+			L4Clips(L4Child(root, "windMillFans"), "windMillFans_Spins");
 		}
 
 		/// <summary>A part turned by the finger within a range about one local axis (RotateLikeSmooth).</summary>

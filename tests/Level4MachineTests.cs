@@ -17,7 +17,18 @@ namespace Tests
 			Assert.Equal("CameraSystem-" + machine, Data.currentCamSys.name);
 		}
 
+		/// <summary>A machine's part by its path under the machine.</summary>
+		static Transform Part<T>(string path) where T : Component { return Object.FindObjectOfType<T>().transform.Find(path); }
+
 		static void Closer(Game game, string point) { game.Run("tap " + point, "tap " + point, "wait 2"); }
+
+		/// <summary>From a closer point, an item taken into the (so far empty) toolbar.</summary>
+		static void Take(Game game, string point, string item)
+		{
+			Closer(game, point);
+			game.Run("tap " + item, "wait 0.5");
+			Assert.Equal(new[] { item }, Data.toolBarBag.Cast<string>());
+		}
 
 		/// <summary>The drag from a toolbar slot to where the system's camera shows the named part.</summary>
 		static string DragTo(string frame, string system, Transform part)
@@ -136,10 +147,8 @@ namespace Tests
 				game.Run("drag keyA2 -300 0", "drag keyA2 -300 0", "wait 0.5");
 				Assert.True(Data.sphere_KeyA2Solved);
 				game.Run("wait 3");
-				Closer(game, "CloserPoint15");
-				game.Run("tap keyA3", "wait 0.5");
+				Take(game, "CloserPoint15", "keyA3");
 				Assert.True(Data.sphere_KeyA3Taken);
-				Assert.Equal(new[] { "keyA3" }, Data.toolBarBag.Cast<string>());
 			}
 		}
 
@@ -168,6 +177,69 @@ namespace Tests
 				Assert.True(Data.sphere_SliderSolved && Data.sphere_KeyA2Taken && !Data.sphere_KeyA2Found);
 				Assert.Equal("keyA2", Hole(9).name);
 				Assert.False(Level4Tests.Find<Transform>("keyAs").parent.Find("keyA2").gameObject.activeSelf);
+			}
+		}
+
+		/// <summary>Turns that set the rolling machine's front rollers to 6, 7, 3, 4 (stops of 45
+		/// degrees) and its pointers back to 1 (stops of 12 degrees, from 24, 12, 11, 5, 28).</summary>
+		static readonly string[] RollersTo6734 =
+		{
+			"drag roller1 0 -88", "drag roller1 0 -88", "drag roller2 0 -37", "drag roller2 0 -37",
+			"drag roller3 0 37", "drag roller3 0 37", "drag roller4 0 88", "drag roller4 0 88",
+		};
+		static readonly string[] PointersTo1 =
+		{
+			"drag pointer1 0 33", "drag pointer1 0 34", "drag pointer2 0 -80", "drag pointer2 0 -80",
+			"drag pointer3 0 -62", "drag pointer3 0 -62", "drag pointer4 0 -39", "drag pointer5 0 28",
+		};
+
+		[Fact]
+		public void RollingMachineFrontMazeLeftBottomAndKeyA1()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				FlyTo(game, "rollingMachine");
+				Closer(game, "CloserPoint1");
+				game.Run(RollersTo6734);
+				game.Run("wait 2.5");
+				Assert.True(Data.rollingMachine_FrontPanelSolved);
+				Closer(game, "CloserPoint2");
+				game.Run("drag mazBlock -400 0", "wait 3");
+				Assert.True(Data.rollingMachine_RightPanelSolved);
+				Closer(game, "CloserPoint3");
+				game.Run(PointersTo1);
+				game.Run("wait 2");
+				Assert.True(Data.rollingMachine_LeftPanelSolved);
+				Closer(game, "CloserPoint5");
+				game.Run("tap btnH", "tap btnA", "tap btnO", "tap btnS", "wait 3");
+				Assert.True(Data.rollingMachine_BottomSolved);
+				Take(game, "CloserPoint6", "keyA1");
+				Assert.True(Data.rollingMachine_KeyA1Taken);
+			}
+		}
+
+		[Fact]
+		public void RollingMachineRulesWrongRollersPointersBeforeTheMazeAndReload()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				FlyTo(game, "rollingMachine");
+				Closer(game, "CloserPoint3");
+				game.Run(PointersTo1);
+				game.Run("wait 1", "pinch -300", "wait 2");
+				Assert.False(Data.rollingMachine_LeftPanelSolved);
+				Closer(game, "CloserPoint1");
+				game.Run(RollersTo6734.Take(7).ToArray());
+				game.Run("wait 1");
+				Assert.False(Data.rollingMachine_FrontPanelSolved);
+				game.Run(RollersTo6734.Last(), "wait 2.5");
+				Assert.True(Data.rollingMachine_FrontPanelSolved);
+
+				Continue(game);
+				Assert.True(Data.rollingMachine_FrontPanelSolved);
+				Assert.False(Data.rollingMachine_RightPanelSolved);
+				Assert.True(Object.FindObjectOfType<RollingMachineBehavior>().CloserPoint2.GetComponent<Collider>().enabled);
+				Assert.False(Part<RollingMachineBehavior>("roller4").GetComponent<Collider>().enabled);
 			}
 		}
 	}

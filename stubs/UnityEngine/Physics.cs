@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: colliders, rigidbodies, joints and Physics.Raycast. Colliders are
 // hit by their world bounds. Bodies are not simulated but for one rule: a body held by a
-// ConfigurableJoint turns about, or slides along, its one unfrozen axis toward the joint's anchor.
+// ConfigurableJoint turns about its one unfrozen axis, or slides along its unfrozen axes, toward the joint's anchor.
 // Triggers send OnTriggerEnter/Exit when another collider's bounds enter or leave theirs, and a
 // press on a collider sends OnMouseDown/Drag/Up to its scripts.
 using System;
@@ -17,7 +17,7 @@ namespace UnityEngine
 		protected abstract Bounds localBounds { get; }
 
 		/// <summary>The world box around the collider's local box.</summary>
-		public Bounds bounds
+		public virtual Bounds bounds
 		{
 			get
 			{
@@ -39,6 +39,23 @@ namespace UnityEngine
 		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
 		protected override Bounds localBounds { get { return new Bounds(center, size); } }
+	}
+
+	/// <summary>A ball: its world box is the same however it is turned.</summary>
+	public sealed class SphereCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f;
+		protected override Bounds localBounds { get { return new Bounds(center, Vector3.one * radius * 2f); } }
+		public override Bounds bounds
+		{
+			get
+			{
+				Vector3 s = transform.lossyScale;
+				float r = radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
+				return new Bounds(transform.TransformPoint(center), Vector3.one * r * 2f);
+			}
+		}
 	}
 
 	public sealed class MeshCollider : Collider
@@ -102,7 +119,8 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Turns or slides the held body so that its grabbed point comes toward the anchor.</summary>
+		/// <summary>Turns or slides the held body (along each unfrozen axis) so that its grabbed point
+		/// comes toward the anchor.</summary>
 		internal void Follow()
 		{
 			if (body == null || body.isKinematic) return;
@@ -124,13 +142,13 @@ namespace UnityEngine
 					turn = Quaternion.AngleAxis(-angle, axis);
 				t.rotation = turn * t.rotation;
 			}
-			else if (freeRotation.Length == 0 && freePosition.Length == 1)
+			else if (freeRotation.Length == 0 && freePosition.Length >= 1)
 			{
-				int i = freePosition[0];
 				Vector3 grabbed = t.TransformPoint(grabbedLocalPoint);
 				Vector3 delta = t.parent == null ? anchor - grabbed : t.parent.InverseTransformPoint(anchor) - t.parent.InverseTransformPoint(grabbed);
 				Vector3 p = t.localPosition;
-				if (i == 0) p.x += delta.x; else if (i == 1) p.y += delta.y; else p.z += delta.z;
+				foreach (int i in freePosition)
+					if (i == 0) p.x += delta.x; else if (i == 1) p.y += delta.y; else p.z += delta.z;
 				t.localPosition = p;
 			}
 		}
@@ -183,9 +201,12 @@ namespace UnityEngine
 			foreach (ConfigurableJoint j in Player.Live<ConfigurableJoint>()) j.Follow();
 			Collider[] colliders = Player.Live<Collider>().Where(c => c.enabled).ToArray();
 			var now = new HashSet<Tuple<Collider, Collider>>();
-			foreach (Collider trigger in colliders.Where(c => c.isTrigger))
+			Collider[] triggers = colliders.Where(c => c.isTrigger).ToArray();
+			// Each box once a frame.
+			Dictionary<Collider, Bounds> boxes = triggers.Length == 0 ? null : colliders.ToDictionary(c => c, c => c.bounds);
+			foreach (Collider trigger in triggers)
 				foreach (Collider other in colliders)
-					if (other.gameObject != trigger.gameObject && trigger.bounds.Intersects(other.bounds))
+					if (other.gameObject != trigger.gameObject && boxes[trigger].Intersects(boxes[other]))
 						now.Add(Tuple.Create(trigger, other));
 			foreach (var pair in now.Where(p => !touching.Contains(p)).ToArray()) TriggerMessage(pair, "OnTriggerEnter");
 			foreach (var pair in touching.Where(p => !now.Contains(p) && p.Item1.live && p.Item2.live).ToArray()) TriggerMessage(pair, "OnTriggerExit");
