@@ -72,9 +72,9 @@ namespace Host
 		}
 
 		/// <summary>A place an item is dropped on from the toolbar: tagged "hitable", with CheckWasHit.</summary>
-		static GameObject L4Target(GameObject go, bool check = true)
+		static GameObject L4Target(GameObject go, bool check = true, float size = 1f)
 		{
-			L4Hit(go);
+			L4Hit(go, size);
 			go.tag = "hitable";
 			if (check) Add<CheckWasHit>(go);
 			return go;
@@ -103,6 +103,83 @@ namespace Host
 			Sphere(systems["sphere"]);
 			WindMill(systems["windMill"]);
 			RollingMachine(systems["rollingMachine"]);
+			RadioMachine(systems["radioMachine"]);
+		}
+
+		/// <summary>A part with a renderer and the named clips.</summary>
+		static GameObject L4Shown(GameObject go, params string[] clips)
+		{
+			go.AddComponent<MeshRenderer>();
+			if (clips.Length > 0) L4Clips(go, clips);
+			return go;
+		}
+
+		/// <summary>The radio machine, at a tenth of its size scaled up ten times: the windmill's
+		/// radio stick goes in and slides (CloserPoint1) to free the keyA1 slot (CloserPoint2); the
+		/// twelve poker blocks (CloserPoint3) open the windmill stick's cover (CloserPoint6); the
+		/// projector's screwdriver takes out four screws (CloserPoint4), freeing the eight spinning
+		/// dials (CloserPoint7), then the number rollers (CloserPoint5) open the book wall.</summary>
+		static void RadioMachine(SmoothOrbitCam system)
+		{
+			var radio = L4Machine<RadioMachineBehavior>("radioMachine", system);
+			GameObject root = radio.gameObject;
+			root.transform.localScale = Vector3.one * 10f;
+			Vector3 at = system.targetObject.transform.position;
+			radio.CloserPoint1 = L4Closer(system, "CloserPoint1", new Vector3(0, 2, 0));
+			radio.CloserPoint2 = L4Closer(system, "CloserPoint2", new Vector3(4, 2, 0));
+			radio.CloserPoint3 = L4Closer(system, "CloserPoint3", new Vector3(0, -2, 0));
+			radio.CloserPoint4 = L4Closer(system, "CloserPoint4", new Vector3(-4, -2, 0));
+			radio.CloserPoint5 = L4Closer(system, "CloserPoint5", new Vector3(4, -5, 0));
+			radio.CloserPoint6 = L4Closer(system, "CloserPoint6", new Vector3(4, -2, 0));
+			radio.CloserPoint7 = L4Closer(system, "CloserPoint7", new Vector3(0, -5, 0));
+			radio.keyA1Found_OtherView = View(system, "keyA1Found_OtherView", at, Vector3.zero, 10f, Vector3.zero);
+			radio.pokerSolved_OtherView = View(system, "pokerSolved_OtherView", at, Vector3.zero, 10f, Vector3.zero);
+			radio.spinner9Solved_OtherView = View(system, "spinner9Solved_OtherView", at, Vector3.zero, 10f, Vector3.zero);
+			radio.observeCamera_book = L4Observer("observeCamera_book");
+			L4Clips(L4Child(root, "bookWall"), "wall_Open");
+			L4Clips(L4Child(root, "spinner"), "spinner_Rotate");
+			foreach (string cover in new[] { "pokerCover", "gameCover", "windMillStickCover" }) L4Clips(L4Child(root, cover), cover + "_Open", cover + "_Close");
+			L4Child(root, "gameCover2");
+			L4Child(root, "keyCover");
+			L4Child(root, "stickHolder");
+			// The radio stick slides along x from -0.0385 (0 %) to 0.0367 (100 %).
+			GameObject stick = L4Shown(L4Target(L4Child(root, "radioStick", new Vector3(-0.03851199f, 0.2f, 0.05f)), true, 0.05f));
+			L4Drag(stick, system, RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ, 0.05f);
+			stick.GetComponent<Rigidbody>().isKinematic = true;
+			GameObject key = L4Shown(L4Target(L4Child(root, "keyA1", new Vector3(0.4f, 0.2f, 0.05f))), "keyA1_Insert");
+			key.transform.localScale = Vector3.one * 0.1f;
+			key.GetComponent<Collider>().enabled = false;
+			for (int i = 1; i <= 12; i++)
+			{
+				GameObject block = L4Hit(L4Child(root, "block" + i, new Vector3(-0.045f + 0.03f * ((i - 1) % 4), -0.17f - 0.03f * ((i - 1) / 4), 0.05f)), 0.025f);
+				block.AddComponent<Rigidbody>();
+				var touch = Add<Touch_Rigidbody>(block);
+				touch.repeatTouch = true;
+				touch.whichCameraSystem = system.name;
+				Add<RadioPokerBlocks>(block);
+				L4Clips(block, "block" + i + "_1", "block" + i + "_2", "block" + i + "_3", "block" + i + "_4");
+			}
+			for (int i = 1; i <= 4; i++) L4Hit(L4Child(root, "empty" + i, new Vector3(0.08f, -0.17f - 0.02f * (i - 1), 0.05f)), 0.015f);
+			GameObject millStick = L4Child(root, "windMillStick", new Vector3(0.4f, -0.2f, 0.05f));
+			L4Grab(millStick, system);
+			millStick.transform.localScale = Vector3.one * 0.1f;
+			for (int i = 1; i <= 4; i++)
+			{
+				GameObject screw = L4Shown(L4Target(L4Child(root, "screwDrivers/screwDriver" + i, new Vector3(-0.445f + 0.03f * (i - 1), -0.2f, 0.05f))), "screwDriver" + i + "_Out");
+				screw.transform.localScale = Vector3.one * 0.02f;
+				L4Shown(L4Child(screw, "screw"));
+			}
+			// The spinning dials (30 stops), each carrying the block's piece that runs over it.
+			string[] dials = { "spinBlockRoller", "spinBlockRoller1", "spinBlockRoller2", "spinBlockRoller3", "spinBlockRoller4", "spinBlockRoller5", "spinBlockRoller6", "spinBlockRoller7" };
+			for (int i = 0; i < dials.Length; i++)
+			{
+				GameObject dial = L4Child(root, dials[i], new Vector3(-0.14f + 0.04f * i, -0.5f, 0.05f));
+				L4Roller(dial, system, 30, 0.03f);
+				L4Shown(L4Child(dial, "sb" + (i == 0 ? "" : i.ToString())), "spinBlock" + i + "_Go");
+			}
+			L4Shown(L4Child(root, "spinBlock", new Vector3(-0.18f, -0.5f, 0.05f)), "spinBlock_Go");
+			L4Shown(L4Child(root, "spinBlockEnd", new Vector3(0.18f, -0.5f, 0.05f)));
+			for (int i = 1; i <= 4; i++) L4Roller(L4Child(root, "roller" + i, new Vector3(0.34f + 0.04f * (i - 1), -0.5f, 0.05f)), system, 10, 0.03f);
 		}
 
 		/// <summary>A button that stays down when tapped (PressRigidbody), with its clips.</summary>

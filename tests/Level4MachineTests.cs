@@ -193,28 +193,83 @@ namespace Tests
 			"drag pointer3 0 -62", "drag pointer3 0 -62", "drag pointer4 0 -39", "drag pointer5 0 28",
 		};
 
+		/// <summary>The rolling machine solved from its start, keyA1 taken, back at the station.</summary>
+		static void SolveRollingMachine(Game game)
+		{
+			FlyTo(game, "rollingMachine");
+			Closer(game, "CloserPoint1");
+			game.Run(RollersTo6734);
+			game.Run("wait 2.5");
+			Assert.True(Data.rollingMachine_FrontPanelSolved);
+			Closer(game, "CloserPoint2");
+			game.Run("drag mazBlock -400 0", "wait 3");
+			Assert.True(Data.rollingMachine_RightPanelSolved);
+			Closer(game, "CloserPoint3");
+			game.Run(PointersTo1);
+			game.Run("wait 2");
+			Assert.True(Data.rollingMachine_LeftPanelSolved);
+			Closer(game, "CloserPoint5");
+			game.Run("tap btnH", "tap btnA", "tap btnO", "tap btnS", "wait 3");
+			Assert.True(Data.rollingMachine_BottomSolved);
+			Closer(game, "CloserPoint6");
+			game.Run("tap keyA1", "wait 0.5");
+			Assert.True(Data.rollingMachine_KeyA1Taken);
+			Assert.Contains("keyA1", Data.toolBarBag.Cast<string>());
+			Back(game);
+		}
+
+		/// <summary>Back from a machine to its station, once the pop-up of a taken item has faded: out
+		/// of a closer point, then along the path.</summary>
+		static void Back(Game game) { game.Run("wait 3.5", "pinch -300", "wait 2", "pinch -300", "wait 3"); }
+
 		[Fact]
 		public void RollingMachineFrontMazeLeftBottomAndKeyA1()
 		{
 			using (Game game = Level4Tests.Level4())
 			{
-				FlyTo(game, "rollingMachine");
+				SolveRollingMachine(game);
+				Assert.Equal(new[] { "keyA1" }, Data.toolBarBag.Cast<string>());
+				Assert.Null(Data.currentCamSys);
+			}
+		}
+
+		/// <summary>The windmill's radio stick taken, back at the station.</summary>
+		static void WindMillRadioStick(Game game)
+		{
+			FlyTo(game, "windMill");
+			Closer(game, "CloserPoint4");
+			game.Run("drag pillarCover -150 0", "drag pillarCover -150 0", "wait 0.5", "tap radioStick", "wait 0.5");
+			Assert.True(Data.windMill_RadioStickTaken);
+			Back(game);
+		}
+
+		/// <summary>Twelve poker blocks from 3,3,3,2,2,3,3,4,4,3,3,3 round to 1.</summary>
+		static readonly int[] PokerTaps = { 2, 2, 2, 3, 3, 2, 2, 1, 1, 2, 2, 2 };
+
+		[Fact]
+		public void RadioMachineStickKeyA1PokerAndTheWindMillStick()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				WindMillRadioStick(game);
+				SolveRollingMachine(game);
+				Assert.Equal(new[] { "radioStick", "keyA1" }, Data.toolBarBag.Cast<string>());
+				FlyTo(game, "radioMachine");
 				Closer(game, "CloserPoint1");
-				game.Run(RollersTo6734);
-				game.Run("wait 2.5");
-				Assert.True(Data.rollingMachine_FrontPanelSolved);
+				game.Run(DragTo("frame1A", "radioMachine", Part<RadioMachineBehavior>("radioStick")), "wait 0.5");
+				Assert.True(Data.radioMachine_RadioStickFound);
+				game.Run("drag radioStick 150 0", "wait 0.5");
 				Closer(game, "CloserPoint2");
-				game.Run("drag mazBlock -400 0", "wait 3");
-				Assert.True(Data.rollingMachine_RightPanelSolved);
+				game.Run(DragTo("frame1A", "radioMachine", Part<RadioMachineBehavior>("keyA1")), "wait 3");
+				Assert.True(Data.radioMachine_KeyA1Found);
+				Assert.Empty(Data.toolBarBag);
 				Closer(game, "CloserPoint3");
-				game.Run(PointersTo1);
-				game.Run("wait 2");
-				Assert.True(Data.rollingMachine_LeftPanelSolved);
-				Closer(game, "CloserPoint5");
-				game.Run("tap btnH", "tap btnA", "tap btnO", "tap btnS", "wait 3");
-				Assert.True(Data.rollingMachine_BottomSolved);
-				Take(game, "CloserPoint6", "keyA1");
-				Assert.True(Data.rollingMachine_KeyA1Taken);
+				for (int i = 0; i < 12; i++)
+					for (int t = 0; t < PokerTaps[i]; t++) game.Run("tap block" + (i + 1), "wait 0.6");
+				game.Run("wait 4");
+				Assert.True(Data.radioMachine_PokerSolved);
+				Take(game, "CloserPoint6", "windMillStick");
+				Assert.True(Data.radioMachine_WindMillStickTaken);
 			}
 		}
 
