@@ -145,6 +145,7 @@ namespace Host
 				collider.tag = "touchable";
 				collider.transform.position = trigger;
 				collider.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+				collider.tag = "touchable";
 			}
 			return animator;
 		}

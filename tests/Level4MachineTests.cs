@@ -1,0 +1,301 @@
+// Level4's machines, each solved stage by stage from typed taps and drags, saved, and restored
+// when the profile is loaded again.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class Level4MachineTests
+	{
+		/// <summary>Flies from the first station (through the doors given) to a machine.</summary>
+		static void FlyTo(Game game, string machine, params string[] doors)
+		{
+			foreach (string door in doors) game.Run("tap " + door, "tap " + door, "wait 3");
+			game.Run("tap " + machine, "tap " + machine, "wait 3");
+			Assert.Equal("CameraSystem-" + machine, Data.currentCamSys.name);
+		}
+
+		/// <summary>A machine's part by its path under the machine.</summary>
+		static Transform Part<T>(string path) where T : Component { return Object.FindObjectOfType<T>().transform.Find(path); }
+
+		static void Closer(Game game, string point) { game.Run("tap " + point, "tap " + point, "wait 2"); }
+
+		/// <summary>From a closer point, an item taken into the (so far empty) toolbar.</summary>
+		static void Take(Game game, string point, string item)
+		{
+			Closer(game, point);
+			game.Run("tap " + item, "wait 0.5");
+			Assert.Equal(new[] { item }, Data.toolBarBag.Cast<string>());
+		}
+
+		/// <summary>The drag from a toolbar slot to where the system's camera shows the named part.</summary>
+		static string DragTo(string frame, string system, Transform part)
+		{
+			Camera cam = Level4Tests.Find<Transform>("Camera-" + system).GetComponent<Camera>();
+			Vector3 to = cam.WorldToScreenPoint(part.position);
+			Vector2 from = ((RectTransform)Level4Tests.Find<Transform>(frame)).screenRect.center;
+			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag {0} {1:0} {2:0}", frame, to.x - from.x, to.y - from.y);
+		}
+
+		/// <summary>The program started again, the profile chosen and Continue pressed.</summary>
+		static void Continue(Game game)
+		{
+			game.Restart();
+			game.ToProfiles();
+			game.Run("wait 0.2", "tap File1", "wait 0.5", "wait 2", "tap ContinueGame", "wait 6");
+			Assert.Equal("Level4", game.Scene);
+		}
+
+		static Transform Pillar(int i) { return Level4Tests.Find<Transform>("pillars").GetChild(i); }
+
+		/// <summary>In the book's first stage: the horse popped out at CloserPoint1.</summary>
+		static void BookHorseOut(Game game)
+		{
+			FlyTo(game, "book", "Door1_In");
+			Closer(game, "CloserPoint1");
+			game.Run("drag bookSide 200 0", "wait 0.5");
+		}
+
+		[Fact]
+		public void BookSlidesPopsTheHorseAndTakesItOnPillar24()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				BookHorseOut(game);
+				game.Run("tap cubeHorse", "wait 0.5");
+				Assert.True(Data.book_CubeHorseTaken);
+				Assert.Contains("cubeHorse", Data.toolBarBag.Cast<string>());
+				game.Run("wait 5");
+				Closer(game, "CloserPoint2");
+				game.Run(DragTo("frame1A", "book", Pillar(2)), "wait 4");
+				Assert.True(Data.book_GameSolved);
+				Assert.Empty(Data.toolBarBag);
+			}
+		}
+
+		[Fact]
+		public void BookRulesShortSlideWrongPillarAndReload()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				FlyTo(game, "book", "Door1_In");
+				Closer(game, "CloserPoint1");
+				game.Run("drag bookSide 40 0", "wait 0.5");
+				Assert.False(Level4Tests.Find<Transform>("cubeHorse").GetComponent<Collider>().enabled);
+				game.Run("drag bookSide 160 0", "wait 0.5", "tap cubeHorse", "wait 5.5");
+				Closer(game, "CloserPoint2");
+				game.Run(DragTo("frame1A", "book", Pillar(0)), "wait 1");
+				Assert.Empty(Data.toolBarBag);
+				game.Run("tap cubeHorse", "wait 1");
+				Assert.Equal(new[] { "cubeHorse" }, Data.toolBarBag.Cast<string>());
+				Assert.False(Data.book_GameSolved);
+
+				Continue(game);
+				Assert.True(Data.book_CubeHorseTaken);
+				Assert.False(Data.book_GameSolved);
+				Assert.Equal(new[] { "cubeHorse" }, Data.toolBarBag.Cast<string>());
+				Assert.Equal("cubeHorse", Pillar(2).name);
+			}
+		}
+
+		/// <summary>The book solved in this session (the sphere's ring waits on it).</summary>
+		static void SolveBook(Game game, params string[] doors)
+		{
+			FlyTo(game, "book", doors);
+			Closer(game, "CloserPoint1");
+			game.Run("drag bookSide 200 0", "wait 0.5");
+			game.Run("tap cubeHorse", "wait 5.5");
+			Closer(game, "CloserPoint2");
+			game.Run(DragTo("frame1A", "book", Pillar(2)), "wait 4");
+			Assert.True(Data.book_GameSolved);
+			game.Run("pinch -300", "wait 2", "pinch -300", "wait 3");
+		}
+
+		static Transform Hole(int i) { return Level4Tests.Find<Transform>("keyAs").GetChild(i - 3); }
+
+		const string TurnRing = "drag sphereRing -300 0";
+
+		/// <summary>At the sphere with its ring turned: the slider, then keyA2 taken, back at the first layer.</summary>
+		static void SphereSliderAndKeyA2(Game game)
+		{
+			Closer(game, "CloserPoint1");
+			game.Run("drag slider 0 -200", "wait 0.5");
+			Assert.True(Data.sphere_SliderSolved);
+			game.Run("wait 2.5");
+			Closer(game, "CloserPoint2");
+			game.Run("tap keyA2", "wait 3.5", "pinch -300", "wait 2");
+			Assert.True(Data.sphere_KeyA2Taken);
+			Assert.Equal(new[] { "keyA2" }, Data.toolBarBag.Cast<string>());
+		}
+
+		[Fact]
+		public void SphereRingSliderKeyA2InItsHoleAndKeyA3()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				SolveBook(game, "Door1_In");
+				game.Run("tap sphere", "tap sphere", "wait 3");
+				Closer(game, "CloserPoint1");
+				game.Run(TurnRing, TurnRing, TurnRing, "wait 0.5");
+				Assert.True(Data.sphere_CircleSolved);
+				SphereSliderAndKeyA2(game);
+				Closer(game, "CloserPoint9");
+				game.Run(DragTo("frame1A", "sphere", Hole(9)), "wait 0.5");
+				Assert.True(Data.sphere_KeyA2Found);
+				game.Run("drag keyA2 -300 0", "drag keyA2 -300 0", "wait 0.5");
+				Assert.True(Data.sphere_KeyA2Solved);
+				game.Run("wait 3");
+				Take(game, "CloserPoint15", "keyA3");
+				Assert.True(Data.sphere_KeyA3Taken);
+			}
+		}
+
+		[Fact]
+		public void SphereRulesRingWaitsOnTheBookWrongHoleAndReload()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				FlyTo(game, "sphere", "Door1_In");
+				Closer(game, "CloserPoint1");
+				game.Run(TurnRing, TurnRing, TurnRing, "wait 0.5");
+				Assert.False(Data.sphere_CircleSolved);
+				game.Run("pinch -300", "wait 2", "pinch -300", "wait 3");
+				SolveBook(game);
+				game.Run("tap sphere", "tap sphere", "wait 3");
+				Assert.True(Data.sphere_CircleSolved);
+				SphereSliderAndKeyA2(game);
+				Closer(game, "CloserPoint3");
+				game.Run(DragTo("frame1A", "sphere", Hole(3)), "wait 0.5");
+				Assert.False(Data.sphere_KeyA2Found);
+				Assert.Empty(Data.toolBarBag);
+				game.Run("tap keyA2", "wait 0.5");
+				Assert.Equal(new[] { "keyA2" }, Data.toolBarBag.Cast<string>());
+
+				Continue(game);
+				Assert.True(Data.sphere_SliderSolved && Data.sphere_KeyA2Taken && !Data.sphere_KeyA2Found);
+				Assert.Equal("keyA2", Hole(9).name);
+				Assert.False(Level4Tests.Find<Transform>("keyAs").parent.Find("keyA2").gameObject.activeSelf);
+			}
+		}
+
+		/// <summary>Turns that set the rolling machine's front rollers to 6, 7, 3, 4 (stops of 45
+		/// degrees) and its pointers back to 1 (stops of 12 degrees, from 24, 12, 11, 5, 28).</summary>
+		static readonly string[] RollersTo6734 =
+		{
+			"drag roller1 0 -88", "drag roller1 0 -88", "drag roller2 0 -37", "drag roller2 0 -37",
+			"drag roller3 0 37", "drag roller3 0 37", "drag roller4 0 88", "drag roller4 0 88",
+		};
+		static readonly string[] PointersTo1 =
+		{
+			"drag pointer1 0 33", "drag pointer1 0 34", "drag pointer2 0 -80", "drag pointer2 0 -80",
+			"drag pointer3 0 -62", "drag pointer3 0 -62", "drag pointer4 0 -39", "drag pointer5 0 28",
+		};
+
+		/// <summary>The rolling machine solved from its start, keyA1 taken, back at the station.</summary>
+		static void SolveRollingMachine(Game game)
+		{
+			FlyTo(game, "rollingMachine");
+			Closer(game, "CloserPoint1");
+			game.Run(RollersTo6734);
+			game.Run("wait 2.5");
+			Assert.True(Data.rollingMachine_FrontPanelSolved);
+			Closer(game, "CloserPoint2");
+			game.Run("drag mazBlock -400 0", "wait 3");
+			Assert.True(Data.rollingMachine_RightPanelSolved);
+			Closer(game, "CloserPoint3");
+			game.Run(PointersTo1);
+			game.Run("wait 2");
+			Assert.True(Data.rollingMachine_LeftPanelSolved);
+			Closer(game, "CloserPoint5");
+			game.Run("tap btnH", "tap btnA", "tap btnO", "tap btnS", "wait 3");
+			Assert.True(Data.rollingMachine_BottomSolved);
+			Closer(game, "CloserPoint6");
+			game.Run("tap keyA1", "wait 0.5");
+			Assert.True(Data.rollingMachine_KeyA1Taken);
+			Assert.Contains("keyA1", Data.toolBarBag.Cast<string>());
+			Back(game);
+		}
+
+		/// <summary>Back from a machine to its station, once the pop-up of a taken item has faded: out
+		/// of a closer point, then along the path.</summary>
+		static void Back(Game game) { game.Run("wait 3.5", "pinch -300", "wait 2", "pinch -300", "wait 3"); }
+
+		[Fact]
+		public void RollingMachineFrontMazeLeftBottomAndKeyA1()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				SolveRollingMachine(game);
+				Assert.Equal(new[] { "keyA1" }, Data.toolBarBag.Cast<string>());
+				Assert.Null(Data.currentCamSys);
+			}
+		}
+
+		/// <summary>The windmill's radio stick taken, back at the station.</summary>
+		static void WindMillRadioStick(Game game)
+		{
+			FlyTo(game, "windMill");
+			Closer(game, "CloserPoint4");
+			game.Run("drag pillarCover -150 0", "drag pillarCover -150 0", "wait 0.5", "tap radioStick", "wait 0.5");
+			Assert.True(Data.windMill_RadioStickTaken);
+			Back(game);
+		}
+
+		/// <summary>Twelve poker blocks from 3,3,3,2,2,3,3,4,4,3,3,3 round to 1.</summary>
+		static readonly int[] PokerTaps = { 2, 2, 2, 3, 3, 2, 2, 1, 1, 2, 2, 2 };
+
+		[Fact]
+		public void RadioMachineStickKeyA1PokerAndTheWindMillStick()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				WindMillRadioStick(game);
+				SolveRollingMachine(game);
+				Assert.Equal(new[] { "radioStick", "keyA1" }, Data.toolBarBag.Cast<string>());
+				FlyTo(game, "radioMachine");
+				Closer(game, "CloserPoint1");
+				game.Run(DragTo("frame1A", "radioMachine", Part<RadioMachineBehavior>("radioStick")), "wait 0.5");
+				Assert.True(Data.radioMachine_RadioStickFound);
+				game.Run("drag radioStick 150 0", "wait 0.5");
+				Closer(game, "CloserPoint2");
+				game.Run(DragTo("frame1A", "radioMachine", Part<RadioMachineBehavior>("keyA1")), "wait 3");
+				Assert.True(Data.radioMachine_KeyA1Found);
+				Assert.Empty(Data.toolBarBag);
+				Closer(game, "CloserPoint3");
+				for (int i = 0; i < 12; i++)
+					for (int t = 0; t < PokerTaps[i]; t++) game.Run("tap block" + (i + 1), "wait 0.6");
+				game.Run("wait 4");
+				Assert.True(Data.radioMachine_PokerSolved);
+				Take(game, "CloserPoint6", "windMillStick");
+				Assert.True(Data.radioMachine_WindMillStickTaken);
+			}
+		}
+
+		[Fact]
+		public void RollingMachineRulesWrongRollersPointersBeforeTheMazeAndReload()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				FlyTo(game, "rollingMachine");
+				Closer(game, "CloserPoint3");
+				game.Run(PointersTo1);
+				game.Run("wait 1", "pinch -300", "wait 2");
+				Assert.False(Data.rollingMachine_LeftPanelSolved);
+				Closer(game, "CloserPoint1");
+				game.Run(RollersTo6734.Take(7).ToArray());
+				game.Run("wait 1");
+				Assert.False(Data.rollingMachine_FrontPanelSolved);
+				game.Run(RollersTo6734.Last(), "wait 2.5");
+				Assert.True(Data.rollingMachine_FrontPanelSolved);
+
+				Continue(game);
+				Assert.True(Data.rollingMachine_FrontPanelSolved);
+				Assert.False(Data.rollingMachine_RightPanelSolved);
+				Assert.True(Object.FindObjectOfType<RollingMachineBehavior>().CloserPoint2.GetComponent<Collider>().enabled);
+				Assert.False(Part<RollingMachineBehavior>("roller4").GetComponent<Collider>().enabled);
+			}
+		}
+	}
+}
