@@ -358,7 +358,7 @@ public class SmoothOrbitCam : MonoBehaviour
 		if (cameraSystemState == Data.CameraSystemState.secondLayer)
 			backToFirstLayer();
 		else if (Data.attachingSwiperCameraToOrbitCam && Data.currentCamSys == gameObject && !Data.curCamPathIsPlaying && Data.LevelManager != null)
-			Data.LevelManager.SendMessage("camPlay");
+			Data.LevelManager.SendMessage("cameraPlay");
 	}
 
 	// The tapped closer point's collider is off while the camera is there, so the parts behind it

@@ -15,6 +15,12 @@ public class CameraPath : MonoBehaviour
 
     readonly List<CameraPathControlPoint> points = new List<CameraPathControlPoint>();
 
+    /// <summary>The path's "call" events: at a percentage the target gets the message, either way.</summary>
+    internal readonly List<(float percent, GameObject target, string methodName)> events = new List<(float, GameObject, string)>();
+
+    /// <summary>For the host: an event point calling methodName on target when the animator passes it.</summary>
+    public void AddEvent(float percent, GameObject target, string methodName) { events.Add((percent, target, methodName)); }
+
     public CameraPathControlPoint GetPoint(int index) { return points[index]; }
 
     /// <summary>

@@ -76,8 +76,12 @@ public class CameraPathAnimator : MonoBehaviour
         float step = length > 0f ? pathSpeed * Time.deltaTime / length : 1f;
         float end = isReversed ? 0f : 1f;
 
+        float from = _percentage;
         _percentage = Mathf.Clamp01(_percentage + (isReversed ? -step : step));
         if (_percentage == end) isPlaying = false;
+        if (path != null)
+            foreach (var e in path.events.ToArray())
+                if (e.percent > Mathf.Min(from, _percentage) && e.percent <= Mathf.Max(from, _percentage)) e.target.SendMessage(e.methodName);
 
         if (path != null && animationObject != null && path.orientationList.numberOfPoints > 0)
         {
