@@ -17,7 +17,7 @@ namespace UnityEngine
 		protected abstract Bounds localBounds { get; }
 
 		/// <summary>The world box around the collider's local box.</summary>
-		public Bounds bounds
+		public virtual Bounds bounds
 		{
 			get
 			{
@@ -39,6 +39,23 @@ namespace UnityEngine
 		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
 		protected override Bounds localBounds { get { return new Bounds(center, size); } }
+	}
+
+	/// <summary>A ball: its world box does not change as it turns.</summary>
+	public sealed class SphereCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f;
+		protected override Bounds localBounds { get { return new Bounds(center, Vector3.one * radius * 2); } }
+		public override Bounds bounds
+		{
+			get
+			{
+				Vector3 s = transform.lossyScale;
+				float r = radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
+				return new Bounds(transform.TransformPoint(center), Vector3.one * r * 2);
+			}
+		}
 	}
 
 	public sealed class MeshCollider : Collider

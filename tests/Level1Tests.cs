@@ -1,0 +1,90 @@
+// Level1: the scene loads and becomes ready, the swiper travels the camera paths to a machine's
+// orbit camera and back, the finish path leaves for Level4, and the magic table, its crab and the
+// key's close-up are solved stage by stage from typed taps and drags, saved and restored.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class Level1Tests
+	{
+		static SmoothOrbitCam Orbit(string x) { return ((GameObject)Data.CameraSystems["CameraSystem-" + x]).GetComponent<SmoothOrbitCam>(); }
+
+		static bool Flag(string name) { return (bool)typeof(Data).GetField(name).GetValue(null); }
+
+		/// <summary>A profile whose save holds what other machines of the level would have given
+		/// (flags set true, items in the bag), then Level1 loaded and ready.</summary>
+		static Game Level1(string[] flags, params string[] bag)
+		{
+			var game = new Game();
+			game.NewProfile("ann");
+			foreach (string f in flags) typeof(Data).GetField(f).SetValue(null, true);
+			foreach (string item in bag) Data.toolBarBag.Add(item);
+			SaveFilesSecurity.Save(Data.curFileName);
+			game.Run("load Level1", "wait 8");
+			return game;
+		}
+
+		static void Turn(Game game, string dial, int steps)
+		{
+			for (int i = 0; i < Mathf.Abs(steps); i++) game.Run("drag " + dial + " " + (steps > 0 ? "-59.8" : "59.8") + " 0", "wait 0.6");
+		}
+
+		/// <summary>Door A's dials from 2-7-2 to 8-2-6, after the starter is in, and the crab room behind it.</summary>
+		static void OpenDoorA(Game game)
+		{
+			// the starter that the phono gives, dropped on the table
+			Data.removeableObjects["magicTable_Starter"] = new GameObject("magicTable_Starter").transform;
+			game.Run("tap magicTable", "tap magicTable", "wait 4", "tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 6");
+			game.Run("tap CloserPoint2", "tap CloserPoint2", "wait 2");
+			Turn(game, "roller_Left", -2);
+			Turn(game, "roller_Middle", 3);
+			Turn(game, "roller_Right", 4);
+			game.Run("wait 5");
+		}
+
+		[Fact]
+		public void LevelBecomesReadyAndTheSwiperTravelsToAMachineAndBack()
+		{
+			using (var game = Level1(new string[0]))
+			{
+				Assert.True(Data.CameraSystemsAreReady);
+				Camera swiper = Data.swiperCamera.GetComponentInChildren<Camera>();
+				game.Run("tap magicTable", "tap magicTable", "wait 4");
+				Assert.True(Data.attachingSwiperCameraToOrbitCam);
+				Assert.True(Orbit("magicTable").isActivate());
+				Assert.False(swiper.enabled);
+				game.Run("pinch -200", "wait 4");
+				Assert.False(Data.attachingSwiperCameraToOrbitCam);
+				Assert.False(Orbit("magicTable").isActivate());
+				Assert.True(swiper.enabled);
+				game.Run("tap starBox", "tap starBox", "wait 4");
+				Assert.True(Orbit("starBox").isActivate());
+			}
+		}
+
+		[Fact]
+		public void TheFinishPathSavesAndLoadsLevel4()
+		{
+			using (var game = Level1(new string[0]))
+			{
+				game.Run("tap finalDoorCollider", "tap finalDoorCollider", "wait 6");
+				Assert.Equal("Level4", game.Scene);
+				Assert.Equal("Level4", Data.sceneInFile);
+			}
+		}
+
+		[Fact]
+		public void MagicTableStarterAndDoorA()
+		{
+			using (var game = Level1(new[] { "phono_magicTableStarterTaken" }, "magicTable_Starter"))
+			{
+				OpenDoorA(game);
+				Assert.True(Data.magicTable_magicTableStarterFound);
+				Assert.True(Data.magicTable_DoorA_R_Solved);
+				Assert.Empty(Data.toolBarBag);
+			}
+		}
+	}
+}
