@@ -349,7 +349,8 @@ public class SmoothOrbitCam : MonoBehaviour
 
 	/// <summary>
 	/// Back a layer: from a closer point to otherView1; from otherView1, when the swiper's camera
-	/// path brought the player to this system, the level's path mover plays that path back.
+	/// path brought the player to this system, the level's path mover plays that path back, and in
+	/// a small room the model there leaves it.
 	/// </summary>
 	void zoomOut()
 	{
@@ -359,6 +360,11 @@ public class SmoothOrbitCam : MonoBehaviour
 			backToFirstLayer();
 		else if (Data.attachingSwiperCameraToOrbitCam && Data.currentCamSys == gameObject && !Data.curCamPathIsPlaying && Data.LevelManager != null)
 			Data.LevelManager.SendMessage("cameraPlay");
+		else if (Data.GameObjectInSmallRoom != null)
+			// In a small room, the model shown there takes the player out (outOfTheRoom).
+			foreach (GameObject model in Data.GameObjectInSmallRoom)
+				if (model.activeInHierarchy)
+					model.SendMessage("outOfTheRoom");
 	}
 
 	// The tapped closer point's collider is off while the camera is there, so the parts behind it

@@ -19,6 +19,8 @@ namespace Tests
 		{
 			var game = new Game();
 			game.NewProfile("ann");
+			// Level1 comes after Level0's intro
+			Data.ModernKidsRoomAnimationFinished = true;
 			foreach (string f in flags) typeof(Data).GetField(f).SetValue(null, true);
 			foreach (string item in bag) Data.toolBarBag.Add(item);
 			SaveFilesSecurity.Save(Data.curFileName);
@@ -84,6 +86,45 @@ namespace Tests
 				Assert.True(Data.magicTable_magicTableStarterFound);
 				Assert.True(Data.magicTable_DoorA_R_Solved);
 				Assert.Empty(Data.toolBarBag);
+			}
+		}
+	
+		[Fact]
+		public void AWrongCodeLeavesDoorAShut()
+		{
+			using (var game = Level1(new[] { "phono_magicTableStarterTaken", "magicTable_magicTableStarterFound" }))
+			{
+				game.Run("tap magicTable", "tap magicTable", "wait 4", "tap CloserPoint2", "tap CloserPoint2", "wait 2");
+				Turn(game, "roller_Left", -2);
+				Turn(game, "roller_Middle", 3);
+				Turn(game, "roller_Right", 3);
+				game.Run("wait 3");
+				Assert.False(Data.magicTable_DoorA_R_Solved);
+			}
+		}
+
+		[Fact]
+		public void CrabBehindDoorAGivesTheClockFaceAndIsRestoredOnReload()
+		{
+			using (var game = Level1(new[] { "phono_magicTableStarterTaken", "magicTable_magicTableStarterFound", "magicTable_DoorA_R_Solved" }))
+			{
+				game.Run("tap magicTable", "tap magicTable", "wait 4", "tap CloserPoint8", "tap CloserPoint8", "wait 4");
+				Assert.True(Orbit("smallRoom").isActivate());
+				foreach (string part in new[] { "leftFinger", "crabLeftArm", "rightFinger", "crabRightArm" })
+					game.Run("drag " + part + " -100 0", "wait 0.6", "drag " + part + " -100 0", "wait 2");
+				Assert.True(Data.crab_CoverOpened);
+				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "tap clock_face", "wait 4", "pinch -200", "wait 3", "pinch -200", "wait 5");
+				Assert.True(Data.crab_ClockFaceTaken);
+				Assert.Equal(new object[] { "clock_face" }, Data.toolBarBag.ToArray());
+				Assert.True(Orbit("magicTable").isActivate());
+				Assert.True(Data.magicTable_DoorA_L_Solved);
+
+				game.Restart();
+				game.ToProfiles();
+				game.Run("tap File1", "wait 2", "tap ContinueGame", "wait 8");
+				Assert.Equal("Level1", game.Scene);
+				Assert.True(Data.crab_ClockFaceTaken && Data.crab_LeftArmSolved && Data.magicTable_DoorA_L_Solved);
+				Assert.Equal(new object[] { "clock_face" }, Data.toolBarBag.ToArray());
 			}
 		}
 	}
