@@ -127,5 +127,39 @@ namespace Tests
 				Assert.Equal(new object[] { "clock_face" }, Data.toolBarBag.ToArray());
 			}
 		}
+	
+		[Fact]
+		public void SharkBehindDoorCGivesThePhonoHandler()
+		{
+			using (var game = Level1(new[] { "magicTable_keyBodySolved", "magicTable_TableSolved", "magicTable_DoorC_R_Solved" }))
+			{
+				game.Run("tap magicTable", "tap magicTable", "wait 4", "tap CloserPoint10", "tap CloserPoint10", "wait 4");
+				foreach (string part in new[] { "tail", "nose" })
+					game.Run("drag " + part + " -100 0", "wait 0.6", "drag " + part + " -100 0", "wait 2");
+				Assert.True(Data.shark_tailSolved && Data.shark_noseSolved);
+				game.Run("tap CloserPoint3", "tap CloserPoint3", "wait 2", "tap handler", "wait 4", "pinch -200", "wait 3", "pinch -200", "wait 5");
+				Assert.True(Data.shark_phonoHandlerTaken);
+				Assert.Equal(new object[] { "handler" }, Data.toolBarBag.ToArray());
+				Assert.True(Data.magicTable_DoorC_L_Solved);
+			}
+		}
+
+		[Fact]
+		public void HorseBehindDoorBGivesTheScrollOnlyAfterItsRoller()
+		{
+			using (var game = Level1(new[] { "magicTable_knobFound", "magicTable_knobSolved", "magicTable_DoorB_R_Solved" }))
+			{
+				game.Run("tap magicTable", "tap magicTable", "wait 4", "tap CloserPoint9", "tap CloserPoint9", "wait 4");
+				foreach (string part in new[] { "generalHandler", "tail" })
+					game.Run("drag " + part + " -100 0", "wait 0.6", "drag " + part + " -100 0", "wait 2");
+				Assert.True(Data.horse_sliderSolved && Data.horse_tailSolved);
+				game.Run("drag roller 22.3 0", "wait 2");
+				Assert.False(Data.horse_rollerSolved);
+				game.Run("drag roller 22.3 0", "wait 0.6", "drag roller 22.3 0", "wait 3");
+				Assert.True(Data.horse_rollerSolved);
+				game.Run("tap CloserPoint2", "tap CloserPoint2", "wait 2", "tap scroll", "wait 2");
+				Assert.True(Data.horse_scrollTaken);
+			}
+		}
 	}
 }
