@@ -33,6 +33,15 @@ namespace Tests
 			for (int i = 0; i < Mathf.Abs(steps); i++) game.Run("drag " + dial + " " + (steps > 0 ? "-59.8" : "59.8") + " 0", "wait 0.6");
 		}
 
+		/// <summary>Through the magic table's closer point into the small room, then each handle
+		/// turned to its end with two drags.</summary>
+		static void Room(Game game, string closerPoint, params string[] handles)
+		{
+			game.Run("tap magicTable", "tap magicTable", "wait 4", "tap " + closerPoint, "tap " + closerPoint, "wait 4");
+			foreach (string part in handles)
+				game.Run("drag " + part + " -100 0", "wait 0.6", "drag " + part + " -100 0", "wait 2");
+		}
+
 		/// <summary>Door A's dials from 2-7-2 to 8-2-6, after the starter is in, and the crab room behind it.</summary>
 		static void OpenDoorA(Game game)
 		{
@@ -108,10 +117,8 @@ namespace Tests
 		{
 			using (var game = Level1(new[] { "phono_magicTableStarterTaken", "magicTable_magicTableStarterFound", "magicTable_DoorA_R_Solved" }))
 			{
-				game.Run("tap magicTable", "tap magicTable", "wait 4", "tap CloserPoint8", "tap CloserPoint8", "wait 4");
+				Room(game, "CloserPoint8", "leftFinger", "crabLeftArm", "rightFinger", "crabRightArm");
 				Assert.True(Orbit("smallRoom").isActivate());
-				foreach (string part in new[] { "leftFinger", "crabLeftArm", "rightFinger", "crabRightArm" })
-					game.Run("drag " + part + " -100 0", "wait 0.6", "drag " + part + " -100 0", "wait 2");
 				Assert.True(Data.crab_CoverOpened);
 				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "tap clock_face", "wait 4", "pinch -200", "wait 3", "pinch -200", "wait 5");
 				Assert.True(Data.crab_ClockFaceTaken);
@@ -133,9 +140,7 @@ namespace Tests
 		{
 			using (var game = Level1(new[] { "magicTable_keyBodySolved", "magicTable_TableSolved", "magicTable_DoorC_R_Solved" }))
 			{
-				game.Run("tap magicTable", "tap magicTable", "wait 4", "tap CloserPoint10", "tap CloserPoint10", "wait 4");
-				foreach (string part in new[] { "tail", "nose" })
-					game.Run("drag " + part + " -100 0", "wait 0.6", "drag " + part + " -100 0", "wait 2");
+				Room(game, "CloserPoint10", "tail", "nose");
 				Assert.True(Data.shark_tailSolved && Data.shark_noseSolved);
 				game.Run("tap CloserPoint3", "tap CloserPoint3", "wait 2", "tap handler", "wait 4", "pinch -200", "wait 3", "pinch -200", "wait 5");
 				Assert.True(Data.shark_phonoHandlerTaken);
@@ -149,9 +154,7 @@ namespace Tests
 		{
 			using (var game = Level1(new[] { "magicTable_knobFound", "magicTable_knobSolved", "magicTable_DoorB_R_Solved" }))
 			{
-				game.Run("tap magicTable", "tap magicTable", "wait 4", "tap CloserPoint9", "tap CloserPoint9", "wait 4");
-				foreach (string part in new[] { "generalHandler", "tail" })
-					game.Run("drag " + part + " -100 0", "wait 0.6", "drag " + part + " -100 0", "wait 2");
+				Room(game, "CloserPoint9", "generalHandler", "tail");
 				Assert.True(Data.horse_sliderSolved && Data.horse_tailSolved);
 				game.Run("drag roller 22.3 0", "wait 2");
 				Assert.False(Data.horse_rollerSolved);
