@@ -179,16 +179,17 @@ namespace Host
 		};
 
 		/// <summary>The magic table's views (closer points 1..12 with a collider in front of their
-		/// parts, and the views its stages fly to): name, place (local), collider.</summary>
+		/// parts, and the views its stages fly to): name, place (local), collider. The cards' views
+		/// (placed on the cards, z 1) look down on them, as the cards slide on the table top (x, z).</summary>
 		static readonly (string name, Vector3 at, bool closer)[] MagicTableViews =
 		{
 			("CloserPoint1", new Vector3(-6, 3, 0), true), ("CloserPoint2", new Vector3(-2, 3, 0), true), ("CloserPoint3", new Vector3(2, 3, 0), true),
 			("CloserPoint4", new Vector3(6, 3, 0), true), ("CloserPoint5", new Vector3(-6, 0, 0), true), ("CloserPoint6", new Vector3(-2, 0, 0), true),
 			("CloserPoint7", new Vector3(2, 0, 0), true), ("CloserPoint8", new Vector3(6, 0, 0), true), ("CloserPoint9", new Vector3(-6, -3, 0), true),
-			("CloserPoint10", new Vector3(-2, -3, 0), true), ("CloserPoint11", new Vector3(2, -3, 0), true), ("CloserPoint12", new Vector3(2, 3, 0), true),
+			("CloserPoint10", new Vector3(-2, -3, 0), true), ("CloserPoint11", new Vector3(2, -3, 1), true), ("CloserPoint12", new Vector3(2, 3, 0), true),
 			("starterFound_OtherView", new Vector3(-2, 3, 0), false), ("doorA_R_Solved_OtherView", new Vector3(6, 0, 0), false),
 			("doorB_R_Solved_OtherView", new Vector3(-6, -3, 0), false), ("doorC_R_Solved_OtherView", new Vector3(-2, -3, 0), false),
-			("knobSolved_OtherView", new Vector3(6, 3, 0), false), ("keyBodySolved_OtherView", new Vector3(2, -3, 0), false), ("tableSolved_OtherView", new Vector3(2, 0, 0), false),
+			("knobSolved_OtherView", new Vector3(6, 3, 0), false), ("keyBodySolved_OtherView", new Vector3(2, -3, 1), false), ("tableSolved_OtherView", new Vector3(2, 0, 0), false),
 		};
 
 		/// <summary>The small room's four models, each with its parts and its own views (children of
@@ -237,7 +238,7 @@ namespace Host
 			behaviour.smoothOrbitCam = table;
 			behaviour.smoothOrbit_smallRoom = room;
 			foreach (var v in MagicTableViews)
-				Set(behaviour, v.name.Replace("CloserPoint", "closerPoint"), Closer(table, v.name, magicTable.transform, v.at, v.closer));
+				Set(behaviour, v.name.Replace("CloserPoint", "closerPoint"), Closer(table, v.name, magicTable.transform, v.at, v.closer, v.at.z > 0 ? new Vector3(90, 0, 0) : Vector3.zero));
 
 			var models = new Dictionary<string, GameObject>();
 			int first = 0;
@@ -350,9 +351,9 @@ namespace Host
 
 		/// <summary>A view of an orbit system in front of a machine's part (local place), child of the
 		/// machine: a closer point with a collider to double tap, or a view its stages fly to.</summary>
-		static GameObject Closer(SmoothOrbitCam system, string name, Transform machine, Vector3 at, bool closer)
+		static GameObject Closer(SmoothOrbitCam system, string name, Transform machine, Vector3 at, bool closer, Vector3 eulers = default)
 		{
-			GameObject view = View(system, name, machine.TransformPoint(at + new Vector3(0, 0, -1)), Vector3.zero, 3f, closer ? new Vector3(2.6f, 1.6f, 0.2f) : Vector3.zero);
+			GameObject view = View(system, name, machine.TransformPoint(at + new Vector3(0, 0, -1)), eulers, 3f, closer ? new Vector3(2.6f, 1.6f, 0.2f) : Vector3.zero);
 			view.transform.SetParent(machine, true);
 			return view;
 		}

@@ -164,5 +164,75 @@ namespace Tests
 				Assert.True(Data.horse_scrollTaken);
 			}
 		}
+	
+		/// <summary>Each "name dx dy" dragged in turn, with time between for the part to let go.</summary>
+		static void Drags(Game game, params string[] drags)
+		{
+			foreach (string d in drags) game.Run("drag " + d, "wait 0.6");
+			game.Run("wait 3");
+		}
+
+		static void Table(Game game, string closerPoint)
+		{
+			game.Run("tap magicTable", "tap magicTable", "wait 4", "tap " + closerPoint, "tap " + closerPoint, "wait 3");
+		}
+
+		[Fact]
+		public void KeyFromTheDrawerIsSetInItsCloseUpThenTurnedInTheTable()
+		{
+			using (var game = Level1(new[] { "phono_switchOn" }))
+			{
+				Table(game, "CloserPoint12");
+				game.Run("tap KeyBody", "wait 4", "tap frame1A", "wait 3");
+				Assert.True(Data.magicTable_keyBodyTaken);
+				Assert.True(Object.FindObjectOfType<SmoothOrbitCam_ObjView>().isActivate());
+				Drags(game, "leftSide 81.3 0", "leftSide 81.3 0", "rightSide -81.3 0");
+				Assert.False(Data.keyBody_passed);
+				Drags(game, "rightSide -81.3 0");
+				Assert.True(Data.keyBody_passed);
+				game.Run("tap backToNormal", "wait 2", "pinch -200", "wait 2", "tap CloserPoint5", "tap CloserPoint5", "wait 3", "drag frame1A 200 300", "wait 3");
+				Assert.True(Data.magicTable_keyBodyFound);
+				Assert.Empty(Data.toolBarBag);
+				Drags(game, "keyBody2 -100 0", "keyBody2 -100 0");
+				Assert.True(Data.magicTable_keyBodySolved);
+			}
+		}
+
+		[Fact]
+		public void CardsInTheirTriangleThenDoorC()
+		{
+			using (var game = Level1(new[] { "phono_switchOn", "magicTable_keyBodyTaken", "magicTable_keyBodyFound", "magicTable_keyBodySolved" }))
+			{
+				Table(game, "CloserPoint11");
+				// cards leave the bottom row from its end (the rest move left when one goes)
+				Drags(game, "poker9 -82.3 47.5", "poker7 -24 192.4", "poker6 -24.3 145.5", "poker4 -49 46.8", "poker1 173.9 48.9");
+				Assert.False(Data.magicTable_TableSolved);
+				Drags(game, "poker3 146.9 97.9");
+				Assert.True(Data.magicTable_TableSolved);
+				game.Run("tap CloserPoint7", "tap CloserPoint7", "wait 2");
+				Drags(game, "roller_Left2 59.8 0", "roller_Left2 59.8 0", "roller_Left2 57.8 0", "roller_Middle2 -59.8 0");
+				Turn(game, "roller_Right2", 4);
+				game.Run("wait 3");
+				Assert.True(Data.magicTable_DoorC_R_Solved);
+			}
+		}
+
+		[Fact]
+		public void KnobFromTheGiraffeTurnedThenDoorB()
+		{
+			using (var game = Level1(new[] { "giraffe_MagicTableKnobTaken" }, "knob"))
+			{
+				Table(game, "CloserPoint6");
+				game.Run("drag frame1A 200 300", "wait 2");
+				Assert.True(Data.magicTable_knobFound);
+				Drags(game, "knob -100 0", "knob -100 0");
+				Assert.True(Data.magicTable_knobSolved);
+				game.Run("tap CloserPoint4", "tap CloserPoint4", "wait 2");
+				Turn(game, "roller_Left1", -4);
+				Turn(game, "roller_Middle1", -2);
+				Drags(game, "roller_Right1 59.8 0", "roller_Right1 59.8 0", "roller_Right1 57.8 0");
+				Assert.True(Data.magicTable_DoorB_R_Solved);
+			}
+		}
 	}
 }
