@@ -216,15 +216,16 @@ namespace Host
 			("KeyBody", null, default, "", null), ("leftSide", "", new Vector3(0, 0.5f, 0), "dial 6", null), ("rightSide", "", new Vector3(0, -0.5f, 0), "dial 6", null),
 		};
 
-		/// <summary>The small room's views: model, field, place (local), collider.</summary>
-		static readonly (string model, string name, Vector3 at, bool closer)[] SmallRoomViews =
+		/// <summary>The small room's views: model, field, object name (a closer point's begins with
+		/// "CloserPoint", as the orbit camera flies only to those), place (local), collider.</summary>
+		static readonly (string model, string field, string name, Vector3 at, bool closer)[] SmallRoomViews =
 		{
-			("crab", "CloserPoint1", new Vector3(0, -1.2f, 0), true),
-			("horse", "CloserPoint2", new Vector3(0, -1.2f, 0), true),
-			("shark", "CloserPoint3", new Vector3(0, -1.2f, 0), true),
-			("giraffe", "neckCloserPoint", new Vector3(0, 1.2f, 0), true), ("giraffe", "neck_OtherView", new Vector3(1.5f, 0, 0), false),
-			("giraffe", "bodyCloserPoint", new Vector3(1.5f, 0, 0), true), ("giraffe", "body_OtherView", new Vector3(0, -1.2f, 0), false),
-			("giraffe", "CloserPoint4", new Vector3(0, -1.2f, 0), true),
+			("crab", "CloserPoint1", "CloserPoint1", new Vector3(0, -1.2f, 0), true),
+			("horse", "CloserPoint2", "CloserPoint2", new Vector3(0, -1.2f, 0), true),
+			("shark", "CloserPoint3", "CloserPoint3", new Vector3(0, -1.2f, 0), true),
+			("giraffe", "neckCloserPoint", "CloserPoint_neck", new Vector3(0, 1.2f, 0), true), ("giraffe", "neck_OtherView", "neck_OtherView", new Vector3(1.5f, 0, 0), false),
+			("giraffe", "bodyCloserPoint", "CloserPoint_body", new Vector3(1.5f, 0, 0), true), ("giraffe", "body_OtherView", "body_OtherView", new Vector3(0, -1.2f, 0), false),
+			("giraffe", "CloserPoint4", "CloserPoint4", new Vector3(0, -1.2f, 0), true),
 		};
 
 		/// <summary>The magic table, its close-up KeyBody, and the small room's crab, horse, shark and
@@ -261,7 +262,7 @@ namespace Host
 				Set(animal, "leave_OtherView", Closer(room, "leave_OtherView", animal.transform, new Vector3(0, 0, 6), false));
 			}
 			foreach (var v in SmallRoomViews)
-				Set(System.Array.Find(animals, a => a.gameObject == models[v.model]), v.name, Closer(room, v.name, models[v.model].transform, v.at, v.closer));
+				Set(System.Array.Find(animals, a => a.gameObject == models[v.model]), v.field, Closer(room, v.name, models[v.model].transform, v.at, v.closer));
 			// the key's close-up: its two dials, turned in the item viewer
 			GameObject keyBody = Machine(KeyBodyParts, level.exDynamicObjects.transform, "objView")[""];
 			keyBody.transform.SetParent(level.exDynamicObjects.transform, true);

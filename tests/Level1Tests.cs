@@ -66,8 +66,12 @@ namespace Tests
 				Assert.True(Data.attachingSwiperCameraToOrbitCam);
 				Assert.True(Orbit("magicTable").isActivate());
 				Assert.False(swiper.enabled);
-				game.Run("pinch -200", "wait 4");
+				// back along the path: the swiper takes over from 97 % down, while still on the way
+				game.Run("pinch -200", "wait 0.1");
+				Assert.True(Data.curCamPathIsPlaying);
+				Assert.True(swiper.enabled);
 				Assert.False(Data.attachingSwiperCameraToOrbitCam);
+				game.Run("wait 4");
 				Assert.False(Orbit("magicTable").isActivate());
 				Assert.True(swiper.enabled);
 				game.Run("tap starBox", "tap starBox", "wait 4");
@@ -99,8 +103,13 @@ namespace Tests
 		}
 	
 		[Fact]
-		public void AWrongCodeLeavesDoorAShut()
+		public void DoorADialsWaitForTheStarterAndAWrongCodeLeavesItShut()
 		{
+			using (var game = Level1(new[] { "phono_magicTableStarterTaken" }))
+			{
+				Table(game, "CloserPoint2");
+				Assert.False(Object.FindObjectsOfType<RotateLikeLocker>().First(r => r.name == "roller_Left").GetComponent<Collider>().enabled);
+			}
 			using (var game = Level1(new[] { "phono_magicTableStarterTaken", "magicTable_magicTableStarterFound" }))
 			{
 				game.Run("tap magicTable", "tap magicTable", "wait 4", "tap CloserPoint2", "tap CloserPoint2", "wait 2");
@@ -232,6 +241,33 @@ namespace Tests
 				Turn(game, "roller_Middle1", -2);
 				Drags(game, "roller_Right1 59.8 0", "roller_Right1 59.8 0", "roller_Right1 57.8 0");
 				Assert.True(Data.magicTable_DoorB_R_Solved);
+			}
+		}
+	
+		[Fact]
+		public void GiraffeNeckHeadAndBodyThenTheSpeakerAndTheKnob()
+		{
+			using (var game = Level1(new[] { "cuckooClock_clockFaceFound" }))
+			{
+				// into the giraffe's room as the cuckoo clock's closer point 3 leads there (that
+				// machine comes with host/Level1b.cs): the model shown, the clock's camera handed to the room's
+				game.Run("tap cuckooClock", "tap cuckooClock", "wait 4");
+				var giraffe = (GameObject)Data.GameObjectInSmallRoom[0];
+				giraffe.GetComponent<GiraffeBehavior>().activateCount = 0;
+				giraffe.SetActive(true);
+				Orbit("cuckooClock").setCamera_AudioEnable(false);
+				Orbit("cuckooClock").setActivate(false);
+				Orbit("smallRoom").setActivate(true);
+				Orbit("smallRoom").setCamera_AudioEnable(true);
+				game.Run("wait 3", "tap CloserPoint_neck", "tap CloserPoint_neck", "wait 2");
+				Drags(game, "generalHandler3 -100 0", "generalHandler3 -100 0", "head -100 0", "head -100 0");
+				Assert.True(Data.giraffe_NeckSliderSolved && Data.giraffe_HeadSolved);
+				game.Run("tap CloserPoint_body", "tap CloserPoint_body", "wait 2");
+				Drags(game, "generalHandler2 -100 0", "generalHandler2 -100 0");
+				Assert.True(Data.giraffe_BodySliderSolved);
+				game.Run("tap CloserPoint4", "tap CloserPoint4", "wait 2", "tap speaker", "wait 4", "tap knob", "wait 2");
+				Assert.True(Data.giraffe_PhonoSpeakerTaken && Data.giraffe_MagicTableKnobTaken);
+				Assert.Equal(new object[] { "speaker", "knob" }, Data.toolBarBag.ToArray());
 			}
 		}
 	}
