@@ -140,6 +140,7 @@ namespace Tests
 				game.Run("tap File1", "wait 2", "tap ContinueGame", "wait 8");
 				Assert.Equal("Level1", game.Scene);
 				Assert.True(Data.crab_ClockFaceTaken && Data.crab_LeftArmSolved && Data.magicTable_DoorA_L_Solved);
+				Assert.False(Object.FindObjectOfType<MagicTableBehavior>().closerPoint8.activeSelf);
 				Assert.Equal(new object[] { "clock_face" }, Data.toolBarBag.ToArray());
 			}
 		}
