@@ -26,12 +26,14 @@ namespace Host
 		static readonly Vector3 Hub = new Vector3(0, 2, 0), SlotHub = new Vector3(60, 2, 0);
 
 		/// <summary>The colliders tagged "touchable" that a double tap in the swiper's view sends along
-		/// the path of the same name (or name + "2" once the pocket watch is solved).</summary>
+		/// the path of the same name (or name + "2" once the pocket watch is solved). The ancient
+		/// phone and the final door are on the hub's left, which the view faces on the way back
+		/// through the gate (NewSwiperRotation's gate-out angles).</summary>
 		static readonly (string name, Vector3 at)[] Level1Touchables =
 		{
 			("starBox", new Vector3(-12, 6, 20)), ("cuckooClock", new Vector3(-6, 6, 20)), ("pocketWatch", new Vector3(0, 6, 20)),
-			("magicTable", new Vector3(6, 6, 20)), ("phono", new Vector3(12, 6, 20)), ("acientPhone", new Vector3(-9, -2, 20)),
-			("finalDoorCollider", new Vector3(9, -2, 20)), ("slotMachine", SlotHub + new Vector3(0, 0, 20)),
+			("magicTable", new Vector3(6, 6, 20)), ("phono", new Vector3(12, 6, 20)), ("acientPhone", new Vector3(-20, 2, -6)),
+			("finalDoorCollider", new Vector3(-20, 2, 6)), ("slotMachine", SlotHub + new Vector3(0, 0, 20)),
 		};
 
 		/// <summary>The paths in MovementScript's slots 1..14: name, start pose, end pose, camera system

@@ -80,11 +80,13 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheFinishPathSavesAndLoadsLevel4()
+		public void ThroughTheGateAndBackThenTheFinishPathSavesAndLoadsLevel4()
 		{
 			using (var game = Level1(new string[0]))
 			{
-				game.Run("tap finalDoorCollider", "tap finalDoorCollider", "wait 6");
+				game.Run("tap gate_In", "tap gate_In", "wait 4");
+				Assert.Equal("slotMachine_360", Data.curCameraPath.name);
+				game.Run("tap gate_Out", "tap gate_Out", "wait 4", "tap finalDoorCollider", "tap finalDoorCollider", "wait 6");
 				Assert.Equal("Level4", game.Scene);
 				Assert.Equal("Level4", Data.sceneInFile);
 			}
