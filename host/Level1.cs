@@ -8,8 +8,9 @@ namespace Host
 {
 	public static partial class Scenes
 	{
-		/// <summary>What Level1's machines are built on: each camera system by its suffix, and the
-		/// spot (the system's pivot) where its machine stands.</summary>
+		/// <summary>What Level1's machines are built on: each camera system by its suffix, the spot
+		/// where its machine stands (where the system's pivot starts; the phono's spot already holds
+		/// the gate's colliders gate_In and gate_Out), the path mover and the drone.</summary>
 		internal sealed class Level1Rig
 		{
 			public LevelScene level;

@@ -80,6 +80,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void OnceThePocketWatchIsSolvedTheHubLeadsAlongTheSecondPaths()
+		{
+			using (var game = Level1(new[] { "pocketWatch_rollerSolved" }))
+			{
+				Assert.Equal("entrance2", Data.curCameraPath.name);
+				game.Run("tap phono", "tap phono", "wait 4");
+				Assert.Equal("phono2", Data.curCameraPath.name);
+				Assert.True(Orbit("phono").isActivate());
+			}
+		}
+
+		[Fact]
 		public void ThroughTheGateAndBackThenTheFinishPathSavesAndLoadsLevel4()
 		{
 			using (var game = Level1(new string[0]))
