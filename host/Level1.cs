@@ -106,8 +106,8 @@ namespace Host
 				paths[i].pathSpeed = 40f;
 				typeof(MovementScript).GetField("cameraPath" + (i + 1)).SetValue(rig.movement, paths[i]);
 			}
-			paths[8].cameraPath.AddEvent(0.5f, droneObject, "OnChangeCameraFinish");
-			paths[8].cameraPath.AddEvent(0.9f, droneObject, "OnChangeScene");
+			paths[8].AddEvent(0.5f, droneObject, "OnChangeCameraFinish");
+			paths[8].AddEvent(0.9f, droneObject, "OnChangeScene");
 			foreach (var t in Level1Touchables) Touchable(t.name, t.at, null);
 			// the phono's gate, in and out of the slot machine's room
 			Touchable("gate_In", new Vector3(3, -2, 20), rig.spots["phono"].transform);

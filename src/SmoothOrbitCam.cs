@@ -359,6 +359,8 @@ public class SmoothOrbitCam : MonoBehaviour
 		if (cameraSystemState == Data.CameraSystemState.secondLayer)
 			backToFirstLayer();
 		else if (Data.attachingSwiperCameraToOrbitCam && Data.currentCamSys == gameObject && !Data.curCamPathIsPlaying && Data.LevelManager != null)
+			// cameraPlay (not camPlay) marks the reversed trip as leaving, so the mover hands the
+			// camera and audio back to the swiper near the path's start.
 			Data.LevelManager.SendMessage("cameraPlay");
 		else if (Data.GameObjectInSmallRoom != null)
 			// In a small room, the model shown there takes the player out (outOfTheRoom).
