@@ -1,0 +1,477 @@
+// Level2 through the host's scene and typed input: the level starts, the swiper flies between stations and hands over to the machines' orbit cameras, and the machines are solved, saved and restored.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class Level2Tests
+	{
+		// ------------------------------------------------------------ helpers
+
+		/// <summary>Level2 opened as from the editor, past its chapter title.</summary>
+		internal static Game Level2()
+		{
+			var game = new Game();
+			game.Run("load Level2", "wait 6");
+			return game;
+		}
+
+		/// <summary>A double tap on a collider: a path from the swiper, a closer point in an orbit view.</summary>
+		internal static void DoubleTap(Game game, string name, float wait)
+		{
+			game.Run("tap " + name, "tap " + name, "wait " + wait);
+		}
+
+		static MovementScript2 Mover { get { return Object.FindObjectOfType<MovementScript2>(); } }
+
+		internal static Transform Named(string name, string parent = null)
+		{
+			return Object.FindObjectsOfType<Transform>().First(t => t.name == name && (parent == null || t.parent?.name == parent));
+		}
+
+		/// <summary>Drags `from` (a toolbar slot or a part) so that the finger ends over the world
+		/// point, as seen by the active camera.</summary>
+		internal static void DragTo(Game game, string from, Vector3 start, Vector3 world)
+		{
+			Vector3 a = start, b = Data.activateCamera.WorldToScreenPoint(world);
+			game.Run($"drag {from} {Mathf.RoundToInt(b.x - a.x)} {Mathf.RoundToInt(b.y - a.y)}", "wait 0.2");
+		}
+
+		/// <summary>Drags the first toolbar item onto the named target.</summary>
+		internal static void DropItem(Game game, string target, string parent)
+		{
+			Vector3 slot = ((RectTransform)Named("frame1A").transform).position;
+			DragTo(game, "frame1A", slot, Named(target, parent).GetComponent<Collider>().bounds.center);
+		}
+
+		/// <summary>The tomb's slots, as SkullTombBehavior lays them out, and the order it accepts first.</summary>
+		static readonly Vector3[] TombSlots =
+		{
+			new Vector3(0.049f, 0.4116f, 0), new Vector3(-0.0689f, 0.4116f, 0), new Vector3(-0.1283f, 0.4116f, 0),
+			new Vector3(0.1101f, 0.366f, 0), new Vector3(0.049f, 0.366f, 0), new Vector3(-0.0689f, 0.366f, 0),
+			new Vector3(-0.1283f, 0.366f, 0), new Vector3(0.1101f, 0.2705f, 0), new Vector3(0.049f, 0.2705f, 0),
+			new Vector3(-0.0689f, 0.2705f, 0), new Vector3(-0.1283f, 0.2705f, 0), new Vector3(0.1101f, 0.2205f, 0),
+			new Vector3(0.049f, 0.2205f, 0), new Vector3(-0.0689f, 0.2205f, 0),
+		};
+		static readonly string[] TombOrder = { "n28", "n29", "n21", "n27", "n23", "n30", "n20", "n18", "n32", "n33", "n17", "n31", "n19", "n26" };
+
+		/// <summary>Drags a stone to a slot; TouchDrag_Rigidbody holds a tomb stone half a unit to
+		/// the right of the finger, on the plane of the stone's face.</summary>
+		internal static void PlaceStone(Game game, string stone, int slot)
+		{
+			Transform t = Named(stone, "numbers");
+			Bounds b = t.GetComponent<Collider>().bounds;
+			Vector3 face = new Vector3(0, 0, b.min.z - t.position.z);
+			DragTo(game, stone, Data.activateCamera.WorldToScreenPoint(b.center), t.parent.TransformPoint(TombSlots[slot]) - new Vector3(0.5f, 0, 0) + face);
+		}
+
+		/// <summary>Turns a dial (a DragRigidbody free about the camera's view axis) by the given
+		/// degrees: the finger takes its handle and goes round the axis.</summary>
+		internal static void Turn(Game game, string dial, float degrees)
+		{
+			Transform t = Named(dial);
+			Camera cam = Data.activateCamera;
+			Vector3 from = cam.WorldToScreenPoint(t.GetComponent<Collider>().bounds.center);
+			Physics.Raycast(cam.ScreenPointToRay(from), out RaycastHit hit);
+			Vector3 to = Quaternion.AngleAxis(degrees, t.forward) * (hit.point - t.position) + t.position;
+			DragTo(game, dial, from, to);
+			// DragRigidbody lets go of a press half a second after it began.
+			game.Run("wait 0.4");
+		}
+
+		/// <summary>Drags a weight from the balance's tray onto its right disc.</summary>
+		internal static void Weigh(Game game, string weight)
+		{
+			Vector3 from = Data.activateCamera.WorldToScreenPoint(Named(weight, "weights").GetComponent<Collider>().bounds.center);
+			DragTo(game, "weights/" + weight, from, Named("wgtCollider").GetComponent<Collider>().bounds.center);
+		}
+
+		/// <summary>Solves the table and the tomb, which opens the door to the second room, and flies there.</summary>
+		internal static void ToRoom2(Game game)
+		{
+			TakeSkull(game);
+			FindTombSkull(game);
+			for (int i = 0; i < TombOrder.Length; i++) PlaceStone(game, TombOrder[i], i);
+			game.Run("wait 5", "pinch -200", "wait 2", "pinch -200", "wait 6");
+			DoubleTap(game, "Door2_In", 4);
+		}
+
+		/// <summary>From the level's start: the table's skull into the bag, back to the swiper.</summary>
+		internal static void TakeSkull(Game game)
+		{
+			DoubleTap(game, "table", 5);
+			DoubleTap(game, "CloserPoint1", 2);
+			game.Run("tap skull", "wait 4", "pinch -200", "wait 2", "pinch -200", "wait 6");
+		}
+
+		/// <summary>After TakeSkull: the tomb, its skull laid down, and the view of the stones.</summary>
+		internal static void FindTombSkull(Game game)
+		{
+			DoubleTap(game, "Door1_In", 5);
+			DoubleTap(game, "CloserPoint1", 2);
+			DropItem(game, "skull", "floorSpecial");
+			game.Run("wait 13", "pinch -200", "wait 2");
+			DoubleTap(game, "CloserPoint2", 2);
+		}
+
+		// ------------------------------------------------------------ the level
+
+		[Fact]
+		public void LevelBecomesReadyAndFliesToAMachineAndBack()
+		{
+			using (var game = Level2())
+			{
+				Assert.True(Data.CameraSystemsAreReady);
+				Assert.Equal(10, Data.CameraSystems.Count);
+				Assert.Equal(11, Data.CameraPaths.Count);
+				Transform rig = Object.FindObjectOfType<NewSwiperRotation2>().transform;
+
+				DoubleTap(game, "table", 5);
+				Assert.True(Data.attachingSwiperCameraToOrbitCam);
+				Assert.Equal("CameraSystem-table", Data.activateCamSys.name);
+				Assert.Equal(new[] { "Camera-table" }, Camera.allCameras.Select(c => c.name));
+
+				game.Run("pinch -200", "wait 6");
+				Assert.False(Data.attachingSwiperCameraToOrbitCam);
+				Assert.DoesNotContain(true, Data.WhichCameraSysIsActive.Values.Cast<bool>());
+				Assert.Equal(new[] { "SwiperCamera" }, Camera.allCameras.Select(c => c.name));
+				Assert.Equal(Vector3.zero, rig.position);
+			}
+		}
+
+		[Fact]
+		public void RoomsAreJoinedByTheirDoorsAndTheFinalDoorLeavesForLevel3()
+		{
+			using (var game = Level2())
+			{
+				// A door the machines have not opened yet is not flown through.
+				DoubleTap(game, "Door2_In", 4);
+				Assert.Null(Mover.curCameraPath);
+				// The doors are opened here as the tomb, the mirror and the strange box open them
+				// (SkullTombBehavior, MirrorBehavior and StrangeBoxBehavior enable these colliders).
+				foreach (string door in new[] { "Door2_In", "Door2_Out", "Door3_In", "Door3_Out", "DoorFinal_Out" })
+					Named(door).GetComponent<Collider>().enabled = true;
+				Transform rig = Object.FindObjectOfType<NewSwiperRotation2>().transform;
+				DoubleTap(game, "Door2_In", 4);
+				Assert.Equal(new Vector3(0, 0, 100), rig.position);
+				DoubleTap(game, "Door3_In", 4);
+				Assert.Equal(new Vector3(0, 0, 200), rig.position);
+				DoubleTap(game, "DoorFinal_Out", 1);
+				Assert.Equal(new[] { "observeCamera_finish" }, Camera.allCameras.Select(c => c.name));
+				game.Run("wait 4");
+				Assert.Equal("Level3", game.Scene);
+				Assert.Equal("Level3", Data.sceneInFile);
+				Assert.Empty(Data.toolBarBag);
+			}
+		}
+
+		[Fact]
+		public void ContinueBringsBackLevel2WithTheBagItsProfileSaved()
+		{
+			using (var game = new Game())
+			{
+				game.NewProfile("ann");
+				game.Run("load Level2", "wait 6");
+				// As a profile that has come through Level0 (Continue shows only after its intro).
+				Data.ModernKidsRoomAnimationFinished = true;
+				TakeSkull(game);
+				game.Restart();
+				game.ToProfiles();
+				game.Run("tap File1", "wait 2", "tap ContinueGame", "wait 5");
+				Assert.Equal("Level2", game.Scene);
+				Assert.Equal("ANN", Data.curFileName);
+				Assert.Equal(new object[] { "skull" }, Data.toolBarBag.Cast<object>());
+				Assert.True(Data.tableSkull_SkullTaken && Data.CameraSystemsAreReady);
+			}
+		}
+
+		[Fact]
+		public void ATapDuringTheChapterTitleOrASingleTapDoesNotFly()
+		{
+			using (var game = new Game())
+			{
+				game.Run("load Level2");
+				for (int i = 0; i < 600 && !Data.showingChapter; i++) game.Session.Frame();
+				Assert.True(Data.showingChapter);
+				DoubleTap(game, "table", 3);
+				Assert.Null(Mover.curCameraPath);
+				game.Run("wait 2", "tap table", "wait 3");
+				Assert.Null(Mover.curCameraPath);
+			}
+		}
+
+		[Fact]
+		public void PathHandsOverAtTheEndAndBackBelow97Percent()
+		{
+			using (var game = Level2())
+			{
+				DoubleTap(game, "table", 0.5f);
+				Assert.True(Mover.percentage > 0 && Mover.percentage < 100);
+				Assert.False(Data.attachingSwiperCameraToOrbitCam);
+				game.Run("wait 5");
+				Assert.Equal(100, Mover.percentage);
+				Assert.True(Data.attachingSwiperCameraToOrbitCam);
+				game.Run("pinch -200");
+				for (int i = 0; i < 600 && Mover.percentage > 96; i++) game.Session.Frame();
+				Assert.False(Mover.attachingSwiperCamToOrbitCam);
+				Assert.True(Camera.allCameras.Single().name == "SwiperCamera");
+			}
+		}
+
+		// ------------------------------------------------------------ machines
+
+		[Fact]
+		public void TableSkullIsTakenIntoTheBagAndSaved()
+		{
+			using (var game = Level2())
+			{
+				TakeSkull(game);
+				Assert.True(Data.tableSkull_SkullTaken);
+				Assert.Equal(new object[] { "skull" }, Data.toolBarBag.Cast<object>());
+				Assert.True(File.Exists(game.ProfileFile("")));
+			}
+		}
+
+		[Fact]
+		public void TableSkullIsOnlyReachedFromItsCloserPointAndStaysTakenOnReload()
+		{
+			using (var game = Level2())
+			{
+				DoubleTap(game, "table", 5);
+				Assert.False(Named("skull", "TableSkull").GetComponent<Collider>().enabled);
+				game.Run("pinch -200", "wait 6");
+				TakeSkull(game);
+				game.Restart();
+				game.Run("load Level2", "wait 2");
+				Assert.True(Data.tableSkull_SkullTaken);
+				Assert.False(Object.FindObjectOfType<TableSkullBehavior>().closerPoint1.GetComponent<Collider>().enabled);
+				Assert.False(Named("skull", "TableSkull").GetComponent<Collider>().enabled);
+				Assert.All(Named("skull", "skull").GetComponentsInChildren<MeshRenderer>().Skip(1), r => Assert.False(r.enabled));
+			}
+		}
+
+		[Fact]
+		public void SkullTombTakesTheSkullThenTheStonesOpenTheDoor()
+		{
+			using (var game = Level2())
+			{
+				TakeSkull(game);
+				FindTombSkull(game);
+				Assert.True(Data.skullTomb_skullFound);
+				Assert.Empty(Data.toolBarBag);
+				for (int i = 0; i < TombOrder.Length; i++) PlaceStone(game, TombOrder[i], i);
+				game.Run("wait 4");
+				Assert.True(Data.skullTomb_TombCoreSolved);
+				Assert.True(Named("Door2_In").GetComponent<Collider>().enabled);
+
+				game.Restart();
+				game.Run("load Level2", "wait 2");
+				Assert.True(Data.skullTomb_skullFound && Data.skullTomb_TombCoreSolved);
+				Assert.True(Named("Door2_In").GetComponent<Collider>().enabled);
+				Assert.False(Object.FindObjectOfType<SkullTombBehavior>().floorSpecial.gameObject.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void TombStonesInAWrongOrderDoNotSolve()
+		{
+			using (var game = Level2())
+			{
+				TakeSkull(game);
+				FindTombSkull(game);
+				string[] wrong = (string[])TombOrder.Clone();
+				wrong[0] = "n26"; wrong[13] = "n28";
+				for (int i = 0; i < wrong.Length; i++) PlaceStone(game, wrong[i], i);
+				game.Run("wait 2");
+				Assert.False(Data.skullTomb_TombCoreSolved);
+				Assert.False(Named("Door2_In").GetComponent<Collider>().enabled);
+			}
+		}
+	
+		/// <summary>In the second room: the hourglass, flipped from CloserPoint1.</summary>
+		static void FlipHourGlass(Game game)
+		{
+			DoubleTap(game, "hourGlass", 5);
+			DoubleTap(game, "CloserPoint1", 2);
+			Turn(game, "body", 185);
+			game.Run("wait 3", "pinch -200", "wait 2");
+		}
+
+		static int Value(string dial) { return Named(dial).GetComponent<RotateLikeLocker>().curValue; }
+
+		/// <summary>In the second room: the hourglass solved stage by stage, its pointer and keyD taken, back to the swiper.</summary>
+		static void SolveHourGlass(Game game)
+		{
+			FlipHourGlass(game);
+			DoubleTap(game, "CloserPoint6", 2);
+			Turn(game, "discMiddle", 45);
+			Turn(game, "discOuter", 135);
+			game.Run("wait 4", "pinch -200", "wait 2");
+			DoubleTap(game, "CloserPoint2", 2);
+			Turn(game, "roller1", 120);
+			game.Run("wait 4", "pinch -200", "wait 2");
+			DoubleTap(game, "CloserPoint3", 2);
+			Turn(game, "roller2", 90);
+			Turn(game, "roller2", 90);
+			game.Run("wait 3", "pinch -200", "wait 2");
+			DoubleTap(game, "CloserPoint6", 2);
+			game.Run("tap pointer", "wait 4", "pinch -200", "wait 2");
+			DoubleTap(game, "CloserPoint7", 2);
+			game.Run("tap keyD", "wait 4", "pinch -200", "wait 2", "pinch -200", "wait 6");
+		}
+
+		[Fact]
+		public void HourGlassFlipsThenDiscsAndRollersOpenThePointerAndKeyDIsTaken()
+		{
+			using (var game = Level2())
+			{
+				ToRoom2(game);
+				SolveHourGlass(game);
+				Assert.True(Data.hourGlass_FlipBody && Data.hourGlass_CirclesSolved && Data.hourGlass_Roller1Solved && Data.hourGlass_Roller2Solved);
+				Assert.True(Data.hourGlass_PointerTaken && Data.hourGlass_KeyDTaken);
+				Assert.Equal(new object[] { "pointer", "keyD" }, Data.toolBarBag.Cast<object>());
+
+				game.Restart();
+				game.Run("load Level2", "wait 2");
+				Assert.True(Data.hourGlass_Roller2Solved && Data.hourGlass_PointerTaken);
+				var glass = Object.FindObjectOfType<HourHGlassBehavior>();
+				Assert.False(glass.CloserPoint1.activeSelf);
+				Assert.True(glass.CloserPoint6.GetComponent<Collider>().enabled);
+				Assert.Equal(1, Value("discMiddle"));
+				Assert.False(Named("pointer").GetComponent<Renderer>().enabled);
+			}
+		}
+
+		[Fact]
+		public void HourGlassDiscsAndRollersDoNotSolveOutOfOrder()
+		{
+			using (var game = Level2())
+			{
+				ToRoom2(game);
+				DoubleTap(game, "hourGlass", 5);
+				DoubleTap(game, "CloserPoint1", 2);
+				Turn(game, "discOuter", 135);
+				Assert.Equal(6, Value("discOuter"));
+				Turn(game, "body", 90);
+				game.Run("wait 2");
+				Assert.False(Data.hourGlass_FlipBody);
+				Turn(game, "body", 95);
+				game.Run("wait 3", "pinch -200", "wait 2");
+				DoubleTap(game, "CloserPoint2", 2);
+				Turn(game, "roller1", 120);
+				game.Run("wait 2");
+				Assert.Equal(3, Value("roller1"));
+				Assert.False(Data.hourGlass_Roller1Solved);
+				game.Run("pinch -200", "wait 2");
+				DoubleTap(game, "CloserPoint6", 2);
+				Turn(game, "discMiddle", 90);
+				Turn(game, "discOuter", 135);
+				game.Run("wait 2");
+				Assert.False(Data.hourGlass_CirclesSolved);
+			}
+		}
+	
+		/// <summary>At the balance from the swiper: the hourglass's pointer into its place, and the
+		/// view of the weights.</summary>
+		static void PlaceBalancePointer(Game game)
+		{
+			DoubleTap(game, "balance", 5);
+			DoubleTap(game, "CloserPoint1", 2);
+			DropItem(game, "pointer", "Balance");
+			game.Run("wait 5");
+			DoubleTap(game, "CloserPoint5", 2);
+		}
+
+		[Fact]
+		public void BalanceTakesThePointerIsWeighedLevelAndItsButtonsGiveThePendulum()
+		{
+			using (var game = Level2())
+			{
+				ToRoom2(game);
+				SolveHourGlass(game);
+				PlaceBalancePointer(game);
+				Assert.True(Data.balance_PointerFound);
+				foreach (string w in new[] { "wgt_B_3", "wgt_C_7", "wgt_C_8" })
+				{
+					Weigh(game, w);
+					game.Run("wait 6");
+				}
+				Assert.True(Data.balance_BalanceSolved);
+				game.Run("wait 2", "pinch -200", "wait 2");
+				DoubleTap(game, "CloserPoint3", 2);
+				game.Run("tap btnA", "tap btnB", "tap btnC", "tap btnD", "tap btnH", "tap btnI", "tap btnL", "wait 4");
+				Assert.True(Data.balance_BtnSolved);
+				game.Run("tap pendulum", "wait 4", "pinch -200", "wait 2");
+				DoubleTap(game, "CloserPoint4", 2);
+				game.Run("tap keyB", "wait 4");
+				Assert.True(Data.balance_PendulumTaken && Data.balance_KeyBTaken);
+				Assert.Equal(new object[] { "keyD", "pendulum", "keyB" }, Data.toolBarBag.Cast<object>());
+
+				game.Restart();
+				game.Run("load Level2", "wait 2");
+				Assert.True(Data.balance_BtnSolved && Data.balance_PendulumTaken);
+				Assert.Equal(270f, Named("mainBalance").localEulerAngles.z, 2);
+				Assert.False(Named("pendulum").GetComponent<Collider>().enabled);
+			}
+		}
+
+		[Fact]
+		public void BalanceTooHeavyIsNotLevelAndAWeightTakenOffTiltsBack()
+		{
+			using (var game = Level2())
+			{
+				ToRoom2(game);
+				SolveHourGlass(game);
+				PlaceBalancePointer(game);
+				Weigh(game, "wgt_A_1");
+				game.Run("wait 6");
+				Weigh(game, "wgt_A_2");
+				game.Run("wait 6");
+				float beam = Named("mainBalance").localEulerAngles.z;
+				Assert.True(beam > 270.3f);
+				Assert.False(Data.balance_BalanceSolved);
+				game.Run("tap right_disc/wgt_A_2", "wait 6");
+				Assert.True(Named("mainBalance").localEulerAngles.z < beam - 2f);
+				Assert.False(Data.balance_BalanceSolved);
+				DoubleTap(game, "CloserPoint3", 1);
+				Assert.False(Data.balance_BtnSolved);
+			}
+		}
+	
+		[Fact]
+		public void MirrorClockHandsOpenTheKeyHoleAndKeyAIsTakenFromBehindItsCover()
+		{
+			using (var game = Level2())
+			{
+				ToRoom2(game);
+				DoubleTap(game, "mirror", 5);
+				DoubleTap(game, "CloserPoint1", 2);
+				Turn(game, "hourPointer", 137.14f);
+				game.Run("wait 1");
+				Assert.False(Data.mirror_HourMinuteSolved);
+				Turn(game, "minutePointer", 90);
+				Turn(game, "minutePointer", 90);
+				game.Run("wait 3", "pinch -200", "wait 2");
+				Assert.True(Data.mirror_HourMinuteSolved);
+				Assert.False(Data.mirror_KeyFound);
+
+				DoubleTap(game, "CloserPoint2", 2);
+				game.Run("tap keyA", "wait 1");
+				Assert.False(Data.mirror_KeyATaken);
+				Turn(game, "hidingKeyCover", 90);
+				game.Run("tap keyA", "wait 4");
+				Assert.True(Data.mirror_KeyATaken);
+				Assert.Equal(new object[] { "keyA" }, Data.toolBarBag.Cast<object>());
+
+				game.Restart();
+				game.Run("load Level2", "wait 2");
+				Assert.True(Data.mirror_HourMinuteSolved && Data.mirror_KeyATaken);
+				Assert.False(Named("hourPointer").GetComponent<Collider>().enabled);
+				Assert.Equal(180f, Named("minutePointer").localEulerAngles.z, 1);
+				Assert.False(Named("keyA").GetComponent<Renderer>().enabled);
+			}
+		}
+	}
+}
