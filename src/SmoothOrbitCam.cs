@@ -350,7 +350,8 @@ public class SmoothOrbitCam : MonoBehaviour
 	/// <summary>
 	/// Back a layer: from a closer point to otherView1; from otherView1, when the swiper's camera
 	/// path brought the player to this system, the level's path mover plays that path back as
-	/// leaving the end (its cameraPlay), so that the swiper takes the view again past 97 %.
+	/// leaving the end (its cameraPlay), so that the swiper takes the view again past 97 %; in a
+	/// small room the model there leaves it.
 	/// </summary>
 	void zoomOut()
 	{
@@ -362,6 +363,11 @@ public class SmoothOrbitCam : MonoBehaviour
 			// cameraPlay (not camPlay) marks the reversed trip as leaving, so the mover hands the
 			// camera and audio back to the swiper near the path's start.
 			Data.LevelManager.SendMessage("cameraPlay");
+		else if (Data.GameObjectInSmallRoom != null)
+			// In a small room, the model shown there takes the player out (outOfTheRoom).
+			foreach (GameObject model in Data.GameObjectInSmallRoom)
+				if (model.activeInHierarchy)
+					model.SendMessage("outOfTheRoom");
 	}
 
 	// The tapped closer point's collider is off while the camera is there, so the parts behind it
