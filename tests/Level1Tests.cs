@@ -47,7 +47,7 @@ namespace Tests
 		{
 			// the starter that the phono gives, dropped on the table
 			Data.removeableObjects["magicTable_Starter"] = new GameObject("magicTable_Starter").transform;
-			game.Run("tap magicTable", "tap magicTable", "wait 4", "tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 6");
+			game.Run("tap magicTable", "tap magicTable", "wait 4", "tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A onto magicTable_Starter", "wait 6");
 			game.Run("tap CloserPoint2", "tap CloserPoint2", "wait 2");
 			Turn(game, "roller_Left", -2);
 			Turn(game, "roller_Middle", 3);
@@ -214,7 +214,7 @@ namespace Tests
 				Assert.False(Data.keyBody_passed);
 				Drags(game, "rightSide -81.3 0");
 				Assert.True(Data.keyBody_passed);
-				game.Run("tap backToNormal", "wait 2", "pinch -200", "wait 2", "tap CloserPoint5", "tap CloserPoint5", "wait 3", "drag frame1A 200 300", "wait 3");
+				game.Run("tap backToNormal", "wait 2", "pinch -200", "wait 2", "tap CloserPoint5", "tap CloserPoint5", "wait 3", "drag frame1A onto KeyBody", "wait 3");
 				Assert.True(Data.magicTable_keyBodyFound);
 				Assert.Empty(Data.toolBarBag);
 				Drags(game, "keyBody2 -100 0", "keyBody2 -100 0");
@@ -247,7 +247,7 @@ namespace Tests
 			using (var game = Level1(new[] { "giraffe_MagicTableKnobTaken" }, "knob"))
 			{
 				Table(game, "CloserPoint6");
-				game.Run("drag frame1A 200 300", "wait 2");
+				game.Run("drag frame1A onto knob", "wait 2");
 				Assert.True(Data.magicTable_knobFound);
 				Drags(game, "knob -100 0", "knob -100 0");
 				Assert.True(Data.magicTable_knobSolved);
