@@ -155,7 +155,8 @@ namespace Host
 		/// <summary>The parts of a machine: name, parent ("" is the machine), place (local), kind, and
 		/// the clips of its Animation. Kinds: "dial N" (a lock roller of N stops turning about y),
 		/// "smooth" (a handle turning up to 90 degrees about y), "grab" (an item to take), "target" (a
-		/// drop target tagged hitable), "knob" (a target that turns), "box" (a plain collider),
+		/// drop target tagged hitable), "knob" (a target that turns), "card" (a card slid on the table
+		/// top), "box" (a plain collider),
 		/// "mesh" (a renderer), "" (an empty).</summary>
 		static readonly (string name, string parent, Vector3 at, string kind, string[] clips)[] MagicTableParts =
 		{
