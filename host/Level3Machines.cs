@@ -374,7 +374,8 @@ namespace Host
 			Transform m = Machine3("pillar", "pillar");
 			Part3(m, "separateCollider", new Vector3(0, -2.2f, 0.5f), new Vector3(0.3f, 0.3f, 0.05f), "col");
 			Transform top = Part3(m, "topCover", new Vector3(0, 1.3f, 0), Vector3.zero, "anim:topCover_Open,topCover_Close").transform;
-			Part3(top, "key1", new Vector3(-0.5f, 0, -0.1f), new Vector3(0.3f, 0.15f, 0.1f), "hit");
+			// key1, once in, is what the player turns the key hole by.
+			Part3(top, "key1", new Vector3(-0.5f, 0, -0.1f), new Vector3(0.3f, 0.15f, 0.1f), "hit").layer = LayerMask.NameToLayer("Interactive");
 			Part3(top, "key1_pop", new Vector3(-0.5f, 0, -0.2f), new Vector3(0.3f, 0.15f, 0.05f), "grab anim:key1_Pop");
 			Part3(top, "key2", new Vector3(0.5f, 0, 0), new Vector3(0.3f, 0.15f, 0.1f), "grab");
 			Part3(top, "keyHole", new Vector3(-0.5f, 0, 0.05f), new Vector3(0.3f, 0.3f, 0.1f), "smooth:y:90");
@@ -388,7 +389,7 @@ namespace Host
 				}
 			Transform bagua = Part3(m, "baguaBoard", new Vector3(0, -1.5f, 0), Vector3.zero, "anim:bagua_Open").transform;
 			foreach (var (name, x) in new[] { ("centerRoller", -0.5f), ("innerRoller", 0f), ("outerRoller", 0.5f) })
-				Part3(bagua, name, new Vector3(x, 0.15f, 0), new Vector3(0.4f, 0.3f, 0.4f), "locker:y:8");
+				Across3(Part3(bagua, name, new Vector3(x, 0.15f, 0), new Vector3(0.4f, 0.3f, 0.18f), "locker:z:8"));
 			Part3(bagua, "coin", new Vector3(0, -0.35f, 0), new Vector3(0.3f, 0.2f, 0.1f), "grab");
 
 			var pillar = Add<PillarBehavior>(m.gameObject);

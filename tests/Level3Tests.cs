@@ -48,11 +48,11 @@ namespace Tests
 		}
 
 		/// <summary>A double tap on a closer point, and the flight there, once the taken item's
-		/// pop-up has faded; from another closer point, a pinch back to the machine's first view
-		/// before.</summary>
+		/// pop-up has faded and the camera stands still; from another closer point, a pinch back to
+		/// the machine's first view before.</summary>
 		static void Zoom(Game game, string closerPoint)
 		{
-			for (int i = 0; i < 300 && Data.isFading; i++) game.Session.Frame();
+			for (int i = 0; i < 300 && (Data.isFading || Data.transiting); i++) game.Session.Frame();
 			if (Object.FindObjectsOfType<SmoothOrbitCam>().Any(o => o.isActivate() && o.cameraSystemState == Data.CameraSystemState.secondLayer))
 				game.Run("pinch -300", "wait 2");
 			game.Run("tap " + closerPoint, "tap " + closerPoint, "wait 1");
@@ -287,6 +287,63 @@ namespace Tests
 				Assert.True(Data.piscesBox_Key1Taken);
 				Assert.Equal(new[] { "key1" }, Data.toolBarBag.Cast<string>());
 				foreach (string flag in new[] { "piscesBox_LeftSliderTaken", "piscesBox_TopRollerSolved", "piscesBox_BothSlidersSolved", "piscesBox_Key1Taken" })
+					Assert.True(Saved(flag));
+			}
+		}
+	
+		[Fact]
+		public void PillarTakesKey1GivesKey2AndTheCoinAndGivesKey1Back()
+		{
+			using (var game = Level3(new[] { "piscesBox_LeftSliderTaken", "piscesBox_TopRollerSolved", "piscesBox_LeftSliderFound", "piscesBox_RightSliderFound",
+				"piscesBox_LeftSliderSolved", "piscesBox_RightSliderSolved", "piscesBox_BothSlidersSolved", "piscesBox_Key1Taken" }, "key1"))
+			{
+				Fly(game, "Door1_In");
+				Fly(game, "path-pillar");
+				Zoom(game, "CloserPoint1");
+				game.Run("drag frame1A onto key1", "wait 1");
+				Assert.True(Data.pillar_Key1Found);
+				// The key, now in the key hole, turns it.
+				game.Run("drag key1 -150 0", "wait 0.5", "drag key1 -150 0", "wait 0.5", "drag key1 -150 0", "wait 2");
+				Assert.True(Data.pillar_Key1Solved);
+
+				// F, E, R, W and X, each held down in turn; a letter out of turn lets them all up.
+				Zoom(game, "CloserPoint2");
+				game.Run("tap circle_F");
+				Zoom(game, "CloserPoint4");
+				game.Run("tap circle_W");
+				Assert.False(Object.FindObjectsOfType<PressRigidbody>().First(p => p.name == "circle_F").pressDown);
+				Zoom(game, "CloserPoint2");
+				game.Run("tap circle_F");
+				Zoom(game, "CloserPoint4");
+				game.Run("tap circle_E");
+				Zoom(game, "CloserPoint3");
+				game.Run("tap circle_R");
+				Zoom(game, "CloserPoint4");
+				game.Run("tap circle_W");
+				Zoom(game, "CloserPoint5");
+				game.Run("tap circle_X", "wait 3");
+				Assert.True(Data.pillar_AlphaSolved);
+
+				Zoom(game, "CloserPoint6");
+				game.Run("tap key2", "wait 0.5");
+				Assert.True(Data.pillar_Key2Taken);
+				Zoom(game, "CloserPoint7");
+				TurnTo(game, "pillar", "centerRoller", 1);
+				TurnTo(game, "pillar", "innerRoller", 1);
+				TurnTo(game, "pillar", "outerRoller", 1);
+				game.Run("wait 3");
+				Assert.True(Data.pillar_BaguaSolved);
+				Zoom(game, "CloserPoint7");
+				game.Run("tap coin", "wait 6");
+				Assert.True(Data.pillar_CoinTaken);
+				Assert.Equal(new[] { "key2", "coin" }, Data.toolBarBag.Cast<string>());
+
+				// The cover closes and key1 pops out again, for the pisces box.
+				Zoom(game, "CloserPoint1");
+				game.Run("tap key1", "wait 0.5");
+				Assert.True(Data.pillar_Key1Taken);
+				Assert.Equal(new[] { "key2", "coin", "key1" }, Data.toolBarBag.Cast<string>());
+				foreach (string flag in new[] { "pillar_Key1Found", "pillar_Key1Solved", "pillar_AlphaSolved", "pillar_Key2Taken", "pillar_BaguaSolved", "pillar_CoinTaken", "pillar_Key1Taken" })
 					Assert.True(Saved(flag));
 			}
 		}

@@ -200,15 +200,16 @@ namespace UnityEngine
 			foreach (Component c in pair.Item2.gameObject.components.ToArray()) Player.Message(c, message, pair.Item1);
 		}
 
-		/// <summary>OnMouseDown on the collider under the pointer through the front camera, then
-		/// OnMouseDrag while held and OnMouseUp on release.</summary>
+		/// <summary>OnMouseDown on the collider under the pointer through the front camera (on its
+		/// rigidbody's object when it belongs to one, as the engine does), then OnMouseDrag while
+		/// held and OnMouseUp on release.</summary>
 		static void MouseEvents()
 		{
 			if (Input.GetMouseButtonDown(0))
 			{
 				mouseTarget = null;
 				foreach (Camera cam in Camera.allCameras.OrderByDescending(c => c.depth))
-					if (Raycast(cam.ScreenPointToRay(Input.mousePosition), out RaycastHit hit)) { mouseTarget = hit.collider.gameObject; break; }
+					if (Raycast(cam.ScreenPointToRay(Input.mousePosition), out RaycastHit hit)) { mouseTarget = hit.rigidbody != null ? hit.rigidbody.gameObject : hit.collider.gameObject; break; }
 				Send("OnMouseDown");
 			}
 			else if (Input.GetMouseButton(0)) Send("OnMouseDrag");
