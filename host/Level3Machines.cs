@@ -338,12 +338,12 @@ namespace Host
 			Part3(m, "coverBottom", new Vector3(3, -1.2f, 0.3f), Vector3.zero, "anim:coverBottom_Open,coverBottom_Close");
 			Part3(m, "coverUpper", new Vector3(1.2f, -1.2f, 0.3f), Vector3.zero, "anim:coverUpper_Open,coverUpper_Close");
 			Part3(m, "keySpinner", new Vector3(0.4f, -1.35f, 0), new Vector3(0.25f, 0.25f, 0.25f), "smooth:y:90");
-			Transform hiding = Part3(m, "hidingScroll", new Vector3(2.6f, -1.75f, 0.2f), Vector3.zero, "anim:hidingScroll_Open").transform;
+			Transform hiding = Part3(m, "hidingScroll", new Vector3(1.0f, 1.8f, 0.2f), Vector3.zero, "anim:hidingScroll_Open").transform;
 			Part3(hiding, "scroll2", new Vector3(0, 0, -0.2f), new Vector3(0.4f, 0.2f, 0.1f), "grab");
 			Part3(hiding, "separateCollider2", new Vector3(0, 0, 0.3f), new Vector3(0.4f, 0.2f, 0.05f), "col");
-			// The handles stop at x -0.106.
-			Ends3(Part3(m, "slider2_Left", new Vector3(0, -1.85f, 0), new Vector3(0.2f, 0.15f, 0.1f), "slide:x:0.106:0"), -0.106f, 0);
-			Ends3(Part3(m, "slider2_Right", new Vector3(0, -2.15f, 0), new Vector3(0.2f, 0.15f, 0.1f), "slide:x:0.106:0"), -0.106f, 0);
+			// The handles, above the top cover, stop at x -0.106.
+			Ends3(Part3(m, "slider2_Left", new Vector3(0, 1.95f, 0), new Vector3(0.2f, 0.15f, 0.1f), "slide:x:0.106:0"), -0.106f, 0);
+			Ends3(Part3(m, "slider2_Right", new Vector3(0, 1.7f, 0), new Vector3(0.2f, 0.15f, 0.1f), "slide:x:0.106:0"), -0.106f, 0);
 
 			var box = Add<PiscesBoxBehavior>(m.gameObject);
 			box.smoothOrbitCam = systems3["piscesBox"];
@@ -352,7 +352,7 @@ namespace Host
 			box.closerPoint3 = Closer3(m, "CloserPoint3", new Vector3(-1.2f, -1.2f, 0), new Vector2(0.6f, 0.5f));
 			box.closerPoint4 = Closer3(m, "CloserPoint4", new Vector3(1.2f, -1.2f, 0), new Vector2(0.6f, 0.5f));
 			box.closerPoint5 = Closer3(m, "CloserPoint5", new Vector3(0.4f, -1.15f, 0), new Vector2(0.6f, 0.7f));
-			box.closerPoint6 = Closer3(m, "CloserPoint6", new Vector3(1.3f, -1.95f, 0), new Vector2(3.2f, 0.7f), 2f);
+			box.closerPoint6 = Closer3(m, "CloserPoint6", new Vector3(0.5f, 1.8f, 0), new Vector2(1.6f, 0.6f));
 			box.topRollerSolved_OtherView = View3(m, "topRollerSolved_OtherView", new Vector3(0, 0.8f, 0));
 			box.bothSlidersSolved_OtherView = View3(m, "bothSlidersSolved_OtherView", new Vector3(-1.2f, -0.5f, 0));
 			box.coinFound_OtherView = View3(m, "coinFound_OtherView", new Vector3(1.2f, -1.2f, 0));

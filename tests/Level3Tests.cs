@@ -291,11 +291,13 @@ namespace Tests
 			}
 		}
 	
+		static readonly string[] pisces1To8 = { "piscesBox_LeftSliderTaken", "piscesBox_TopRollerSolved", "piscesBox_LeftSliderFound", "piscesBox_RightSliderFound",
+			"piscesBox_LeftSliderSolved", "piscesBox_RightSliderSolved", "piscesBox_BothSlidersSolved", "piscesBox_Key1Taken" };
+
 		[Fact]
 		public void PillarTakesKey1GivesKey2AndTheCoinAndGivesKey1Back()
 		{
-			using (var game = Level3(new[] { "piscesBox_LeftSliderTaken", "piscesBox_TopRollerSolved", "piscesBox_LeftSliderFound", "piscesBox_RightSliderFound",
-				"piscesBox_LeftSliderSolved", "piscesBox_RightSliderSolved", "piscesBox_BothSlidersSolved", "piscesBox_Key1Taken" }, "key1"))
+			using (var game = Level3(pisces1To8, "key1"))
 			{
 				Fly(game, "Door1_In");
 				Fly(game, "path-pillar");
@@ -344,6 +346,33 @@ namespace Tests
 				Assert.True(Data.pillar_Key1Taken);
 				Assert.Equal(new[] { "key2", "coin", "key1" }, Data.toolBarBag.Cast<string>());
 				foreach (string flag in new[] { "pillar_Key1Found", "pillar_Key1Solved", "pillar_AlphaSolved", "pillar_Key2Taken", "pillar_BaguaSolved", "pillar_CoinTaken", "pillar_Key1Taken" })
+					Assert.True(Saved(flag));
+			}
+		}
+	
+		[Fact]
+		public void PiscesBoxTakesTheCoinAndKey1AndGivesTheScroll()
+		{
+			using (var game = Level3(pisces1To8.Concat(new[] { "pillar_Key1Found", "pillar_Key1Solved", "pillar_AlphaSolved", "pillar_BaguaSolved", "pillar_CoinTaken", "pillar_Key1Taken" }).ToArray(), "coin", "key1"))
+			{
+				Fly(game, "Door1_In");
+				Fly(game, "Door2_In");
+				Fly(game, "path-piscesBox");
+				Zoom(game, "CloserPoint4");
+				game.Run("drag frame1A onto coin", "wait 2");
+				Assert.True(Data.piscesBox_CoinFound);
+				Zoom(game, "CloserPoint5");
+				game.Run("drag frame1A onto key1", "wait 1");
+				Assert.True(Data.piscesBox_Key1Found);
+				game.Run("drag keySpinner -150 0", "wait 0.5", "drag keySpinner -150 0", "wait 0.5", "drag keySpinner -150 0", "wait 2");
+				Assert.True(Data.piscesBox_Key1Solved);
+				Zoom(game, "CloserPoint6");
+				game.Run("drag slider2_Left -100 0", "drag slider2_Right -100 0", "wait 1");
+				Assert.True(Data.piscesBox_HandlersSolved);
+				game.Run("wait 1", "tap scroll2", "wait 0.5");
+				Assert.True(Data.piscesBox_ScrollTaken);
+				Assert.Equal(new[] { "scroll2" }, Data.toolBarBag.Cast<string>());
+				foreach (string flag in new[] { "piscesBox_CoinFound", "piscesBox_Key1Found", "piscesBox_Key1Solved", "piscesBox_HandlersSolved", "piscesBox_ScrollTaken" })
 					Assert.True(Saved(flag));
 			}
 		}
