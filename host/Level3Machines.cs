@@ -418,7 +418,7 @@ namespace Host
 		static void Shelf3()
 		{
 			Transform m = Machine3("shelf", "shelf");
-			Vector3 roller = new Vector3(0.18f, 0.3f, 0.3f), pad = new Vector3(0.15f, 0.15f, 0.1f);
+			Vector3 roller = new Vector3(0.3f, 0.3f, 0.18f), pad = new Vector3(0.15f, 0.15f, 0.1f);
 			Part3(m, "stick", new Vector3(-3.3f, 1.6f, 0), new Vector3(0.3f, 0.12f, 0.1f), "slide:x:0.5:0.5");
 			for (int i = 0; i < 4; i++)
 				Part3(m, "numPad" + (i + 1), new Vector3(-2.4f + 0.3f * i, 1.4f, 0), pad, "slide:y:0:0.6");

@@ -65,6 +65,9 @@ public class RotateLikeLocker : MonoBehaviour
 				rotZ = transform.localRotation.eulerAngles.z;
 				break;
 			}
+			// Euler angles run 0..360, so an angle just below 360 is taken as just below 0, where
+			// the zero stop's window starts.
+			if (rotZ >= (float)LowBound[0]) rotZ -= 360.0f;
 			for (int i = 0; i < angles; i++)
 			{
 				if (i == 0)

@@ -58,13 +58,13 @@ namespace Tests
 			game.Run("tap " + closerPoint, "tap " + closerPoint, "wait 1");
 		}
 
-		/// <summary>Turns a dial a step at a time, as a player would until it shows the number (or
-		/// the machine locks it, solved): up, or down onto 1, whose stop counts only from above.</summary>
+		/// <summary>Turns a dial up a step at a time, as a player would until it shows the number
+		/// (or the machine locks it, solved).</summary>
 		static void TurnTo(Game game, string machine, string dial, int value)
 		{
 			var locker = Object.FindObjectsOfType<RotateLikeLocker>().First(l => l.name == dial && l.transform.IsChildOf(Machine(machine)));
 			for (int i = 0; i < 30 && locker.curValue != value && locker.GetComponent<Collider>().enabled; i++)
-				game.Run("drag " + dial + (value == 1 ? " 0 -60" : " 0 60"), "wait 0.5");
+				game.Run("drag " + dial + " 0 60", "wait 0.5");
 		}
 
 		static Transform Machine(string name) { return Object.FindObjectsOfType<Transform>().First(t => t.name == name && t.parent == null); }
@@ -373,6 +373,58 @@ namespace Tests
 				Assert.True(Data.piscesBox_ScrollTaken);
 				Assert.Equal(new[] { "scroll2" }, Data.toolBarBag.Cast<string>());
 				foreach (string flag in new[] { "piscesBox_CoinFound", "piscesBox_Key1Found", "piscesBox_Key1Solved", "piscesBox_HandlersSolved", "piscesBox_ScrollTaken" })
+					Assert.True(Saved(flag));
+			}
+		}
+	
+		[Fact]
+		public void ShelfFromTheStickToTheSunnyKey()
+		{
+			using (var game = Level3(new[] { "piscesBox_ScrollTaken", "pillar_Key2Taken", "microscope_DrillerKeyTaken" }, "scroll2", "key2", "drillerKey"))
+			{
+				Fly(game, "Door1_In");
+				Fly(game, "Door2_In");
+				Fly(game, "path-shelf");
+				Zoom(game, "CloserPoint1");
+				game.Run("drag stick -150 0", "wait 1");
+				Assert.True(Data.shelf_StickSolved);
+
+				// The code from the scroll: 9, 5, 2, 7.
+				Zoom(game, "CloserPoint2");
+				game.Run("drag numPad1 0 189", "drag numPad2 0 90", "drag numPad3 0 20", "drag numPad4 0 140", "wait 1");
+				Assert.True(Data.shelf_Digit4Solved);
+				Assert.Equal(new[] { "key2", "drillerKey" }, Data.toolBarBag.Cast<string>());
+
+				Zoom(game, "CloserPoint3");
+				game.Run("drag frame1A onto key2", "wait 1", "drag key2 0 150", "wait 0.5", "drag key2 0 150", "wait 2");
+				Assert.True(Data.shelf_Key2Found);
+				Assert.True(Data.shelf_Key2Solved);
+				Zoom(game, "CloserPoint4");
+				TurnTo(game, "shelf", "top_Roller1", 4);
+				TurnTo(game, "shelf", "top_Roller2", 5);
+				game.Run("wait 3");
+				Assert.True(Data.shelf_TwoRollerSolved);
+				Zoom(game, "CloserPoint5");
+				game.Run("drag frame1A onto drillerKey", "wait 2");
+				Assert.True(Data.shelf_DrillerKeyFound);
+				Zoom(game, "CloserPoint6");
+				TurnTo(game, "shelf", "mid_Roller1", 5);
+				TurnTo(game, "shelf", "mid_Roller2", 3);
+				TurnTo(game, "shelf", "mid_Roller3", 6);
+				game.Run("wait 3");
+				Assert.True(Data.shelf_ThreeRollerSolved);
+				Zoom(game, "CloserPoint7");
+				game.Run("tap lens", "wait 0.5");
+				Assert.True(Data.shelf_ConvexLensFound);
+				Zoom(game, "CloserPoint8");
+				for (int i = 1; i <= 5; i++) TurnTo(game, "shelf", "r_Roller" + i, 1);
+				game.Run("wait 3");
+				Assert.True(Data.shelf_Circle5Solved);
+				Zoom(game, "CloserPoint9");
+				game.Run("tap sunnyKey", "wait 0.5");
+				Assert.True(Data.shelf_SunKeyFound);
+				Assert.Equal(new[] { "lens", "sunnyKey" }, Data.toolBarBag.Cast<string>());
+				foreach (string flag in new[] { "shelf_StickSolved", "shelf_Digit4Solved", "shelf_Key2Solved", "shelf_TwoRollerSolved", "shelf_DrillerKeyFound", "shelf_ThreeRollerSolved", "shelf_ConvexLensFound", "shelf_Circle5Solved", "shelf_SunKeyFound" })
 					Assert.True(Saved(flag));
 			}
 		}
