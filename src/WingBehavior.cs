@@ -64,13 +64,6 @@ public class WingBehavior : MonoBehaviour {
 				this._audio.volume = 0.5f;
 				this._audio.PlayOneShot (Sfx.getSound("grabItSound"));
 				
-				// Saves before the toolbar rename, so the saved toolbar may still hold "wing".
-				if (Data.curFileName.Equals(string.Empty)) {
-					SaveFilesSecurity.Save();
-				} else if (!Data.curFileName.Equals(string.Empty)) {
-					SaveFilesSecurity.Save(Data.curFileName);
-				}
-
 				// Only the first slot holding "wing" is renamed.
 				if (this.frame1A.GetComponent<DragUI>().whatsInside != null &&
 				    this.frame1A.GetComponent<DragUI>().whatsInside.Equals("wing")) {
@@ -97,6 +90,13 @@ public class WingBehavior : MonoBehaviour {
 					//replace the name "wing" with "diamond"
 					Data.toolBarBag[4] = "diamond";
 					
+				}
+
+				// Saved after the toolbar rename, so the saved toolbar holds "diamond".
+				if (Data.curFileName.Equals(string.Empty)) {
+					SaveFilesSecurity.Save();
+				} else if (!Data.curFileName.Equals(string.Empty)) {
+					SaveFilesSecurity.Save(Data.curFileName);
 				}
 			} else if (this.counter1 > 10) {
 				this.counter1 = 2;

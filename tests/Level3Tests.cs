@@ -428,5 +428,35 @@ namespace Tests
 					Assert.True(Saved(flag));
 			}
 		}
+	
+		[Fact]
+		public void SunnyKeyOpensInTheCloseUpAndBecomesSunnyKey2()
+		{
+			using (var game = Level3(new[] { "shelf_SunKeyFound" }, "sunnyKey"))
+			{
+				Fly(game, "path-pictureFrame");
+				game.Run("tap frame1A", "wait 1.5", "tap sunnyKeyButton", "wait 0.5");
+				Assert.True(Data.sunnyKey_ButtonPressed);
+				Assert.Equal(new[] { "sunnyKey2" }, Data.toolBarBag.Cast<string>());
+				game.Run("tap backToNormal", "wait 1");
+				Assert.True(Orbit("pictureFrame").isActivate());
+				Assert.True(Saved("sunnyKey_ButtonPressed"));
+				Assert.Equal(new[] { "sunnyKey2" }, Data.toolBarBag.Cast<string>());
+			}
+		}
+
+		[Fact]
+		public void WingGivesTheDiamondInTheCloseUp()
+		{
+			using (var game = Level3(new[] { "roundTable_WingsTaken" }, "wing"))
+			{
+				Fly(game, "path-pictureFrame");
+				game.Run("tap frame1A", "wait 1.5", "tap diamond", "wait 0.5");
+				Assert.True(Data.wing_DiamondTaken);
+				Assert.Equal(new[] { "diamond" }, Data.toolBarBag.Cast<string>());
+				Assert.True(Saved("wing_DiamondTaken"));
+				Assert.Equal(new[] { "diamond" }, Data.toolBarBag.Cast<string>());
+			}
+		}
 	}
 }

@@ -174,7 +174,7 @@ namespace UnityEngine
 				try { more = top.MoveNext(); }
 				catch (Exception e) { Report(e); more = false; co.stack.Clear(); }
 				if (co.done) return;
-				if (!more) { co.stack.Pop(); continue; }
+				if (!more) { if (co.stack.Count > 0) co.stack.Pop(); continue; }
 				object y = top.Current;
 				if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
 				co.waitingOn = y;
