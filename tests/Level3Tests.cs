@@ -458,5 +458,36 @@ namespace Tests
 				Assert.Equal(new[] { "diamond" }, Data.toolBarBag.Cast<string>());
 			}
 		}
+	
+		[Fact]
+		public void LastMechanismTakesCompassAndDiamondAndMakesTheXKey()
+		{
+			using (var game = Level3(new[] { "shelf_CompassFound", "roundTable_WingsTaken", "wing_DiamondTaken" }, "compass", "diamond"))
+			{
+				Fly(game, "Door1_In");
+				Fly(game, "Door3_In");
+				Fly(game, "path-lastMechanism");
+				Zoom(game, "CloserPoint1");
+				game.Run("drag frame1A onto compass", "wait 3");
+				Assert.True(Data.lastMechanism_CompassFound);
+				Zoom(game, "CloserPoint3");
+				game.Run("drag frame1A onto diamond", "wait 2");
+				Assert.True(Data.lastMechanism_DiamondFound);
+				Zoom(game, "CloserPoint2");
+				game.Run("tap xBottom", "wait 0.5");
+				Zoom(game, "CloserPoint4");
+				game.Run("tap xTop", "wait 0.5");
+				Assert.True(Data.lastMechanism_XBottomTaken && Data.lastMechanism_XTopTaken);
+				Assert.Equal(new[] { "xBottom", "xTop" }, Data.toolBarBag.Cast<string>());
+				Zoom(game, "CloserPoint5");
+				game.Run("drag frame1A onto xBottom", "wait 0.5", "drag frame1A onto xTop", "wait 1");
+				Assert.True(Data.lastMechanism_XBottomFound && Data.lastMechanism_XTopFound);
+				game.Run("tap xKey", "wait 0.5");
+				Assert.True(Data.lastMechanism_XKeyTaken);
+				Assert.Equal(new[] { "xKey" }, Data.toolBarBag.Cast<string>());
+				foreach (string flag in new[] { "lastMechanism_CompassFound", "lastMechanism_DiamondFound", "lastMechanism_XBottomFound", "lastMechanism_XTopFound", "lastMechanism_XKeyTaken" })
+					Assert.True(Saved(flag));
+			}
+		}
 	}
 }
