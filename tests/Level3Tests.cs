@@ -489,5 +489,50 @@ namespace Tests
 					Assert.True(Saved(flag));
 			}
 		}
+	
+		/// <summary>The sliding stones' taps that solve them from their start (found by a breadth-first search).</summary>
+		static readonly string[] stoneTaps = ("2 1 6 2 7 3 2 7 1 0 4 5 3 1 0 4 5 0 4 6 7 4 0 3").Split(' ').Select(n => n == "0" ? "jiugongge" : "jiugongge" + n).ToArray();
+
+		[Fact]
+		public void RoundTableFromKey3ToTheExitDoor()
+		{
+			using (var game = Level3(new[] { "roundTable_Drawer3Solved", "roundTable_SliderRightTaken", "pictureFrame_BigFrame2Found", "pictureFrame_Key3Taken",
+				"shelf_SunKeyFound", "sunnyKey_ButtonPressed", "lastMechanism_XKeyTaken" }, "key3", "sunnyKey2", "xKey"))
+			{
+				Fly(game, "Door1_In");
+				Fly(game, "Door3_In");
+				Fly(game, "path-roundTable");
+				Zoom(game, "CloserPoint3");
+				game.Run("drag frame1A onto key3", "wait 1", "drag key3 0 150", "wait 0.5", "drag key3 0 150", "wait 2");
+				Assert.True(Data.roundTable_Key3Found && Data.roundTable_Key3Solved);
+				game.Run("drag frame1A onto sunnyKey2", "wait 3");
+				Assert.True(Data.roundTable_SunnyKeyFound);
+
+				Zoom(game, "CloserPoint4");
+				foreach (string stone in stoneTaps) game.Run("tap " + stone, "wait 0.6");
+				game.Run("wait 3");
+				Assert.True(Data.roundTable_JiugonggeSolved);
+				Zoom(game, "CloserPoint5");
+				game.Run("tap wing", "wait 0.5");
+				Assert.True(Data.roundTable_WingsTaken);
+				Zoom(game, "CloserPoint6");
+				game.Run("drag cover_Left -200 0", "tap key4", "wait 0.5");
+				Assert.True(Data.roundTable_Key4Taken);
+				Assert.Equal(new[] { "xKey", "wing", "key4" }, Data.toolBarBag.Cast<string>());
+
+				Zoom(game, "CloserPoint7");
+				game.Run("drag frame1A onto xKey", "wait 2");
+				Assert.True(Data.roundTable_XKeyFound);
+				Zoom(game, "CloserPoint8");
+				foreach (var (roller, value) in new[] { ("roller", 4), ("roller1", 2), ("roller2", 3), ("roller3", 3), ("roller5", 4), ("roller6", 4), ("roller7", 3), ("roller8", 3) })
+					TurnTo(game, "roundTable", roller, value);
+				game.Run("wait 1");
+				Assert.True(Data.roundTable_AddNumSolved);
+				game.Run("wait 4");
+				Assert.Contains("[sound] bigDoorOpen2", game.Output.ToString());
+				foreach (string flag in new[] { "roundTable_Key3Solved", "roundTable_SunnyKeyFound", "roundTable_JiugonggeSolved", "roundTable_WingsTaken", "roundTable_Key4Taken", "roundTable_XKeyFound", "roundTable_AddNumSolved" })
+					Assert.True(Saved(flag));
+			}
+		}
 	}
 }
