@@ -534,5 +534,47 @@ namespace Tests
 					Assert.True(Saved(flag));
 			}
 		}
+	
+		[Fact]
+		public void ShelfCodeWaitsForTheScrollAndRefusesAWrongNumber()
+		{
+			using (var game = Level3(new[] { "shelf_StickSolved" }))
+			{
+				Fly(game, "Door1_In");
+				Fly(game, "Door2_In");
+				Fly(game, "path-shelf");
+				Zoom(game, "CloserPoint2");
+				game.Run("drag numPad1 0 189", "drag numPad2 0 90", "drag numPad3 0 20", "drag numPad4 0 140", "wait 1");
+				Assert.False(Data.shelf_Digit4Solved);
+			}
+			using (var game = Level3(new[] { "shelf_StickSolved", "piscesBox_ScrollTaken" }, "scroll2"))
+			{
+				Fly(game, "Door1_In");
+				Fly(game, "Door2_In");
+				Fly(game, "path-shelf");
+				Zoom(game, "CloserPoint2");
+				game.Run("drag numPad1 0 189", "drag numPad2 0 90", "drag numPad3 0 20", "drag numPad4 0 20", "wait 1");
+				Assert.False(Data.shelf_Digit4Solved);
+				game.Run("drag numPad4 0 120", "wait 1");
+				Assert.True(Data.shelf_Digit4Solved);
+				Assert.Empty(Data.toolBarBag);
+			}
+		}
+
+		[Fact]
+		public void AReloadRestoresTheSolvedStages()
+		{
+			using (var game = Level3(pisces1To8.Concat(new[] { "microscope_DrillerKeyTaken", "pillar_Key1Found", "pillar_Key1Solved" }).ToArray()))
+			{
+				Transform pisces = Machine("piscesBox"), microscope = Machine("microscope"), pillar = Machine("pillar");
+				// The taken left slider gave its name to its slot, and key1's to the box's key slot.
+				Assert.Contains(pisces.GetComponentsInChildren<CheckWasHit>(), c => c.name == "sliderLeft");
+				Assert.Contains(pisces.GetComponentsInChildren<CheckWasHit>(), c => c.name == "key1");
+				Assert.True(pisces.GetComponentsInChildren<TranslateStartEnd>().First(t => t.name == "sliderLeft").GetComponent<Rigidbody>().isKinematic);
+				Assert.False(microscope.GetComponentsInChildren<GrabIt_Rigidbody>(true).First(g => g.name == "drillerKey").GetComponent<Renderer>().enabled);
+				// The pillar's turned key1 is gone, and the one that pops out later is named key1.
+				Assert.Contains(pillar.GetComponentsInChildren<GrabIt_Rigidbody>(true), g => g.name == "key1");
+			}
+		}
 	}
 }
