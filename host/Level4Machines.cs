@@ -104,6 +104,66 @@ namespace Host
 			WindMill(systems["windMill"]);
 			RollingMachine(systems["rollingMachine"]);
 			RadioMachine(systems["radioMachine"]);
+			Projector(systems["projector"]);
+		}
+
+		/// <summary>The projector, at a tenth of its size scaled up ten times: the coin drawer
+		/// (CloserPoint1), the top cap (CloserPoint2), the film slider and film (CloserPoint3, then
+		/// CloserPoint4), the three rollers (CloserPoint5), the plate's track up to its trigger
+		/// (CloserPoint6) and the screwdriver (CloserPoint7), these last in the group that rises.</summary>
+		static void Projector(SmoothOrbitCam system)
+		{
+			var projector = L4Machine<ProjectorBehavior>("projector", system);
+			GameObject root = projector.gameObject;
+			root.transform.localScale = Vector3.one * 10f;
+			Vector3 at = system.targetObject.transform.position;
+			projector.CloserPoint1 = L4Closer(system, "CloserPoint1", new Vector3(-5, 2, 0));
+			projector.CloserPoint2 = L4Closer(system, "CloserPoint2", new Vector3(0, 4, 0));
+			projector.CloserPoint3 = L4Closer(system, "CloserPoint3", new Vector3(5, 2, 0));
+			projector.CloserPoint4 = L4Closer(system, "CloserPoint4", new Vector3(5, -1, 0));
+			projector.CloserPoint5 = L4Closer(system, "CloserPoint5", new Vector3(-5, -3, 0));
+			projector.CloserPoint6 = L4Closer(system, "CloserPoint6", new Vector3(0, 0, -1.5f));
+			projector.CloserPoint7 = L4Closer(system, "CloserPoint7", new Vector3(5, -4, 0));
+			projector.topCapSolved_OtherView = View(system, "topCapSolved_OtherView", at, Vector3.zero, 10f, Vector3.zero);
+			projector.rollersSolved_OtherView = View(system, "rollersSolved_OtherView", at, Vector3.zero, 10f, Vector3.zero);
+			projector.metalSolved_OtherView = View(system, "metalSolved_OtherView", at, Vector3.zero, 10f, Vector3.zero);
+			projector.screwDriverTaken_OtherView = View(system, "screwDriverTaken_OtherView", at, Vector3.zero, 10f, Vector3.zero);
+			L4Child(root, "spotlight").AddComponent<Light>();
+			L4Child(root, "pointlight").AddComponent<Light>();
+			L4Turn(L4Child(root, "coinHolderCover", new Vector3(-0.56f, 0.2f, 0.05f)), system, "y", 90f, 0.05f);
+			GameObject coin = L4Child(root, "coin2", new Vector3(-0.46f, 0.2f, 0.05f));
+			L4Grab(coin, system);
+			coin.transform.localScale = Vector3.one * 0.06f;
+			// The film slider runs along x from -0.0752 to 0.0731; the film sits in its holder.
+			GameObject slider = L4Child(root, "filmHolderSlider", new Vector3(0.5f - 0.0752f, 0.2f, 0.05f));
+			L4Drag(slider, system, RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ, 0.04f);
+			var slide = Add<TranslateStartEnd>(slider);
+			slide.translateXYZ = "x";
+			slide.enterStartEndValue = true;
+			slide.minimum = 0.5f - 0.0752f;
+			slide.maximum = 0.5f + 0.07306392f;
+			GameObject film = L4Shown(L4Target(L4Child(root, "filmHolder/film", new Vector3(0.5f, -0.1f, 0.05f)), true, 0.05f));
+			L4Shown(L4Child(film, "filmStrip"));
+			L4Roller(L4Child(root, "spinnerTop", new Vector3(0, 0.4f, 0.05f)), system, 8, 0.05f);
+			// The group holds the track at its own height: its parts are placed against that.
+			GameObject group = L4Child(root, "group1", new Vector3(0, -0.6f, 0.5f));
+			L4Clips(group, "group1_GoUp");
+			string[] rollers = { "innerRoller", "middleRoller", "outerRoller" };
+			for (int i = 0; i < 3; i++) L4Shown(L4Roller(L4Child(group, rollers[i], new Vector3(-0.54f + 0.08f * i, 0.3f, -0.45f)), system, 10, 0.05f).gameObject);
+			// The plate moves on the track at z -0.5539, facing the camera.
+			GameObject plate = L4Shown(L4Child(group, "plate", new Vector3(0.008306842f, 0.618062f, -0.5539001f)));
+			L4Drag(plate, system, RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ, 0.01f);
+			Add<AudioSource>(plate).playOnAwake = false;
+			GameObject trigger = L4Child(group, "trigger", new Vector3(0.15725f, 0.573f, -0.5539001f));
+			var box = trigger.AddComponent<BoxCollider>();
+			box.size = Vector3.one * 0.006f;
+			box.isTrigger = true;
+			Add<TriggerBehavior2>(trigger);
+			L4Clips(L4Child(group, "gameCover"), "gameCover_Open", "gameCover_Close");
+			L4Clips(L4Child(group, "screwDriverCover"), "screwDriverCover_Open", "screwDriverCover_Close");
+			GameObject driver = L4Child(group, "screwDriver", new Vector3(0.5f, 0.2f, -0.45f));
+			L4Grab(driver, system);
+			driver.transform.localScale = Vector3.one * 0.06f;
 		}
 
 		/// <summary>A part with a renderer and the named clips.</summary>
@@ -295,12 +355,12 @@ namespace Host
 		}
 
 		/// <summary>A part turned by the finger within a range about one local axis (RotateLikeSmooth).</summary>
-		static RotateLikeSmooth L4Turn(GameObject go, SmoothOrbitCam system, string axis, float max)
+		static RotateLikeSmooth L4Turn(GameObject go, SmoothOrbitCam system, string axis, float max, float size = 1f)
 		{
 			var free = axis == "x" ? RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ
 				: axis == "y" ? RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ
 				: RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
-			L4Drag(go, system, RigidbodyConstraints.FreezePosition | free);
+			L4Drag(go, system, RigidbodyConstraints.FreezePosition | free, size);
 			var turn = Add<RotateLikeSmooth>(go);
 			turn.rotateXYZ = axis;
 			turn.setRotZMin = 0f;

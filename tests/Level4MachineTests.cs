@@ -246,30 +246,86 @@ namespace Tests
 		/// <summary>Twelve poker blocks from 3,3,3,2,2,3,3,4,4,3,3,3 round to 1.</summary>
 		static readonly int[] PokerTaps = { 2, 2, 2, 3, 3, 2, 2, 1, 1, 2, 2, 2 };
 
+		/// <summary>From the start: the windmill's radio stick and the rolling machine's keyA1 taken,
+		/// then the radio machine solved up to its windmill stick, which is taken; back at the station.</summary>
+		static void RadioToTheWindMillStick(Game game)
+		{
+			WindMillRadioStick(game);
+			SolveRollingMachine(game);
+			Assert.Equal(new[] { "radioStick", "keyA1" }, Data.toolBarBag.Cast<string>());
+			FlyTo(game, "radioMachine");
+			Closer(game, "CloserPoint1");
+			game.Run(DragTo("frame1A", "radioMachine", Part<RadioMachineBehavior>("radioStick")), "wait 0.5");
+			Assert.True(Data.radioMachine_RadioStickFound);
+			game.Run("drag radioStick 150 0", "wait 0.5");
+			Closer(game, "CloserPoint2");
+			game.Run(DragTo("frame1A", "radioMachine", Part<RadioMachineBehavior>("keyA1")), "wait 3");
+			Assert.True(Data.radioMachine_KeyA1Found);
+			Assert.Empty(Data.toolBarBag);
+			Closer(game, "CloserPoint3");
+			for (int i = 0; i < 12; i++)
+				for (int t = 0; t < PokerTaps[i]; t++) game.Run("tap block" + (i + 1), "wait 0.6");
+			game.Run("wait 4");
+			Assert.True(Data.radioMachine_PokerSolved);
+			Take(game, "CloserPoint6", "windMillStick");
+			Assert.True(Data.radioMachine_WindMillStickTaken);
+			Back(game);
+		}
+
 		[Fact]
 		public void RadioMachineStickKeyA1PokerAndTheWindMillStick()
 		{
 			using (Game game = Level4Tests.Level4())
 			{
-				WindMillRadioStick(game);
-				SolveRollingMachine(game);
-				Assert.Equal(new[] { "radioStick", "keyA1" }, Data.toolBarBag.Cast<string>());
-				FlyTo(game, "radioMachine");
-				Closer(game, "CloserPoint1");
-				game.Run(DragTo("frame1A", "radioMachine", Part<RadioMachineBehavior>("radioStick")), "wait 0.5");
-				Assert.True(Data.radioMachine_RadioStickFound);
-				game.Run("drag radioStick 150 0", "wait 0.5");
+				RadioToTheWindMillStick(game);
+				Assert.Equal(new[] { "windMillStick" }, Data.toolBarBag.Cast<string>());
+			}
+		}
+
+		/// <summary>The projector's coin drawer opened and coin2 taken; back at the station.</summary>
+		static void ProjectorCoin(Game game)
+		{
+			FlyTo(game, "projector");
+			Closer(game, "CloserPoint1");
+			game.Run("drag coinHolderCover -40 0", "drag coinHolderCover -40 0", "wait 0.5", "tap coin2", "wait 0.5");
+			Assert.True(Data.projector_CoinFound);
+			game.Run("wait 5.5");
+		}
+
+		/// <summary>Turns that set the windmill's rollers to 9, 8, 10, 5 (stops of 36 degrees).</summary>
+		static readonly string[] MillRollersTo98105 =
+		{
+			"drag roller1 0 -101", "drag roller2 0 -101", "drag roller2 0 -24", "drag roller3 0 -24", "drag roller4 0 101", "drag roller4 0 101",
+		};
+
+		[Fact]
+		public void WindMillRadioStickItsStickRollersCoinAndFilm()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				RadioToTheWindMillStick(game);
+				ProjectorCoin(game);
 				Closer(game, "CloserPoint2");
-				game.Run(DragTo("frame1A", "radioMachine", Part<RadioMachineBehavior>("keyA1")), "wait 3");
-				Assert.True(Data.radioMachine_KeyA1Found);
-				Assert.Empty(Data.toolBarBag);
+				game.Run("drag spinnerTop 0 37", "drag spinnerTop 0 37", "wait 0.5");
+				Assert.True(Data.projector_TopCapSolved);
+				Back(game);
+				Assert.Equal(new[] { "windMillStick", "coin2" }, Data.toolBarBag.Cast<string>());
+				FlyTo(game, "windMill");
+				Closer(game, "CloserPoint1");
+				game.Run(DragTo("frame1A", "windMill", Part<WindMillBehavior>("windMillStick")), "wait 0.5");
+				Assert.True(Data.windMill_StickFound);
+				game.Run("drag windMillStick 0 150", "wait 0.5");
+				Assert.True(Data.windMill_StickSolved);
+				game.Run("wait 1", "pinch -300", "wait 2");
+				Closer(game, "CloserPoint2");
+				game.Run(MillRollersTo98105);
+				game.Run("wait 3");
+				Assert.True(Data.windMill_NumGameSolved);
 				Closer(game, "CloserPoint3");
-				for (int i = 0; i < 12; i++)
-					for (int t = 0; t < PokerTaps[i]; t++) game.Run("tap block" + (i + 1), "wait 0.6");
-				game.Run("wait 4");
-				Assert.True(Data.radioMachine_PokerSolved);
-				Take(game, "CloserPoint6", "windMillStick");
-				Assert.True(Data.radioMachine_WindMillStickTaken);
+				game.Run(DragTo("frame1A", "windMill", Part<WindMillBehavior>("coin2")), "wait 2");
+				Assert.True(Data.windMill_CoinFound);
+				Take(game, "CloserPoint3", "film");
+				Assert.True(Data.windMill_FilmTaken);
 			}
 		}
 

@@ -81,7 +81,10 @@ namespace UnityEngine
 		}
 		public Component GetComponent(string type)
 		{
-			foreach (Component c in components) if (c.GetType().Name == type && !c.destroyed) return c;
+			// By the type's name or a base type's, as the engine resolves the name to a type.
+			foreach (Component c in components)
+				for (System.Type t = c.GetType(); t != null && !c.destroyed; t = t.BaseType)
+					if (t.Name == type) return c;
 			return null;
 		}
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
