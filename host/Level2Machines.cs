@@ -18,6 +18,7 @@ namespace Host
 			HourHGlass(systems["hourGlass"]);
 			Balance(systems["balance"], level.hud);
 			Mirror(systems["mirror"], doors);
+			StrangeBox(systems["strangeBox"], doors);
 		}
 
 		// ------------------------------------------------------------ building blocks
@@ -313,6 +314,105 @@ namespace Host
 			Clips(mirror.door2.gameObject, "door2_Open");
 			mirror.door3_In = doors["Door3_In"].transform;
 			mirror.door3_Out = doors["Door3_Out"].transform;
+		}
+
+		/// <summary>A part that slides along one local axis (0 x, 1 y, 2 z) when dragged.</summary>
+		static GameObject Slider(string name, Transform parent, Vector3 local, int axis, float size, SmoothOrbitCam orbit)
+		{
+			GameObject go = Part(name, parent, local, size, true);
+			var body = go.AddComponent<Rigidbody>();
+			body.isKinematic = true;
+			body.constraints = RigidbodyConstraints.FreezeRotation | (RigidbodyConstraints.FreezePosition & ~(RigidbodyConstraints)(2 << axis));
+			var drag = Add<DragRigidbody>(go);
+			drag.whichCameraSystem = orbit.name;
+			drag.whichCamera = orbit.GetComponentInChildren<Camera>().name;
+			return go;
+		}
+
+		/// <summary>A key that is laid in (a drop target) and then turned a quarter.</summary>
+		static GameObject TurningKey(string name, Transform parent, Vector3 local, SmoothOrbitCam orbit)
+		{
+			GameObject key = Dial(name, parent, local, new Vector3(0.4f, 0, 0), 0.4f, orbit, true);
+			key.tag = "hitable";
+			key.AddComponent<CheckWasHit>();
+			Add<RotateLikeSmooth>(key).rotateXYZ = "z";
+			return key;
+		}
+
+		/// <summary>The strange box: the filter's place and the two top rollers (CloserPoint1), the
+		/// top drawer's two sliding handlers (CloserPoint2; the drawer is ten times larger, its
+		/// local z upward), keyB's hole (CloserPoint3), the seven tiles of the maze (CloserPoint4),
+		/// keyD's hole (CloserPoint5) and the bottom drawer's four rollers and spinner
+		/// (CloserPoint6); door3 with its camera, and the final door it opens.</summary>
+		static void StrangeBox(SmoothOrbitCam orbit, Dictionary<string, GameObject> doors)
+		{
+			var box = Machine<StrangeBoxBehavior>("StrangeBox", orbit);
+			Vector3 at = orbit.targetObject.transform.position;
+			Transform root = box.transform;
+			GameObject filter = Part("filter", root, new Vector3(0, 3, -0.3f), 0.5f, false, "hitable");
+			filter.AddComponent<CheckWasHit>();
+			Add<InvisHexFadeIn>(Mesh("invisHex", root));
+			Locker(Dial("leftTopRoller", root, new Vector3(-1, 3, 0), new Vector3(0.5f, 0, 0), 0.35f, orbit), 8);
+			Locker(Dial("rightTopRoller", root, new Vector3(1, 3, 0), new Vector3(0.5f, 0, 0), 0.35f, orbit), 8);
+
+			GameObject drawer = Go("topDrawer", root);
+			drawer.transform.localPosition = new Vector3(0, 1, 0);
+			drawer.transform.localRotation = Quaternion.Euler(-90, 0, 0);
+			drawer.transform.localScale = Vector3.one * 10f;
+			Clips(drawer, "topDrawer_Open", "topDrawer_Close", "drawerOpen_half");
+			Go("focus", drawer.transform);
+			Slider("hHandler", drawer.transform, new Vector3(0.05f, 0, 0.1f), 2, 0.02f, orbit);
+			Slider("vHandler", drawer.transform, new Vector3(-0.02f, 0, -0.06f), 0, 0.02f, orbit);
+
+			Clips(Go("keyHole1", root), "keyHole1_Open");
+			TurningKey("keyB", root, new Vector3(2, -1, 0), orbit);
+			Clips(Go("mazCover", root), "mazCover_Open", "mazCover_Close");
+			for (int i = 1; i <= 9; i++)
+			{
+				GameObject tile = Part("map" + i, root, new Vector3(-2.6f + 0.6f * ((i - 1) % 3), -0.4f - 0.6f * ((i - 1) / 3), 0), 0.4f, true);
+				if (i == 1 || i == 9) continue;
+				tile.AddComponent<Rigidbody>();
+				var touch = Add<Touch_Rigidbody>(tile);
+				touch.whichCameraSystem = orbit.name;
+				touch.repeatTouch = true;
+			}
+			GameObject faces = Go("jiugongge", root);
+			for (int i = 2; i <= 8; i++)
+				foreach (char face in "ABCD") Mesh("map" + face + i, faces.transform);
+			Clips(Go("keyHole2", root), "keyHole2_Open");
+			TurningKey("keyD", root, new Vector3(2, -3, 0), orbit);
+
+			GameObject bottom = Go("bottomDrawer", root);
+			bottom.transform.localPosition = new Vector3(0, -4.5f, 0);
+			Clips(bottom, "bottomDrawer_Open", "bottomDrawer_Close");
+			for (int i = 1; i <= 4; i++)
+				Locker(Dial("roller" + i, bottom.transform, new Vector3(-1.5f + (i - 1), 0, 0), new Vector3(0.35f, 0, 0), 0.3f, orbit), 8);
+			GameObject spinner = Go("spinner", bottom.transform);
+			spinner.transform.localPosition = new Vector3(0, -1, 0);
+			spinner.AddComponent<Rigidbody>().isKinematic = true;
+			var spin = Add<DragRigidbody>(spinner);
+			spin.whichCameraSystem = orbit.name;
+			spin.whichCamera = orbit.GetComponentInChildren<Camera>().name;
+			Locker(spinner, 8);
+			Part("spinnerBall", spinner.transform, new Vector3(0.3f, 0, 0), 0.2f, true);
+			for (int i = 1; i <= 8; i++) Mesh("num" + i, bottom.transform);
+
+			box.CloserPoint1 = Closer(orbit, "CloserPoint1", at + new Vector3(0, 3, 0), 5f, 3f);
+			box.CloserPoint2 = Closer(orbit, "CloserPoint2", at + new Vector3(0, 1, 0), 4f, 2f);
+			box.CloserPoint3 = Closer(orbit, "CloserPoint3", at + new Vector3(2.2f, -1, 0), 4f, 1.4f);
+			box.CloserPoint4 = Closer(orbit, "CloserPoint4", at + new Vector3(-2, -1, 0), 5f, 2f);
+			box.CloserPoint5 = Closer(orbit, "CloserPoint5", at + new Vector3(2.2f, -3, 0), 4f, 1.4f);
+			box.CloserPoint6 = Closer(orbit, "CloserPoint6", at + new Vector3(0, -5, 0), 6f, 2.5f);
+			box.rollersSolved_OtherView = Closer(orbit, "rollersSolved_OtherView", at + new Vector3(0, 2, 0), 8f, 0f);
+			box.topDrawerSolved_OtherView = Closer(orbit, "topDrawerSolved_OtherView", at + new Vector3(2, -1, 0), 6f, 0f);
+			box.keyBSolved_OtherView = Closer(orbit, "keyBSolved_OtherView", at + new Vector3(-2, -1, 0), 6f, 0f);
+			box.mazSolved_OtherView = Closer(orbit, "mazSolved_OtherView", at + new Vector3(2, -3, 0), 6f, 0f);
+			box.keyDSolved_OtherView = Closer(orbit, "keyDSolved_OtherView", at + new Vector3(0, -4.5f, 0), 6f, 0f);
+			box.bottomDrawerSolved_OtherView = Closer(orbit, "bottomDrawerSolved_OtherView", at + new Vector3(0, -4.5f, 0), 8f, 0f);
+			box.observeCamera_door3 = ObserveCamera("observeCamera_door3", Room2Spots[2]);
+			box.door3 = Go("door3").transform;
+			Clips(box.door3.gameObject, "door3_Open");
+			box.doorFinal_Out = doors["DoorFinal_Out"].transform;
 		}
 
 		/// <summary>The tomb's stone grid: slot i of SkullTombBehavior is at numbers-local

@@ -26,8 +26,11 @@ namespace Tests
 
 		static MovementScript2 Mover { get { return Object.FindObjectOfType<MovementScript2>(); } }
 
+		/// <summary>The object of that name (PARENT/NAME: the one under PARENT), as the tap command finds it.</summary>
 		internal static Transform Named(string name, string parent = null)
 		{
+			int slash = name.LastIndexOf('/');
+			if (slash >= 0) { parent = name.Substring(0, slash); name = name.Substring(slash + 1); }
 			return Object.FindObjectsOfType<Transform>().First(t => t.name == name && (parent == null || t.parent?.name == parent));
 		}
 
@@ -86,6 +89,18 @@ namespace Tests
 		{
 			Vector3 from = Data.activateCamera.WorldToScreenPoint(Named(weight, "weights").GetComponent<Collider>().bounds.center);
 			DragTo(game, "weights/" + weight, from, Named("wgtCollider").GetComponent<Collider>().bounds.center);
+		}
+
+		/// <summary>A profile saved by the game with the given flags and bag, then Level2 loaded on it:
+		/// where the pyramid's puzzle, which is not in the code, would have led.</summary>
+		internal static void FromProfile(Game game, string[] flags, params string[] bag)
+		{
+			foreach (string f in flags) typeof(Data).GetField(f).SetValue(null, true);
+			Data.toolBarBag.Clear();
+			foreach (string item in bag) Data.toolBarBag.Add(item);
+			SaveFilesSecurity.Save();
+			game.Restart();
+			game.Run("load Level2", "wait 6");
 		}
 
 		/// <summary>Solves the table and the tomb, which opens the door to the second room, and flies there.</summary>
@@ -149,10 +164,9 @@ namespace Tests
 				// A door the machines have not opened yet is not flown through.
 				DoubleTap(game, "Door2_In", 4);
 				Assert.Null(Mover.curCameraPath);
-				// The doors are opened here as the tomb, the mirror and the strange box open them
-				// (SkullTombBehavior, MirrorBehavior and StrangeBoxBehavior enable these colliders).
-				foreach (string door in new[] { "Door2_In", "Door2_Out", "Door3_In", "Door3_Out", "DoorFinal_Out" })
-					Named(door).GetComponent<Collider>().enabled = true;
+				// The tomb, the mirror and the strange box open the doors; their solved stages are
+				// restored from the profile.
+				FromProfile(game, new[] { "skullTomb_TombCoreSolved", "mirror_BadgeTaken", "strangeBox_BottomDrawerSolved" });
 				Transform rig = Object.FindObjectOfType<NewSwiperRotation2>().transform;
 				DoubleTap(game, "Door2_In", 4);
 				Assert.Equal(new Vector3(0, 0, 100), rig.position);
@@ -471,6 +485,76 @@ namespace Tests
 				Assert.False(Named("hourPointer").GetComponent<Collider>().enabled);
 				Assert.Equal(180f, Named("minutePointer").localEulerAngles.z, 1);
 				Assert.False(Named("keyA").GetComponent<Renderer>().enabled);
+			}
+		}
+	
+		/// <summary>Slides a handler of the strange box's top drawer to the given local coordinate
+		/// along its free axis (x or z of the drawer).</summary>
+		static void Slide(Game game, string handler, char axis, float to)
+		{
+			Transform t = Named(handler);
+			Camera cam = Data.activateCamera;
+			Vector3 from = cam.WorldToScreenPoint(t.GetComponent<Collider>().bounds.center);
+			Physics.Raycast(cam.ScreenPointToRay(from), out RaycastHit hit);
+			Vector3 move = axis == 'x' ? new Vector3(to - t.localPosition.x, 0, 0) : new Vector3(0, 0, to - t.localPosition.z);
+			DragTo(game, handler, from, hit.point + t.parent.TransformPoint(move) - t.parent.position);
+			game.Run("wait 0.4");
+		}
+
+		[Fact]
+		public void StrangeBoxIsSolvedStageByStageAndOpensTheFinalDoor()
+		{
+			using (var game = Level2())
+			{
+				// The second and third rooms open, the filter is in its place, keyB and keyD are in
+				// the bag: the state the pyramid's puzzle (not in the code) would lead to.
+				FromProfile(game, new[] { "skullTomb_TombCoreSolved", "mirror_BadgeTaken", "woodBox_FilterTaken", "strangeBox_FilterFound" }, "keyB", "keyD");
+				DoubleTap(game, "Door2_In", 4);
+				DoubleTap(game, "Door3_In", 4);
+				DoubleTap(game, "strangeBox", 6);
+				DoubleTap(game, "CloserPoint1", 2);
+				Turn(game, "leftTopRoller", -45);
+				Turn(game, "rightTopRoller", 135);
+				game.Run("wait 1");
+				Assert.False(Data.strangeBox_RollersSolved);
+				Turn(game, "rightTopRoller", -45);
+				game.Run("wait 4", "pinch -200", "wait 2");
+				Assert.True(Data.strangeBox_RollersSolved);
+				DoubleTap(game, "CloserPoint2", 2);
+				Slide(game, "hHandler", 'z', -0.0466f);
+				Slide(game, "vHandler", 'x', 0.0505f);
+				game.Run("wait 5", "pinch -200", "wait 2");
+				Assert.True(Data.strangeBox_TopDrawerSolved);
+				DoubleTap(game, "CloserPoint3", 2);
+				DropItem(game, "keyB", "StrangeBox");
+				game.Run("wait 1");
+				Turn(game, "StrangeBox/keyB", 95);
+				game.Run("wait 3", "pinch -200", "wait 2");
+				Assert.True(Data.strangeBox_KeyBSolved);
+				DoubleTap(game, "CloserPoint4", 2);
+				foreach (var (tile, taps) in new[] { ("map2", 2), ("map4", 3), ("map6", 3), ("map7", 2), ("map8", 1) })
+					for (int i = 0; i < taps; i++) game.Run("tap " + tile, "wait 0.6");
+				game.Run("wait 4", "pinch -200", "wait 2");
+				Assert.True(Data.strangeBox_MazSolved);
+				DoubleTap(game, "CloserPoint5", 2);
+				DropItem(game, "keyD", "StrangeBox");
+				game.Run("wait 1");
+				Turn(game, "StrangeBox/keyD", 95);
+				game.Run("wait 4", "pinch -200", "wait 2");
+				Assert.True(Data.strangeBox_KeyDSolved);
+				Assert.Empty(Data.toolBarBag);
+				DoubleTap(game, "CloserPoint6", 2);
+				foreach (var (roller, degrees) in new[] { (1, 112.5f), (1, 112.5f), (2, 135f), (2, 135f), (3, 90f), (4, 45f) })
+					Turn(game, "bottomDrawer/roller" + roller, degrees);
+				game.Run("wait 6");
+				Assert.True(Data.strangeBox_BottomDrawerSolved);
+				Assert.True(Named("DoorFinal_Out").GetComponent<Collider>().enabled);
+
+				game.Restart();
+				game.Run("load Level2", "wait 2");
+				Assert.True(Data.strangeBox_BottomDrawerSolved);
+				Assert.True(Named("DoorFinal_Out").GetComponent<Collider>().enabled);
+				Assert.False(Object.FindObjectOfType<StrangeBoxBehavior>().CloserPoint6.activeSelf);
 			}
 		}
 	}
