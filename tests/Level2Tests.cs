@@ -501,6 +501,16 @@ namespace Tests
 			game.Run("wait 0.4");
 		}
 
+		/// <summary>At the strange box: a key from the bag laid in its hole and turned, back a layer.</summary>
+		static void KeyIntoStrangeBox(Game game, string closerPoint, string key)
+		{
+			DoubleTap(game, closerPoint, 2);
+			DropItem(game, key, "StrangeBox");
+			game.Run("wait 1");
+			Turn(game, "StrangeBox/" + key, 95);
+			game.Run("wait 4", "pinch -200", "wait 2");
+		}
+
 		[Fact]
 		public void StrangeBoxIsSolvedStageByStageAndOpensTheFinalDoor()
 		{
@@ -525,22 +535,14 @@ namespace Tests
 				Slide(game, "vHandler", 'x', 0.0505f);
 				game.Run("wait 5", "pinch -200", "wait 2");
 				Assert.True(Data.strangeBox_TopDrawerSolved);
-				DoubleTap(game, "CloserPoint3", 2);
-				DropItem(game, "keyB", "StrangeBox");
-				game.Run("wait 1");
-				Turn(game, "StrangeBox/keyB", 95);
-				game.Run("wait 3", "pinch -200", "wait 2");
+				KeyIntoStrangeBox(game, "CloserPoint3", "keyB");
 				Assert.True(Data.strangeBox_KeyBSolved);
 				DoubleTap(game, "CloserPoint4", 2);
 				foreach (var (tile, taps) in new[] { ("map2", 2), ("map4", 3), ("map6", 3), ("map7", 2), ("map8", 1) })
 					for (int i = 0; i < taps; i++) game.Run("tap " + tile, "wait 0.6");
 				game.Run("wait 4", "pinch -200", "wait 2");
 				Assert.True(Data.strangeBox_MazSolved);
-				DoubleTap(game, "CloserPoint5", 2);
-				DropItem(game, "keyD", "StrangeBox");
-				game.Run("wait 1");
-				Turn(game, "StrangeBox/keyD", 95);
-				game.Run("wait 4", "pinch -200", "wait 2");
+				KeyIntoStrangeBox(game, "CloserPoint5", "keyD");
 				Assert.True(Data.strangeBox_KeyDSolved);
 				Assert.Empty(Data.toolBarBag);
 				DoubleTap(game, "CloserPoint6", 2);
