@@ -19,6 +19,7 @@ namespace Host
 			Balance(systems["balance"], level.hud);
 			Mirror(systems["mirror"], doors);
 			StrangeBox(systems["strangeBox"], doors);
+			WoodBox(systems["woodBox"]);
 		}
 
 		// ------------------------------------------------------------ building blocks
@@ -413,6 +414,66 @@ namespace Host
 			box.door3 = Go("door3").transform;
 			Clips(box.door3.gameObject, "door3_Open");
 			box.doorFinal_Out = doors["DoorFinal_Out"].transform;
+		}
+
+		/// <summary>A drop target: an item of the bag is laid on it.</summary>
+		static GameObject Target(string name, Transform parent, Vector3 local, float size)
+		{
+			GameObject go = Part(name, parent, local, size, false, "hitable");
+			go.AddComponent<CheckWasHit>();
+			return go;
+		}
+
+		/// <summary>The wooden box: the badge's place (CloserPoint1), the coin dials in drawer1
+		/// (CloserPoint2) with key A's hole (CloserPoint3), the four chess pieces in drawer3 (CloserPoint4;
+		/// the drawer is ten times larger, its local z upward), keyC's hole behind the protector
+		/// (CloserPoint6) and the filter in drawer2 (CloserPoint5).</summary>
+		static void WoodBox(SmoothOrbitCam orbit)
+		{
+			var box = Machine<WoodBoxBehavior>("WoodBox", orbit);
+			Vector3 at = orbit.targetObject.transform.position;
+			Transform root = box.transform;
+			Target("badge", root, new Vector3(0, 3, -0.3f), 0.5f);
+			Clips(Target("keyC", root, new Vector3(3, -2, -0.3f), 0.4f), "keyC_Open");
+			Clips(Go("spinCover", root), "spinCover_Open", "spinCover_Close");
+			Clips(Go("cover2", root), "cover2_Open");
+			Part("protector", root, new Vector3(3, -2, -0.8f), 0.8f);
+			GameObject drawer1 = Go("drawer1", root);
+			drawer1.transform.localPosition = new Vector3(0, 1, 0);
+			Clips(drawer1, "drawer1_Open", "drawer1_Close");
+			Clips(Target("keyA", drawer1.transform, new Vector3(3, 0, -0.3f), 0.4f), "keyA_Open");
+			Clips(Go("cover1", drawer1.transform), "cover1_Open", "cover1_Close");
+			Mesh("coin1", drawer1.transform);
+			for (int i = 2; i <= 6; i++)
+				Locker(Dial("coin" + i, drawer1.transform, new Vector3(-2.5f + (i - 1), 0, 0), new Vector3(0.3f, 0, 0), 0.25f, orbit), 8);
+			GameObject drawer2 = Go("drawer2", root);
+			drawer2.transform.localPosition = new Vector3(0, -4.5f, 0);
+			Clips(drawer2, "drawer2_Open", "drawer2_Close");
+			Item("filter", drawer2.transform, new Vector3(0, 0, -0.3f), 0.5f, orbit);
+			GameObject drawer3 = Go("drawer3", root);
+			drawer3.transform.localPosition = new Vector3(0, -2, 0);
+			drawer3.transform.localRotation = Quaternion.Euler(-90, 0, 0);
+			drawer3.transform.localScale = Vector3.one * 10f;
+			Clips(drawer3, "drawer3_Open", "drawer3_Close");
+			Go("empty", drawer3.transform);
+			for (int i = 1; i <= 4; i++)
+			{
+				GameObject chess = Part("chess" + i, drawer3.transform, Vector3.zero, 0.04f, true);
+				chess.AddComponent<Rigidbody>();
+				var touch = Add<Touch_Rigidbody>(chess);
+				touch.whichCameraSystem = orbit.name;
+				touch.repeatTouch = true;
+			}
+			box.CloserPoint1 = Closer(orbit, "CloserPoint1", at + new Vector3(0, 3, 0), 4f, 1.5f);
+			box.CloserPoint2 = Closer(orbit, "CloserPoint2", at + new Vector3(0, 1, 0), 6f, 2f);
+			box.CloserPoint3 = Closer(orbit, "CloserPoint3", at + new Vector3(3, 1, 0), 4f, 1.2f);
+			box.CloserPoint4 = Closer(orbit, "CloserPoint4", at + new Vector3(0, -2, 0), 4f, 2f);
+			box.CloserPoint5 = Closer(orbit, "CloserPoint5", at + new Vector3(0, -4.5f, 0), 4f, 1.5f);
+			box.CloserPoint6 = Closer(orbit, "CloserPoint6", at + new Vector3(3, -2, 0), 4f, 1.2f);
+			box.badgeFound_OtherView = Closer(orbit, "badgeFound_OtherView", at + new Vector3(0, 2, 0), 8f, 0f);
+			box.keyASolved_OtherView = Closer(orbit, "keyASolved_OtherView", at + new Vector3(0, -1, 0), 8f, 0f);
+			box.chessSolved_OtherView = Closer(orbit, "chessSolved_OtherView", at + new Vector3(1.5f, -2, 0), 8f, 0f);
+			box.keyCSolved_OtherView = Closer(orbit, "keyCSolved_OtherView", at + new Vector3(1.5f, -3.5f, 0), 8f, 0f);
 		}
 
 		/// <summary>The tomb's stone grid: slot i of SkullTombBehavior is at numbers-local

@@ -519,9 +519,7 @@ namespace Tests
 				// The second and third rooms open, the filter is in its place, keyB and keyD are in
 				// the bag: the state the pyramid's puzzle (not in the code) would lead to.
 				FromProfile(game, new[] { "skullTomb_TombCoreSolved", "mirror_BadgeTaken", "woodBox_FilterTaken", "strangeBox_FilterFound" }, "keyB", "keyD");
-				DoubleTap(game, "Door2_In", 4);
-				DoubleTap(game, "Door3_In", 4);
-				DoubleTap(game, "strangeBox", 6);
+				ToRoom3Machine(game, "strangeBox");
 				DoubleTap(game, "CloserPoint1", 2);
 				Turn(game, "leftTopRoller", -45);
 				Turn(game, "rightTopRoller", 135);
@@ -557,6 +555,55 @@ namespace Tests
 				Assert.True(Data.strangeBox_BottomDrawerSolved);
 				Assert.True(Named("DoorFinal_Out").GetComponent<Collider>().enabled);
 				Assert.False(Object.FindObjectOfType<StrangeBoxBehavior>().CloserPoint6.activeSelf);
+			}
+		}
+	
+		/// <summary>From the first room to the third through the opened doors, and to a machine there.</summary>
+		static void ToRoom3Machine(Game game, string machine)
+		{
+			DoubleTap(game, "Door2_In", 4);
+			DoubleTap(game, "Door3_In", 4);
+			DoubleTap(game, machine, 6);
+		}
+
+		[Fact]
+		public void WoodBoxTakesTheBadgeCoinsKeyAAndChessInTurn()
+		{
+			using (var game = Level2())
+			{
+				// The mirror's badge taken (its stage waits on the pyramid's mirror key) opens the
+				// third room; the badge and key A are in the bag.
+				FromProfile(game, new[] { "skullTomb_TombCoreSolved", "mirror_BadgeTaken" }, "badge", "keyA");
+				ToRoom3Machine(game, "woodBox");
+				DoubleTap(game, "CloserPoint1", 2);
+				DropItem(game, "badge", "WoodBox");
+				game.Run("wait 4", "pinch -200", "wait 2");
+				Assert.True(Data.woodBox_BadgeFound);
+				DoubleTap(game, "CloserPoint2", 2);
+				foreach (var (coin, degrees) in new[] { (2, 270f), (3, 135f), (4, 315f), (5, 90f), (6, 90f) })
+					Turn(game, "coin" + coin, degrees);
+				game.Run("wait 1");
+				Assert.False(Data.woodBox_CoinSolved);
+				Turn(game, "coin6", -45);
+				game.Run("wait 3", "pinch -200", "wait 2");
+				Assert.True(Data.woodBox_CoinSolved);
+				DoubleTap(game, "CloserPoint3", 2);
+				DropItem(game, "keyA", "drawer1");
+				game.Run("wait 5", "pinch -200", "wait 2");
+				Assert.True(Data.woodBox_KeyAFound);
+				DoubleTap(game, "CloserPoint4", 2);
+				foreach (string chess in new[] { "chess4", "chess2", "chess1", "chess4", "chess3", "chess2", "chess1", "chess3" })
+					game.Run("tap " + chess, "wait 0.6");
+				game.Run("wait 3");
+				Assert.True(Data.woodBox_ChessSolved);
+				Assert.Empty(Data.toolBarBag);
+
+				game.Restart();
+				game.Run("load Level2", "wait 2");
+				Assert.True(Data.woodBox_ChessSolved);
+				var box = Object.FindObjectOfType<WoodBoxBehavior>();
+				Assert.False(box.CloserPoint4.activeSelf);
+				Assert.False(Named("coin2").GetComponent<Collider>().enabled);
 			}
 		}
 	}
