@@ -606,5 +606,47 @@ namespace Tests
 				Assert.False(Named("coin2").GetComponent<Collider>().enabled);
 			}
 		}
+	
+		[Fact]
+		public void MirrorTakesThePyramidsKeyThenPizzasStickAndPictureGiveTheBadgeAndOpenDoor3()
+		{
+			using (var game = Level2())
+			{
+				// The stone pyramid's mirror key in the bag (its room is entered from the pyramid,
+				// whose puzzle is not in the code), and the clock hands already set.
+				string[] pyramid = { "pyramid_FourRollersSolved", "stonePyramid_EyeBallSolved", "stonePyramid_JewelrySolved", "stonePyramid_SliderSolved", "stonePyramid_JiugonggeSolved", "stonePyramid_MirrorKeyTaken" };
+				FromProfile(game, pyramid.Concat(new[] { "skullTomb_TombCoreSolved", "mirror_HourMinuteSolved" }).ToArray(), "mirrorKey");
+				DoubleTap(game, "Door2_In", 4);
+				DoubleTap(game, "mirror", 5);
+				DoubleTap(game, "CloserPoint1", 2);
+				DropItem(game, "mirrorKey", "Mirror");
+				game.Run("wait 1");
+				Turn(game, "Mirror/mirrorKey", 95);
+				game.Run("wait 4");
+				Assert.True(Data.mirror_KeyFound && Data.mirror_KeySolved);
+				DoubleTap(game, "CloserPoint5", 2);
+				// Every tile to 7 (a twelfth of a turn a step, from 7,3,7,12,2,9,4,6,12,2,7,1).
+				foreach (var (pizza, degrees) in new[] { (2, 120f), (4, -150f), (5, 150f), (6, -60f), (7, 90f), (8, 30f), (9, -150f), (10, 150f), (12, 90f) })
+					Turn(game, "pizza" + pizza, degrees);
+				game.Run("wait 1");
+				Assert.False(Data.mirror_PizzaSolved);
+				Turn(game, "pizza12", 90);
+				game.Run("wait 4", "pinch -200", "wait 2");
+				Assert.True(Data.mirror_PizzaSolved);
+				DoubleTap(game, "CloserPoint6", 2);
+				game.Run("tap mirrorStick", "wait 5");
+				DoubleTap(game, "CloserPoint3", 2);
+				DropItem(game, "mirrorStick", "Mirror");
+				game.Run("wait 1");
+				Turn(game, "pictureSpin", 185);
+				game.Run("wait 3", "pinch -200", "wait 2");
+				Assert.True(Data.mirror_StickTaken && Data.mirror_StickFound && Data.mirror_PictureTurned);
+				DoubleTap(game, "CloserPoint4", 2);
+				game.Run("tap hidingBadge/badge", "wait 7");
+				Assert.True(Data.mirror_BadgeTaken);
+				Assert.Equal(new object[] { "badge" }, Data.toolBarBag.Cast<object>());
+				Assert.True(Named("Door3_In").GetComponent<Collider>().enabled);
+			}
+		}
 	}
 }

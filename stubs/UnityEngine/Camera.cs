@@ -40,6 +40,9 @@ namespace UnityEngine
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+			if (orthographic)
+				return new Vector3((local.x / (orthographicSize * aspect) + 1f) * 0.5f * Screen.width,
+					(local.y / orthographicSize + 1f) * 0.5f * Screen.height, local.z);
 			return new Vector3((local.x / (local.z * tanHalf * aspect) + 1f) * 0.5f * Screen.width,
 				(local.y / (local.z * tanHalf) + 1f) * 0.5f * Screen.height, local.z);
 		}
@@ -47,9 +50,9 @@ namespace UnityEngine
 		/// <summary>The world point at depth z in front of the camera, under the screen point.</summary>
 		public Vector3 ScreenToWorldPoint(Vector3 position)
 		{
-			float x = (2f * position.x / Screen.width - 1f) * tanHalf * aspect;
-			float y = (2f * position.y / Screen.height - 1f) * tanHalf;
-			return transform.position + transform.rotation * new Vector3(x * position.z, y * position.z, position.z);
+			float x = (2f * position.x / Screen.width - 1f) * (orthographic ? orthographicSize * aspect : tanHalf * aspect * position.z);
+			float y = (2f * position.y / Screen.height - 1f) * (orthographic ? orthographicSize : tanHalf * position.z);
+			return transform.position + transform.rotation * new Vector3(x, y, position.z);
 		}
 	}
 
