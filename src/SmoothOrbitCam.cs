@@ -349,7 +349,9 @@ public class SmoothOrbitCam : MonoBehaviour
 
 	/// <summary>
 	/// Back a layer: from a closer point to otherView1; from otherView1, when the swiper's camera
-	/// path brought the player to this system, the level's path mover plays that path back.
+	/// path brought the player to this system, the level's path mover plays that path back as
+	/// leaving the end (its cameraPlay), so that the swiper takes the view again past 97 %; in a
+	/// small room the model there leaves it.
 	/// </summary>
 	void zoomOut()
 	{
@@ -358,23 +360,14 @@ public class SmoothOrbitCam : MonoBehaviour
 		if (cameraSystemState == Data.CameraSystemState.secondLayer)
 			backToFirstLayer();
 		else if (Data.attachingSwiperCameraToOrbitCam && Data.currentCamSys == gameObject && !Data.curCamPathIsPlaying && Data.LevelManager != null)
-			playPathBack(Data.curCameraPath);
-	}
-
-	// The level's path mover plays its path again, now reversed, as a tap on it would: that marks
-	// the trip as leaving, so near the end control passes back to the swiper.
-	static void playPathBack(CameraPathAnimator path)
-	{
-		if (Data.curScene.Equals("Level1"))
-			Data.LevelManager.GetComponent<MovementScript>().cameraPathPlay(path);
-		else if (Data.curScene.Equals("Level2"))
-			Data.LevelManager.GetComponent<MovementScript2>().cameraPathPlay(path, false);
-		else if (Data.curScene.Equals("Level3"))
-			Data.LevelManager.GetComponent<MovementScript3>().cameraPathPlay(path, false);
-		else if (Data.curScene.Equals("Level4"))
-			Data.LevelManager.GetComponent<MovementScript4>().cameraPathPlay(path, false);
-		else if (Data.curScene.Equals("Level0"))
-			Data.LevelManager.GetComponent<MovementScript5>().cameraPathPlay(path, false);
+			// cameraPlay (not camPlay) marks the reversed trip as leaving, so the mover hands the
+			// camera and audio back to the swiper near the path's start.
+			Data.LevelManager.SendMessage("cameraPlay");
+		else if (Data.GameObjectInSmallRoom != null)
+			// In a small room, the model shown there takes the player out (outOfTheRoom).
+			foreach (GameObject model in Data.GameObjectInSmallRoom)
+				if (model.activeInHierarchy)
+					model.SendMessage("outOfTheRoom");
 	}
 
 	// The tapped closer point's collider is off while the camera is there, so the parts behind it
