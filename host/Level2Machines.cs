@@ -18,6 +18,9 @@ namespace Host
 			HourHGlass(systems["hourGlass"]);
 			Balance(systems["balance"], level.hud);
 			Mirror(systems["mirror"], doors);
+			StrangeBox(systems["strangeBox"], doors);
+			WoodBox(systems["woodBox"]);
+			StonePyramid(systems["smallRoom"]);
 		}
 
 		// ------------------------------------------------------------ building blocks
@@ -270,10 +273,7 @@ namespace Host
 			Transform root = mirror.transform;
 			for (int i = 0; i < 12; i++)
 				Locker(Dial("pizza" + (i + 1), root, new Vector3(-4.5f + (i % 4), -2.5f - (i / 4), 0), new Vector3(0.3f, 0, 0), 0.25f, orbit), 12);
-			GameObject key = Part("mirrorKey", root, new Vector3(0, 2, -0.6f), 0.4f, true, "hitable");
-			key.AddComponent<CheckWasHit>();
-			key.AddComponent<Rigidbody>().isKinematic = true;
-			Add<RotateLikeSmooth>(key).rotateXYZ = "z";
+			TurningKey("mirrorKey", root, new Vector3(0, 2, -0.6f), orbit);
 			Clips(Go("mirror1", root), "bigMirror_Down", "bigMirror_Up");
 			Clips(Go("leftDoor", root), "leftDoor_Open", "leftDoor_Close");
 			Clips(Go("rightDoor", root), "rightDoor_Open", "rightDoor_Close");
@@ -313,6 +313,205 @@ namespace Host
 			Clips(mirror.door2.gameObject, "door2_Open");
 			mirror.door3_In = doors["Door3_In"].transform;
 			mirror.door3_Out = doors["Door3_Out"].transform;
+		}
+
+		/// <summary>A part that slides along one local axis (0 x, 1 y, 2 z) when dragged.</summary>
+		static GameObject Slider(string name, Transform parent, Vector3 local, int axis, float size, SmoothOrbitCam orbit)
+		{
+			GameObject go = Part(name, parent, local, size, true);
+			var body = go.AddComponent<Rigidbody>();
+			body.isKinematic = true;
+			body.constraints = RigidbodyConstraints.FreezeRotation | (RigidbodyConstraints.FreezePosition & ~(RigidbodyConstraints)(2 << axis));
+			var drag = Add<DragRigidbody>(go);
+			drag.whichCameraSystem = orbit.name;
+			drag.whichCamera = orbit.GetComponentInChildren<Camera>().name;
+			return go;
+		}
+
+		/// <summary>A key that is laid in (a drop target) and then turned a quarter.</summary>
+		static GameObject TurningKey(string name, Transform parent, Vector3 local, SmoothOrbitCam orbit)
+		{
+			GameObject key = Dial(name, parent, local, new Vector3(0.4f, 0, 0), 0.4f, orbit, true);
+			key.tag = "hitable";
+			key.AddComponent<CheckWasHit>();
+			Add<RotateLikeSmooth>(key).rotateXYZ = "z";
+			return key;
+		}
+
+		/// <summary>The strange box: the filter's place and the two top rollers (CloserPoint1), the
+		/// top drawer's two sliding handlers (CloserPoint2; the drawer is ten times larger, its
+		/// local z upward), keyB's hole (CloserPoint3), the seven tiles of the maze (CloserPoint4),
+		/// keyD's hole (CloserPoint5) and the bottom drawer's four rollers and spinner
+		/// (CloserPoint6); door3 with its camera, and the final door it opens.</summary>
+		static void StrangeBox(SmoothOrbitCam orbit, Dictionary<string, GameObject> doors)
+		{
+			var box = Machine<StrangeBoxBehavior>("StrangeBox", orbit);
+			Vector3 at = orbit.targetObject.transform.position;
+			Transform root = box.transform;
+			GameObject filter = Part("filter", root, new Vector3(0, 3, -0.3f), 0.5f, false, "hitable");
+			filter.AddComponent<CheckWasHit>();
+			Add<InvisHexFadeIn>(Mesh("invisHex", root));
+			Locker(Dial("leftTopRoller", root, new Vector3(-1, 3, 0), new Vector3(0.5f, 0, 0), 0.35f, orbit), 8);
+			Locker(Dial("rightTopRoller", root, new Vector3(1, 3, 0), new Vector3(0.5f, 0, 0), 0.35f, orbit), 8);
+
+			GameObject drawer = Go("topDrawer", root);
+			drawer.transform.localPosition = new Vector3(0, 1, 0);
+			drawer.transform.localRotation = Quaternion.Euler(-90, 0, 0);
+			drawer.transform.localScale = Vector3.one * 10f;
+			Clips(drawer, "topDrawer_Open", "topDrawer_Close", "drawerOpen_half");
+			Go("focus", drawer.transform);
+			Slider("hHandler", drawer.transform, new Vector3(0.05f, 0, 0.1f), 2, 0.02f, orbit);
+			Slider("vHandler", drawer.transform, new Vector3(-0.02f, 0, -0.06f), 0, 0.02f, orbit);
+
+			Clips(Go("keyHole1", root), "keyHole1_Open");
+			TurningKey("keyB", root, new Vector3(2, -1, 0), orbit);
+			Clips(Go("mazCover", root), "mazCover_Open", "mazCover_Close");
+			for (int i = 1; i <= 9; i++)
+			{
+				GameObject tile = Part("map" + i, root, new Vector3(-2.6f + 0.6f * ((i - 1) % 3), -0.4f - 0.6f * ((i - 1) / 3), 0), 0.4f, true);
+				if (i == 1 || i == 9) continue;
+				tile.AddComponent<Rigidbody>();
+				var touch = Add<Touch_Rigidbody>(tile);
+				touch.whichCameraSystem = orbit.name;
+				touch.repeatTouch = true;
+			}
+			GameObject faces = Go("jiugongge", root);
+			for (int i = 2; i <= 8; i++)
+				foreach (char face in "ABCD") Mesh("map" + face + i, faces.transform);
+			Clips(Go("keyHole2", root), "keyHole2_Open");
+			TurningKey("keyD", root, new Vector3(2, -3, 0), orbit);
+
+			GameObject bottom = Go("bottomDrawer", root);
+			bottom.transform.localPosition = new Vector3(0, -4.5f, 0);
+			Clips(bottom, "bottomDrawer_Open", "bottomDrawer_Close");
+			for (int i = 1; i <= 4; i++)
+				Locker(Dial("roller" + i, bottom.transform, new Vector3(-1.5f + (i - 1), 0, 0), new Vector3(0.35f, 0, 0), 0.3f, orbit), 8);
+			GameObject spinner = Go("spinner", bottom.transform);
+			spinner.transform.localPosition = new Vector3(0, -1, 0);
+			spinner.AddComponent<Rigidbody>().isKinematic = true;
+			var spin = Add<DragRigidbody>(spinner);
+			spin.whichCameraSystem = orbit.name;
+			spin.whichCamera = orbit.GetComponentInChildren<Camera>().name;
+			Locker(spinner, 8);
+			Part("spinnerBall", spinner.transform, new Vector3(0.3f, 0, 0), 0.2f, true);
+			for (int i = 1; i <= 8; i++) Mesh("num" + i, bottom.transform);
+
+			box.CloserPoint1 = Closer(orbit, "CloserPoint1", at + new Vector3(0, 3, 0), 5f, 3f);
+			box.CloserPoint2 = Closer(orbit, "CloserPoint2", at + new Vector3(0, 1, 0), 4f, 2f);
+			box.CloserPoint3 = Closer(orbit, "CloserPoint3", at + new Vector3(2.2f, -1, 0), 4f, 1.4f);
+			box.CloserPoint4 = Closer(orbit, "CloserPoint4", at + new Vector3(-2, -1, 0), 5f, 2f);
+			box.CloserPoint5 = Closer(orbit, "CloserPoint5", at + new Vector3(2.2f, -3, 0), 4f, 1.4f);
+			box.CloserPoint6 = Closer(orbit, "CloserPoint6", at + new Vector3(0, -5, 0), 6f, 2.5f);
+			box.rollersSolved_OtherView = Closer(orbit, "rollersSolved_OtherView", at + new Vector3(0, 2, 0), 8f, 0f);
+			box.topDrawerSolved_OtherView = Closer(orbit, "topDrawerSolved_OtherView", at + new Vector3(2, -1, 0), 6f, 0f);
+			box.keyBSolved_OtherView = Closer(orbit, "keyBSolved_OtherView", at + new Vector3(-2, -1, 0), 6f, 0f);
+			box.mazSolved_OtherView = Closer(orbit, "mazSolved_OtherView", at + new Vector3(2, -3, 0), 6f, 0f);
+			box.keyDSolved_OtherView = Closer(orbit, "keyDSolved_OtherView", at + new Vector3(0, -4.5f, 0), 6f, 0f);
+			box.bottomDrawerSolved_OtherView = Closer(orbit, "bottomDrawerSolved_OtherView", at + new Vector3(0, -4.5f, 0), 8f, 0f);
+			box.observeCamera_door3 = ObserveCamera("observeCamera_door3", Room2Spots[2]);
+			box.door3 = Go("door3").transform;
+			Clips(box.door3.gameObject, "door3_Open");
+			box.doorFinal_Out = doors["DoorFinal_Out"].transform;
+		}
+
+		/// <summary>A drop target: an item of the bag is laid on it.</summary>
+		static GameObject Target(string name, Transform parent, Vector3 local, float size)
+		{
+			GameObject go = Part(name, parent, local, size, false, "hitable");
+			go.AddComponent<CheckWasHit>();
+			return go;
+		}
+
+		/// <summary>The wooden box: the badge's place (CloserPoint1), the coin dials in drawer1
+		/// (CloserPoint2) with key A's hole (CloserPoint3), the four chess pieces in drawer3 (CloserPoint4;
+		/// the drawer is ten times larger, its local z upward), keyC's hole behind the protector
+		/// (CloserPoint6) and the filter in drawer2 (CloserPoint5).</summary>
+		static void WoodBox(SmoothOrbitCam orbit)
+		{
+			var box = Machine<WoodBoxBehavior>("WoodBox", orbit);
+			Vector3 at = orbit.targetObject.transform.position;
+			Transform root = box.transform;
+			Target("badge", root, new Vector3(0, 3, -0.3f), 0.5f);
+			Clips(Target("keyC", root, new Vector3(3, -2, -0.3f), 0.4f), "keyC_Open");
+			Clips(Go("spinCover", root), "spinCover_Open", "spinCover_Close");
+			Clips(Go("cover2", root), "cover2_Open");
+			Part("protector", root, new Vector3(3, -2, -0.8f), 0.8f);
+			GameObject drawer1 = Go("drawer1", root);
+			drawer1.transform.localPosition = new Vector3(0, 1, 0);
+			Clips(drawer1, "drawer1_Open", "drawer1_Close");
+			Clips(Target("keyA", drawer1.transform, new Vector3(3, 0, -0.3f), 0.4f), "keyA_Open");
+			Clips(Go("cover1", drawer1.transform), "cover1_Open", "cover1_Close");
+			Mesh("coin1", drawer1.transform);
+			for (int i = 2; i <= 6; i++)
+				Locker(Dial("coin" + i, drawer1.transform, new Vector3(-2.5f + (i - 1), 0, 0), new Vector3(0.3f, 0, 0), 0.25f, orbit), 8);
+			GameObject drawer2 = Go("drawer2", root);
+			drawer2.transform.localPosition = new Vector3(0, -4.5f, 0);
+			Clips(drawer2, "drawer2_Open", "drawer2_Close");
+			Item("filter", drawer2.transform, new Vector3(0, 0, -0.3f), 0.5f, orbit);
+			GameObject drawer3 = Go("drawer3", root);
+			drawer3.transform.localPosition = new Vector3(0, -2, 0);
+			drawer3.transform.localRotation = Quaternion.Euler(-90, 0, 0);
+			drawer3.transform.localScale = Vector3.one * 10f;
+			Clips(drawer3, "drawer3_Open", "drawer3_Close");
+			Go("empty", drawer3.transform);
+			for (int i = 1; i <= 4; i++)
+			{
+				GameObject chess = Part("chess" + i, drawer3.transform, Vector3.zero, 0.04f, true);
+				chess.AddComponent<Rigidbody>();
+				var touch = Add<Touch_Rigidbody>(chess);
+				touch.whichCameraSystem = orbit.name;
+				touch.repeatTouch = true;
+			}
+			box.CloserPoint1 = Closer(orbit, "CloserPoint1", at + new Vector3(0, 3, 0), 4f, 1.5f);
+			box.CloserPoint2 = Closer(orbit, "CloserPoint2", at + new Vector3(0, 1, 0), 6f, 2f);
+			box.CloserPoint3 = Closer(orbit, "CloserPoint3", at + new Vector3(3, 1, 0), 4f, 1.2f);
+			box.CloserPoint4 = Closer(orbit, "CloserPoint4", at + new Vector3(0, -2, 0), 4f, 2f);
+			box.CloserPoint5 = Closer(orbit, "CloserPoint5", at + new Vector3(0, -4.5f, 0), 4f, 1.5f);
+			box.CloserPoint6 = Closer(orbit, "CloserPoint6", at + new Vector3(3, -2, 0), 4f, 1.2f);
+			box.badgeFound_OtherView = Closer(orbit, "badgeFound_OtherView", at + new Vector3(0, 2, 0), 8f, 0f);
+			box.keyASolved_OtherView = Closer(orbit, "keyASolved_OtherView", at + new Vector3(0, -1, 0), 8f, 0f);
+			box.chessSolved_OtherView = Closer(orbit, "chessSolved_OtherView", at + new Vector3(1.5f, -2, 0), 8f, 0f);
+			box.keyCSolved_OtherView = Closer(orbit, "keyCSolved_OtherView", at + new Vector3(1.5f, -3.5f, 0), 8f, 0f);
+		}
+
+		/// <summary>The stone pyramid's small room: the eye's place between two rollers, and the top
+		/// triangle with the square rock, a roller and a slider, the eight sliding stones and the
+		/// mirror key. Nothing in the code enters this room (the pyramid's puzzle would), and the
+		/// room shuts itself at the start; it is here for what it registers and restores.</summary>
+		static void StonePyramid(SmoothOrbitCam orbit)
+		{
+			var pyramid = Machine<StonePyramidBehavior>("StonePyramid", orbit);
+			Vector3 at = orbit.targetObject.transform.position;
+			Transform root = pyramid.transform;
+			Target("eyeBall", root, new Vector3(0, 2, -0.3f), 0.4f);
+			Locker(Dial("leftRoller", root, new Vector3(-1, 2, 0), new Vector3(0.4f, 0, 0), 0.3f, orbit), 6);
+			Locker(Dial("rightRoller", root, new Vector3(1, 2, 0), new Vector3(0.4f, 0, 0), 0.3f, orbit), 6);
+			GameObject top = Go("topTriangle", root);
+			Clips(top, "topTriangle_Up", "topTriangle_Spin1", "topTriangle_Spin2", "topTriangle_Down");
+			GameObject rock = Dial("squareRock", top.transform, new Vector3(0, 0, 0), new Vector3(0.4f, 0, 0), 0.3f, orbit);
+			Add<RotateLikeSmooth>(rock).rotateXYZ = "z";
+			Clips(rock, "squareRock_Pressed");
+			Locker(Dial("roller", top.transform, new Vector3(1.5f, 0, 0), new Vector3(0.3f, 0, 0), 0.3f, orbit), 6);
+			Add<TranslateStartEnd>(Slider("slider", top.transform, new Vector3(-1.5f, 0, 0), 0, 0.3f, orbit)).translateXYZ = "x";
+			for (int i = 1; i <= 8; i++)
+			{
+				GameObject stone = Part("sq" + i, top.transform, Vector3.zero, 0.1f, true);
+				stone.AddComponent<Rigidbody>();
+				var touch = Add<Touch_Rigidbody>(stone);
+				touch.whichCameraSystem = orbit.name;
+				touch.repeatTouch = true;
+			}
+			Go("empty", top.transform);
+			GameObject triangle = Go("triangle", top.transform);
+			Clips(triangle, "triangle_Up", "triangle_Down");
+			Item("mirrorKey", triangle.transform, new Vector3(0, -1, 0), 0.3f, orbit);
+			for (int i = 1; i <= 4; i++) Set(pyramid, "CloserPoint" + i, Closer(orbit, "CloserPoint" + i, at + new Vector3(0, 2 - i, 0), 4f, 1f));
+			pyramid.leave_OtherView = Closer(orbit, "leave_OtherView", at, 12f, 0f);
+			pyramid.near_OtherView = Closer(orbit, "near_OtherView", at, 8f, 0f);
+			pyramid.eyeBallSolved_OtherView = Closer(orbit, "eyeBallSolved_OtherView", at + new Vector3(0, 2, 0), 5f, 0f);
+			pyramid.squareRockSolved_OtherView = Closer(orbit, "squareRockSolved_OtherView", at, 5f, 0f);
+			pyramid.jiugonggeSolved_OtherView = Closer(orbit, "jiugonggeSolved_OtherView", at, 5f, 0f);
+			pyramid.mirrorKeyTaken_OtherView = Closer(orbit, "mirrorKeyTaken_OtherView", at, 5f, 0f);
 		}
 
 		/// <summary>The tomb's stone grid: slot i of SkullTombBehavior is at numbers-local
