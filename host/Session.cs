@@ -7,6 +7,7 @@
 //   wait SECONDS        lets the game run
 //   load SCENE          opens a scene by name or build index, as pressing play on it in the editor
 //   show                prints the scene, the profiles, the current one, its level, the bag and the true flags
+//   look NAME           prints what a player sees of the object: its parts that are shown, its dials' stops
 //   quit                ends the run
 using System;
 using System.Collections;
@@ -96,6 +97,7 @@ namespace Host
 				case "wait": Wait(Number(rest)); break;
 				case "load": Load(rest); break;
 				case "show": Show(); break;
+				case "look": Look(rest); break;
 				case "quit": Ended = true; break;
 				default: output.WriteLine("unknown command: " + words[0]); break;
 			}
@@ -242,6 +244,23 @@ namespace Host
 				}
 			}
 			return null;
+		}
+
+		/// <summary>What a player sees of the objects of that name: of them and their parts, those
+		/// shown (with a renderer on), each dial at its stop and each lever at its percent.</summary>
+		public void Look(string name)
+		{
+			foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == name))
+			{
+				var seen = new List<string>();
+				foreach (Transform part in t.GetComponentsInChildren<Transform>())
+				{
+					if (part.GetComponent<RotateLikeLocker>() != null) seen.Add(part.name + "=" + part.GetComponent<RotateLikeLocker>().curValue);
+					else if (part.GetComponent<RotateLikeSmooth>() != null) seen.Add(part.name + "=" + Mathf.Round(part.GetComponent<RotateLikeSmooth>().percent) + "%");
+					else if (part.GetComponent<Renderer>() != null && part.GetComponent<Renderer>().enabled) seen.Add(part.name);
+				}
+				if (seen.Count > 0) output.WriteLine(name + ": " + string.Join(", ", seen));
+			}
 		}
 
 		public void Show()
