@@ -61,7 +61,7 @@ namespace Host
 			("front_door", "", Vector3.zero, "", null),
 			("battery_collider", "front_door", new Vector3(-1, -2.6f, 0), "group", null), ("battery", "front_door/battery_collider", Vector3.zero, "", null),
 			("cell", "front_door/battery_collider/battery", Vector3.zero, "mesh", null),
-			("switch", "front_door", new Vector3(1, -2.6f, 0), "", null), ("switch", "front_door/switch", Vector3.zero, "smooth", null),
+			("switch", "front_door", new Vector3(0.2f, -2.6f, 0), "", null), ("switch", "front_door/switch", Vector3.zero, "smooth", null),
 			("speaker", "", new Vector3(4, 1.5f, 0), "target", null),
 			("handler", "", new Vector3(4, -1.5f, 0), "target", null),
 		};
@@ -82,9 +82,9 @@ namespace Host
 			("coin3", "", new Vector3(-3, 3.5f, 0.5f), "", new[] { "coin3_SlideDown", "coin3_SlideUp" }),
 			("rollerBig", "", new Vector3(1.2f, 1, 0), "stops 10", new[] { "rollerBig_Spin" }), ("rollerA_Top", "", new Vector3(2.2f, 1, 0), "stops 10", new[] { "rollerA_Top" }),
 			("rollerA_Top1", "", new Vector3(3.2f, 1, 0), "stops 10", new[] { "rollerA_Top1" }), ("rollerA_Top2", "", new Vector3(4.2f, 1, 0), "stops 10", new[] { "rollerA_Top2" }),
-			("btn8", "", new Vector3(1.2f, -0.2f, 0), "press", new[] { "btn8_Down", "btn8_Up" }), ("btn4", "", new Vector3(2.2f, -0.2f, 0), "press", new[] { "btn4_Down", "btn4_Up" }),
-			("btn2", "", new Vector3(3.2f, -0.2f, 0), "press", new[] { "btn2_Down", "btn2_Up" }), ("btn1", "", new Vector3(4.2f, -0.2f, 0), "press", new[] { "btn1_Down", "btn1_Up" }),
-			("handle", "", new Vector3(5.4f, 0.4f, 0), "smooth", null),
+			("btn8", "", new Vector3(1.2f, 2.2f, 0), "press", new[] { "btn8_Down", "btn8_Up" }), ("btn4", "", new Vector3(2.2f, 2.2f, 0), "press", new[] { "btn4_Down", "btn4_Up" }),
+			("btn2", "", new Vector3(3.2f, 2.2f, 0), "press", new[] { "btn2_Down", "btn2_Up" }), ("btn1", "", new Vector3(4.2f, 2.2f, 0), "press", new[] { "btn1_Down", "btn1_Up" }),
+			("handle", "", new Vector3(3, -0.2f, 0), "smooth", null),
 			("drawer", "", new Vector3(0, -2.5f, 0), "", new[] { "drawer_Open", "drawer_Close" }), ("handler2", "drawer", Vector3.zero, "grab", null),
 			("separateCollider", "", new Vector3(0, -3.5f, 0.5f), "box", null),
 		};
@@ -184,7 +184,7 @@ namespace Host
 		{
 			string[] k = kind.Split(' ');
 			if (k[0] != "stops" && k[0] != "crank" && k[0] != "press" && k[0] != "touch" && k[0] != "group") return;
-			go.AddComponent<MeshRenderer>();
+			if (k[0] != "group") go.AddComponent<MeshRenderer>();
 			go.layer = LayerMask.NameToLayer("Interactive");
 			if (k[0] == "stops" || k[0] == "crank")
 			{

@@ -154,6 +154,8 @@ public class CuckooClockBehavior : MonoBehaviour {
 		{
 			bloomOrange.gameObject.SetActive(false);
 			
+			anim_LeftDoor.Play("cuckoo_Left_Close");
+			anim_RightDoor.Play("cuckoo_Right_Close");
 			hour.localEulerAngles = new Vector3(hour.localEulerAngles.x, hour.localEulerAngles.y, 54);
 			minutes.localEulerAngles = new Vector3(minutes.localEulerAngles.x, minutes.localEulerAngles.y, 306);
 			

@@ -289,8 +289,7 @@ public class PhonoBehavior : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Used only on load; action_BatteryHasBeenTaken does the same live but never sets
-	/// _setBatteryTaken, so it runs again each frame.
+	/// Used only on load; action_BatteryHasBeenTaken does the same live.
 	/// </summary>
 	void setBatteryTaken(bool hasBeenTaken)
 	{
@@ -605,8 +604,7 @@ public class PhonoBehavior : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Runs every active frame once the battery is taken during play, because this path never sets
-	/// _setBatteryTaken.
+	/// Runs once, on the next active frame after the battery is taken during play.
 	/// </summary>
 	void action_BatteryHasBeenTaken()
 	{
@@ -616,6 +614,7 @@ public class PhonoBehavior : MonoBehaviour {
 			subObj.GetComponent<MeshRenderer>().enabled=false;
 		}
 		Switch.GetComponent<Collider>().enabled = true;
+		_setBatteryTaken = true;
 	}
 	
 	void detact_ButtonPressedOrNot()

@@ -1157,7 +1157,7 @@ public class SlotMachineBehavior : MonoBehaviour {
 
 		//play restting machine sound effects, the following number animation, is other function, show specify number
 		//button up
-		_audio.volume = 0.5f; _audio.PlayOneShot(Sfx.getSound("buttonDown"));//button sound effects
+		_audio.volume = 0.5f; _audio.PlayOneShot(Sfx.getSound("buttonPush"));//button sound effects
 		_audio.PlayOneShot(Sfx.getSound("metalChain"));//mechanical number set sound effects
 
 		anim_rollerBig.Play("rollerBig_Spin");

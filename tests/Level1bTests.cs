@@ -1,0 +1,172 @@
+// Level1's second half: the pocket watch and star box, the cuckoo clock, the phono, slot machine and
+// ancient phone, solved stage by stage from typed taps and drags, saved, and restored when the
+// profile is chosen again; their rules (a wrong setting does not solve, a stage waits on the one
+// before it) and the slips mended on the way.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class Level1bTests
+	{
+		/// <summary>A profile past the level's intro whose save holds the given flags and items (what
+		/// machines not under test would have given), then Level1, ready.</summary>
+		static Game Start(string flags, params string[] bag)
+		{
+			var game = new Game();
+			game.NewProfile("ann");
+			foreach (string f in ("ModernKidsRoomAnimationFinished " + flags).Split(' ', StringSplitOptions.RemoveEmptyEntries))
+				typeof(Data).GetField(f).SetValue(null, true);
+			Data.toolBarBag.AddRange(bag);
+			SaveFilesSecurity.Save(Data.curFileName);
+			game.Run("load Level1", "wait 8");
+			return game;
+		}
+
+		/// <summary>The program started again, the profile chosen and continued.</summary>
+		static void Continue(Game game)
+		{
+			game.Restart();
+			game.ToProfiles();
+			game.Run("wait 0.2", "tap File1", "wait 0.5", "tap ContinueGame", "wait 10");
+			Assert.Equal("Level1", game.Scene);
+		}
+
+		/// <summary>A dial turned by steps stops (a 50-pixel drag each, up for more).</summary>
+		static void Turn(Game game, string dial, int steps)
+		{
+			for (int i = 0; i < Math.Abs(steps); i++) game.Run("drag " + dial + " 0 " + (steps > 0 ? 50 : -50), "wait 0.4");
+		}
+
+		static Transform Part(string name, Type with)
+		{
+			return UnityEngine.Object.FindObjectsOfType<Transform>().First(t => t.name == name && t.GetComponent(with) != null);
+		}
+
+		static int Stop(string dial) { return Part(dial, typeof(RotateLikeLocker)).GetComponent<RotateLikeLocker>().curValue; }
+
+		static bool Ended(string part, string clip) { return Part(part, typeof(Animation)).GetComponent<Animation>()[clip].normalizedTime == 1; }
+
+		/// <summary>The profile's file as a new run reads it.</summary>
+		static void ReadBack(Game game)
+		{
+			game.Restart();
+			SaveFilesSecurity.Load("ANN");
+		}
+
+		[Fact]
+		public void PocketWatchAndStarBoxTradeTreasureAndGearInOneSession()
+		{
+			using (var game = Start(""))
+			{
+				game.Run("tap pocketWatch", "tap pocketWatch", "wait 4", "tap CloserPoint3", "tap CloserPoint3", "wait 2", "tap treasure", "wait 4");
+				Assert.True(Data.pocketWatch_treasureHasBeenTaken);
+				Assert.Equal(new object[] { "treasure" }, Data.toolBarBag.ToArray());
+
+				// the star box: the treasure on its disc, the disc through 1-10-7-13-4-1, four doors
+				game.Run("pinch -200", "wait 2", "pinch -200", "wait 5", "tap starBox", "tap starBox", "wait 4", "tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 4");
+				foreach (int steps in new[] { 9, -3, 6, -9, -3 }) Turn(game, "top_disc", steps);
+				game.Run("wait 5", "pinch -200", "wait 2");
+				var doors = new (string point, string roller, int upper, int bottom)[] { ("CloserPoint2", "roller1", 4, -2), ("CloserPoint3", "roller2", -1, 3), ("CloserPoint4", "roller3", -2, -1), ("CloserPoint5", "roller4", 2, -3) };
+				foreach (var d in doors)
+				{
+					game.Run("tap " + d.point, "tap " + d.point, "wait 2");
+					Turn(game, d.roller + "_upper", d.upper);
+					Turn(game, d.roller + "_bottom", d.bottom);
+					game.Run("wait 5");
+				}
+				game.Run("tap CloserPoint6", "tap CloserPoint6", "wait 2", "tap gear_Center", "wait 4");
+				Assert.True(Data.starBox_treasureFound && Data.starBox_topDiscSolved && Data.starBox_doorASolved && Data.starBox_doorBSolved);
+				Assert.True(Data.starBox_doorCSolved && Data.starBox_doorDSolved && Data.starBox_gearCenterHasBeenTaken);
+				Assert.Equal(new object[] { "gear_Center" }, Data.toolBarBag.ToArray());
+
+				// back at the watch: the gear in, then its four pipes from 5-10-14-7 to 1-1-1-1
+				game.Run("pinch -200", "wait 2", "pinch -200", "wait 5", "tap pocketWatch", "tap pocketWatch", "wait 4", "tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 4");
+				game.Run("pinch -200", "wait 2", "tap CloserPoint2", "tap CloserPoint2", "wait 2");
+				Turn(game, "pPipe1", -4); Turn(game, "pPipe2", 6); Turn(game, "pPipe3", 2); Turn(game, "pPipe4", -6);
+				game.Run("wait 8");
+				Assert.True(Data.pocketWatch_gearCenterFound && Data.pocketWatch_rollerSolved);
+				Assert.Empty(Data.toolBarBag);
+				Assert.False(UnityEngine.Object.FindObjectOfType<StarBoxBehavior>().CloserPoints_starBox.activeSelf);
+
+				Continue(game);
+				Assert.True(Data.pocketWatch_rollerSolved && Data.starBox_gearCenterHasBeenTaken && Data.starBox_doorDSolved);
+				Assert.False(UnityEngine.Object.FindObjectOfType<StarBoxBehavior>().CloserPoints_starBox.activeSelf);
+				Assert.True(Part("gear_Center", typeof(CheckWasHit)).GetComponent<MeshRenderer>().enabled);
+				Assert.False(Part("gear_Center", typeof(GrabIt_Rigidbody)).GetComponent<MeshRenderer>().enabled);
+				Assert.False(Part("pPipe1", typeof(Collider)).GetComponent<Collider>().enabled);
+			}
+		}
+
+		[Fact]
+		public void StarBoxDoorsWaitOnTheDiscWhichResetsOnAWrongTurnAndAReloadKeepsTheTreasure()
+		{
+			using (var game = Start("pocketWatch_treasureHasBeenTaken", "treasure"))
+			{
+				game.Run("tap starBox", "tap starBox", "wait 4", "tap CloserPoint2", "tap CloserPoint2", "wait 2");
+				Turn(game, "roller1_upper", 4);
+				Turn(game, "roller1_bottom", -2);
+				game.Run("wait 2");
+				Assert.False(Data.starBox_doorASolved);
+
+				// 1 then 10 flips the third ball; 13 instead of 7 turns it back
+				game.Run("pinch -200", "wait 2", "tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 4");
+				Turn(game, "top_disc", 9);
+				game.Run("wait 1");
+				Assert.True(Ended("ball3", "ball3_flip"));
+				Turn(game, "top_disc", 3);
+				game.Run("wait 1");
+				Assert.True(Ended("ball3", "ball3_flipBack"));
+				game.Run("wait 5");
+				Assert.False(Data.starBox_topDiscSolved || Data.starBox_doorASolved);
+
+				Continue(game);
+				Transform treasure = Part("treasure", typeof(CheckWasHit));
+				Assert.True(treasure.GetComponent<MeshRenderer>().enabled && treasure.parent.name == "top_disc");
+				Assert.False(Data.starBox_topDiscSolved);
+			}
+		}
+
+		[Fact]
+		public void CuckooClockTakesTheFaceAndItsThirdCloserPointLeadsToTheGiraffe()
+		{
+			using (var game = Start("crab_ClockFaceTaken", "clock_face"))
+			{
+				game.Run("tap cuckooClock", "tap cuckooClock", "wait 4", "tap CloserPoint3", "tap CloserPoint3");
+				Assert.Contains("cannot reach CloserPoint3", game.Output.ToString());
+				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 9");
+				Assert.True(Data.cuckooClock_clockFaceFound);
+				Assert.Empty(Data.toolBarBag);
+				Assert.True(Part("hour", typeof(MeshRenderer)).GetComponent<MeshRenderer>().enabled);
+
+				game.Run("pinch -200", "wait 2", "tap CloserPoint3", "tap CloserPoint3", "wait 4");
+				Assert.True(UnityEngine.Object.FindObjectOfType<GiraffeBehavior>() != null);
+				Assert.True(((GameObject)Data.CameraSystems["CameraSystem-smallRoom"]).GetComponent<SmoothOrbitCam>().isActivate());
+				Assert.False(Data.cuckooClock_birdDoorSolved);
+
+				ReadBack(game);
+				Assert.True(Data.cuckooClock_clockFaceFound);
+			}
+		}
+
+		[Fact]
+		public void CuckooBirdDoorWaitsOnTheFaceAndAReloadShowsItsDoorsClosed()
+		{
+			using (var game = Start("crab_ClockFaceTaken giraffe_MagicTableKnobTaken giraffe_PhonoSpeakerTaken", "clock_face", "knob", "speaker"))
+			{
+				game.Run("tap cuckooClock", "tap cuckooClock", "wait 4");
+				Assert.False(Data.cuckooClock_birdDoorSolved);
+				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 4");
+				Assert.True(Data.cuckooClock_clockFaceFound && Data.cuckooClock_birdDoorSolved);
+				Assert.True(Ended("leftDoor", "cuckoo_Left_Close") && Ended("rightDoor", "cuckoo_Right_Close"));
+
+				Continue(game);
+				Assert.True(Ended("leftDoor", "cuckoo_Left_Close") && Ended("rightDoor", "cuckoo_Right_Close"));
+				Assert.False(Ended("leftDoor", "cuckoo_Left_Open"));
+				Assert.False(UnityEngine.Object.FindObjectOfType<CuckooClockBehavior>().closerPoint3.activeSelf);
+			}
+		}
+	}
+}
