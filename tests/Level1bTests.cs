@@ -168,5 +168,68 @@ namespace Tests
 				Assert.False(UnityEngine.Object.FindObjectOfType<CuckooClockBehavior>().closerPoint3.activeSelf);
 			}
 		}
+
+		/// <summary>A code for each digit the slot machine shows: its big roller, its three top
+		/// rollers (the first of the code's table), and the buttons of its bits.</summary>
+		static readonly int[][] SlotCodes =
+		{
+			new[] { 1, 3, 6, 9 }, new[] { 10, 4, 4, 4 }, new[] { 9, 5, 7, 10 }, new[] { 8, 5, 5, 8 }, new[] { 7, 6, 9, 4 },
+			new[] { 6, 7, 5, 8 }, new[] { 5, 7, 3, 9 }, new[] { 4, 5, 4, 4 }, new[] { 3, 3, 9, 9 }, new[] { 2, 1, 4, 8 },
+		};
+
+		static readonly string[] SlotRollers = { "rollerBig", "rollerA_Top", "rollerA_Top1", "rollerA_Top2" };
+
+		/// <summary>One round: the digit shown read off the machine, its code set, the handle
+		/// pulled to its end (most of the way, then the last bit as the finger stops).</summary>
+		static void SlotRound(Game game, int digit)
+		{
+			game.Run("tap CloserPoint3", "tap CloserPoint3", "wait 2");
+			for (int i = 0; i < 4; i++) Turn(game, SlotRollers[i], SlotCodes[digit][i] - Stop(SlotRollers[i]));
+			foreach (int bit in new[] { 8, 4, 2, 1 }) if ((digit & bit) != 0) game.Run("tap btn" + bit, "wait 0.3");
+			game.Run("drag handle -300 0", "wait 0.6", "drag handle -13 0", "wait 6");
+		}
+
+		static int ShownDigit()
+		{
+			return int.Parse(Part("numbers", typeof(Transform)).Cast<Transform>().First(t => t.name != "bk" && t.GetComponent<MeshRenderer>().enabled).name);
+		}
+
+		[Fact]
+		public void PhonoSlotMachineAndAncientPhonePassBatteryAndHandleInOneSession()
+		{
+			using (var game = Start("pocketWatch_treasureHasBeenTaken pocketWatch_gearCenterFound pocketWatch_rollerSolved horse_scrollTaken shark_phonoHandlerTaken giraffe_PhonoSpeakerTaken", "scroll", "handler", "speaker"))
+			{
+				// the phono: its code 9-6-5-5 from 4-3-8-1, the battery, the switch, the button and
+				// starter, the shark's handler and the giraffe's speaker
+				game.Run("tap phono", "tap phono", "wait 4", "tap CloserPoint1", "tap CloserPoint1", "wait 2");
+				Turn(game, "roller_1", 5); Turn(game, "roller_2", 3); Turn(game, "roller_3", -3); Turn(game, "roller_4", 4);
+				game.Run("wait 3", "tap battery_collider", "wait 4", "drag switch -300 0", "wait 0.6", "drag switch -300 0", "wait 7");
+				game.Run("tap CloserPoint2", "tap CloserPoint2", "wait 2", "tap button", "wait 2", "tap magicTable_Starter", "wait 4");
+				game.Run("pinch -200", "wait 2", "tap CloserPoint4", "tap CloserPoint4", "wait 2", "drag frame1A 200 300", "wait 8");
+				game.Run("pinch -200", "wait 2", "tap CloserPoint3", "tap CloserPoint3", "wait 2", "drag frame1A 200 300", "wait 4");
+				Assert.True(Data.phono_rollersSolved && Data.phono_batteryTaken && Data.phono_switchOn && Data.phono_buttonPressed);
+				Assert.True(Data.phono_magicTableStarterTaken && Data.phono_handlerFound && Data.phono_speakerFound && Data.phono_level1Solved);
+				Assert.Equal(new object[] { "battery", "magicTable_Starter" }, Data.toolBarBag.ToArray());
+
+				// through the gate to the slot machine: the battery in, three rounds, the drawer's handle
+				game.Run("pinch -200", "wait 5", "tap gate_In", "tap gate_In", "wait 6", "tap slotMachine", "tap slotMachine", "wait 4");
+				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 5");
+				for (int coin = 0; coin < 3; coin++) SlotRound(game, ShownDigit());
+				game.Run("wait 4", "tap CloserPoint2", "tap CloserPoint2", "wait 2", "tap handler2", "wait 4");
+				Assert.True(Data.slotMachine_batteryFound && Data.slotMachine_coin1Down && Data.slotMachine_coin2Down && Data.slotMachine_coin3Down);
+				Assert.True(Data.slotMachine_drawerOpen && Data.slotMachine_actientPhoneHandleTaken);
+				Assert.Equal(new object[] { "magicTable_Starter", "handler2" }, Data.toolBarBag.ToArray());
+
+				// back through the gate to the ancient phone: the handle on, cranked round
+				game.Run("pinch -200", "wait 2", "pinch -200", "wait 5", "tap gate_Out", "tap gate_Out", "wait 6", "tap acientPhone", "tap acientPhone", "wait 4");
+				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame2A 100 300", "wait 2");
+				game.Run("drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 8");
+				Assert.True(Data.acientPhone_Handler2Found && Data.acientPhone_Handler2Spun);
+				Assert.Empty(Data.toolBarBag);
+
+				ReadBack(game);
+				Assert.True(Data.phono_level1Solved && Data.slotMachine_actientPhoneHandleTaken && Data.acientPhone_Handler2Spun);
+			}
+		}
 	}
 }
