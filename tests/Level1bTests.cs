@@ -231,5 +231,89 @@ namespace Tests
 				Assert.True(Data.phono_level1Solved && Data.slotMachine_actientPhoneHandleTaken && Data.acientPhone_Handler2Spun);
 			}
 		}
+
+		[Fact]
+		public void PocketWatchPipesWaitOnTheGearAndAWrongSettingDoesNotSolve()
+		{
+			using (var game = Start("starBox_gearCenterHasBeenTaken", "gear_Center"))
+			{
+				game.Run("tap pocketWatch", "tap pocketWatch", "wait 4", "tap CloserPoint2", "tap CloserPoint2", "wait 2");
+				Turn(game, "pPipe1", -4); Turn(game, "pPipe2", 6); Turn(game, "pPipe3", 2); Turn(game, "pPipe4", -5);
+				game.Run("pinch -200", "wait 2", "tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 4");
+				Assert.True(Data.pocketWatch_gearCenterFound);
+				Assert.False(Data.pocketWatch_rollerSolved);
+				game.Run("pinch -200", "wait 2", "tap CloserPoint2", "tap CloserPoint2", "wait 2");
+				Turn(game, "pPipe4", -1);
+				game.Run("wait 1");
+				Assert.True(Data.pocketWatch_rollerSolved);
+			}
+		}
+
+		[Fact]
+		public void PhonoWrongCodeDoesNotOpenItsSwitchStaysOffOnceOnAndAReloadKeepsTheCode()
+		{
+			using (var game = Start("pocketWatch_gearCenterFound pocketWatch_rollerSolved horse_scrollTaken", "scroll"))
+			{
+				game.Run("tap phono", "tap phono", "wait 4", "tap CloserPoint1", "tap CloserPoint1", "wait 2");
+				Turn(game, "roller_1", 5); Turn(game, "roller_2", 3); Turn(game, "roller_3", -3); Turn(game, "roller_4", 3);
+				Assert.False(Data.phono_rollersSolved);
+				Turn(game, "roller_4", 1);
+				Assert.True(Data.phono_rollersSolved);
+				game.Run("wait 3", "tap battery_collider", "wait 4", "drag switch -300 0", "wait 0.6", "drag switch -300 0", "wait 7");
+				Assert.True(Data.phono_switchOn);
+				Collider switchCollider = Part("switch", typeof(RotateLikeSmooth)).GetComponent<Collider>();
+				Assert.False(switchCollider.enabled);
+
+				Continue(game);
+				Assert.Equal(new[] { 9, 6, 5, 5 }, new[] { "roller_1", "roller_2", "roller_3", "roller_4" }.Select(Stop));
+				Assert.False(Part("switch", typeof(RotateLikeSmooth)).GetComponent<Collider>().enabled);
+				Assert.Equal(new object[] { "battery" }, Data.toolBarBag.ToArray());
+			}
+		}
+
+		[Fact]
+		public void SlotMachineWrongCodeDropsNoCoinAndAReloadGoesOnToTheNextCoin()
+		{
+			using (var game = Start("pocketWatch_rollerSolved phono_rollersSolved phono_batteryTaken phono_switchOn", "battery"))
+			{
+				game.Run("tap gate_In", "tap gate_In", "wait 6", "tap slotMachine", "tap slotMachine", "wait 4");
+				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 5");
+				Assert.True(Data.slotMachine_batteryFound);
+				Assert.Contains("[sound] buttonPush" + Environment.NewLine + "[sound] metalChain", game.Output.ToString());
+				int digit = ShownDigit();
+				Assert.InRange(digit, 0, 3);
+				game.Run("tap CloserPoint3", "tap CloserPoint3", "wait 2", "drag handle -300 0", "wait 0.6", "drag handle -13 0", "wait 6");
+				Assert.False(Data.slotMachine_coin1Down);
+				game.Run("pinch -200", "wait 2");
+				SlotRound(game, digit);
+				Assert.True(Data.slotMachine_coin1Down);
+
+				Continue(game);
+				Assert.True(Data.slotMachine_coin1Down);
+				Assert.False(Data.slotMachine_coin2Down);
+				Assert.InRange(ShownDigit(), 4, 6);
+			}
+		}
+
+		[Fact]
+		public void AncientPhoneCrankWaitsOnTheHandleAndAReloadKeepsTheDoorOpen()
+		{
+			using (var game = Start("pocketWatch_rollerSolved slotMachine_actientPhoneHandleTaken", "handler2"))
+			{
+				game.Run("tap acientPhone", "tap acientPhone", "wait 4", "tap CloserPoint1", "tap CloserPoint1", "wait 2");
+				game.Run("drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 2");
+				Assert.False(Data.acientPhone_Handler2Spun);
+				game.Run("drag frame1A 200 300", "wait 2", "drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 8");
+				Assert.True(Data.acientPhone_Handler2Found && Data.acientPhone_Handler2Spun);
+				Assert.True(Ended("finalDoor", "finalDoor_Open"));
+
+				Continue(game);
+				Transform handle = Part("handler2", typeof(RotateLikeSmooth));
+				Assert.True(handle.GetComponent<MeshRenderer>().enabled);
+				Assert.False(handle.GetComponent<Collider>().enabled);
+				Assert.True(Ended("finalDoor", "finalDoor_Open"));
+				Assert.False(UnityEngine.Object.FindObjectOfType<AcientPhoneBehavior>().closerPoint1.activeSelf);
+			}
+		}
 	}
 }
