@@ -8,8 +8,9 @@ namespace Host
 {
 	public static partial class Scenes
 	{
-		/// <summary>What Level1's machines are built on: each camera system by its suffix, and the
-		/// spot (the system's pivot) where its machine stands.</summary>
+		/// <summary>What Level1's machines are built on: each camera system by its suffix, the spot
+		/// where its machine stands (where the system's pivot starts; the phono's spot already holds
+		/// the gate's colliders gate_In and gate_Out), the path mover and the drone.</summary>
 		internal sealed class Level1Rig
 		{
 			public LevelScene level;
@@ -26,12 +27,14 @@ namespace Host
 		static readonly Vector3 Hub = new Vector3(0, 2, 0), SlotHub = new Vector3(60, 2, 0);
 
 		/// <summary>The colliders tagged "touchable" that a double tap in the swiper's view sends along
-		/// the path of the same name (or name + "2" once the pocket watch is solved).</summary>
+		/// the path of the same name (or name + "2" once the pocket watch is solved). The ancient
+		/// phone and the final door are on the hub's left, which the view faces on the way back
+		/// through the gate (NewSwiperRotation's gate-out angles).</summary>
 		static readonly (string name, Vector3 at)[] Level1Touchables =
 		{
 			("starBox", new Vector3(-12, 6, 20)), ("cuckooClock", new Vector3(-6, 6, 20)), ("pocketWatch", new Vector3(0, 6, 20)),
-			("magicTable", new Vector3(6, 6, 20)), ("phono", new Vector3(12, 6, 20)), ("acientPhone", new Vector3(-9, -2, 20)),
-			("finalDoorCollider", new Vector3(9, -2, 20)), ("slotMachine", SlotHub + new Vector3(0, 0, 20)),
+			("magicTable", new Vector3(6, 6, 20)), ("phono", new Vector3(12, 6, 20)), ("acientPhone", new Vector3(-20, 2, -6)),
+			("finalDoorCollider", new Vector3(-20, 2, 6)), ("slotMachine", SlotHub + new Vector3(0, 0, 20)),
 		};
 
 		/// <summary>The paths in MovementScript's slots 1..14: name, start pose, end pose, camera system
@@ -179,16 +182,17 @@ namespace Host
 		};
 
 		/// <summary>The magic table's views (closer points 1..12 with a collider in front of their
-		/// parts, and the views its stages fly to): name, place (local), collider.</summary>
+		/// parts, and the views its stages fly to): name, place (local), collider. The cards' views
+		/// (placed on the cards, z 1) look down on them, as the cards slide on the table top (x, z).</summary>
 		static readonly (string name, Vector3 at, bool closer)[] MagicTableViews =
 		{
 			("CloserPoint1", new Vector3(-6, 3, 0), true), ("CloserPoint2", new Vector3(-2, 3, 0), true), ("CloserPoint3", new Vector3(2, 3, 0), true),
 			("CloserPoint4", new Vector3(6, 3, 0), true), ("CloserPoint5", new Vector3(-6, 0, 0), true), ("CloserPoint6", new Vector3(-2, 0, 0), true),
 			("CloserPoint7", new Vector3(2, 0, 0), true), ("CloserPoint8", new Vector3(6, 0, 0), true), ("CloserPoint9", new Vector3(-6, -3, 0), true),
-			("CloserPoint10", new Vector3(-2, -3, 0), true), ("CloserPoint11", new Vector3(2, -3, 0), true), ("CloserPoint12", new Vector3(2, 3, 0), true),
+			("CloserPoint10", new Vector3(-2, -3, 0), true), ("CloserPoint11", new Vector3(2, -3, 1), true), ("CloserPoint12", new Vector3(2, 3, 0), true),
 			("starterFound_OtherView", new Vector3(-2, 3, 0), false), ("doorA_R_Solved_OtherView", new Vector3(6, 0, 0), false),
 			("doorB_R_Solved_OtherView", new Vector3(-6, -3, 0), false), ("doorC_R_Solved_OtherView", new Vector3(-2, -3, 0), false),
-			("knobSolved_OtherView", new Vector3(6, 3, 0), false), ("keyBodySolved_OtherView", new Vector3(2, -3, 0), false), ("tableSolved_OtherView", new Vector3(2, 0, 0), false),
+			("knobSolved_OtherView", new Vector3(6, 3, 0), false), ("keyBodySolved_OtherView", new Vector3(2, -3, 1), false), ("tableSolved_OtherView", new Vector3(2, 0, 0), false),
 		};
 
 		/// <summary>The small room's four models, each with its parts and its own views (children of
@@ -215,15 +219,16 @@ namespace Host
 			("KeyBody", null, default, "", null), ("leftSide", "", new Vector3(0, 0.5f, 0), "dial 6", null), ("rightSide", "", new Vector3(0, -0.5f, 0), "dial 6", null),
 		};
 
-		/// <summary>The small room's views: model, field, place (local), collider.</summary>
-		static readonly (string model, string name, Vector3 at, bool closer)[] SmallRoomViews =
+		/// <summary>The small room's views: model, field, object name (a closer point's begins with
+		/// "CloserPoint", as the orbit camera flies only to those), place (local), collider.</summary>
+		static readonly (string model, string field, string name, Vector3 at, bool closer)[] SmallRoomViews =
 		{
-			("crab", "CloserPoint1", new Vector3(0, -1.2f, 0), true),
-			("horse", "CloserPoint2", new Vector3(0, -1.2f, 0), true),
-			("shark", "CloserPoint3", new Vector3(0, -1.2f, 0), true),
-			("giraffe", "neckCloserPoint", new Vector3(0, 1.2f, 0), true), ("giraffe", "neck_OtherView", new Vector3(1.5f, 0, 0), false),
-			("giraffe", "bodyCloserPoint", new Vector3(1.5f, 0, 0), true), ("giraffe", "body_OtherView", new Vector3(0, -1.2f, 0), false),
-			("giraffe", "CloserPoint4", new Vector3(0, -1.2f, 0), true),
+			("crab", "CloserPoint1", "CloserPoint1", new Vector3(0, -1.2f, 0), true),
+			("horse", "CloserPoint2", "CloserPoint2", new Vector3(0, -1.2f, 0), true),
+			("shark", "CloserPoint3", "CloserPoint3", new Vector3(0, -1.2f, 0), true),
+			("giraffe", "neckCloserPoint", "CloserPoint_neck", new Vector3(0, 1.2f, 0), true), ("giraffe", "neck_OtherView", "neck_OtherView", new Vector3(1.5f, 0, 0), false),
+			("giraffe", "bodyCloserPoint", "CloserPoint_body", new Vector3(1.5f, 0, 0), true), ("giraffe", "body_OtherView", "body_OtherView", new Vector3(0, -1.2f, 0), false),
+			("giraffe", "CloserPoint4", "CloserPoint4", new Vector3(0, -1.2f, 0), true),
 		};
 
 		/// <summary>The magic table, its close-up KeyBody, and the small room's crab, horse, shark and
@@ -237,7 +242,7 @@ namespace Host
 			behaviour.smoothOrbitCam = table;
 			behaviour.smoothOrbit_smallRoom = room;
 			foreach (var v in MagicTableViews)
-				Set(behaviour, v.name.Replace("CloserPoint", "closerPoint"), Closer(table, v.name, magicTable.transform, v.at, v.closer));
+				Set(behaviour, v.name.Replace("CloserPoint", "closerPoint"), Closer(table, v.name, magicTable.transform, v.at, v.closer, v.at.z > 0 ? new Vector3(90, 0, 0) : Vector3.zero));
 
 			var models = new Dictionary<string, GameObject>();
 			int first = 0;
@@ -260,7 +265,7 @@ namespace Host
 				Set(animal, "leave_OtherView", Closer(room, "leave_OtherView", animal.transform, new Vector3(0, 0, 6), false));
 			}
 			foreach (var v in SmallRoomViews)
-				Set(System.Array.Find(animals, a => a.gameObject == models[v.model]), v.name, Closer(room, v.name, models[v.model].transform, v.at, v.closer));
+				Set(System.Array.Find(animals, a => a.gameObject == models[v.model]), v.field, Closer(room, v.name, models[v.model].transform, v.at, v.closer));
 			// the key's close-up: its two dials, turned in the item viewer
 			GameObject keyBody = Machine(KeyBodyParts, level.exDynamicObjects.transform, "objView")[""];
 			keyBody.transform.SetParent(level.exDynamicObjects.transform, true);
@@ -350,9 +355,9 @@ namespace Host
 
 		/// <summary>A view of an orbit system in front of a machine's part (local place), child of the
 		/// machine: a closer point with a collider to double tap, or a view its stages fly to.</summary>
-		static GameObject Closer(SmoothOrbitCam system, string name, Transform machine, Vector3 at, bool closer)
+		static GameObject Closer(SmoothOrbitCam system, string name, Transform machine, Vector3 at, bool closer, Vector3 eulers = default)
 		{
-			GameObject view = View(system, name, machine.TransformPoint(at + new Vector3(0, 0, -1)), Vector3.zero, 3f, closer ? new Vector3(2.6f, 1.6f, 0.2f) : Vector3.zero);
+			GameObject view = View(system, name, machine.TransformPoint(at + new Vector3(0, 0, -1)), eulers, 3f, closer ? new Vector3(2.6f, 1.6f, 0.2f) : Vector3.zero);
 			view.transform.SetParent(machine, true);
 			return view;
 		}
