@@ -220,8 +220,8 @@ namespace Tests
 				Assert.True(Data.slotMachine_drawerOpen && Data.slotMachine_actientPhoneHandleTaken);
 				Assert.Equal(new object[] { "magicTable_Starter", "handler2" }, Data.toolBarBag.ToArray());
 
-				// back through the gate to the ancient phone: the handle on, cranked round
-				game.Run("pinch -200", "wait 2", "pinch -200", "wait 5", "tap gate_Out", "tap gate_Out", "wait 6", "tap acientPhone", "tap acientPhone", "wait 4");
+				// back through the gate, turned left to the ancient phone: the handle on, cranked round
+				game.Run("pinch -200", "wait 2", "pinch -200", "wait 5", "tap gate_Out", "tap gate_Out", "wait 6", "drag pocketWatch 280 0", "wait 1", "tap acientPhone", "tap acientPhone", "wait 4");
 				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame2A 100 300", "wait 2");
 				game.Run("drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 8");
 				Assert.True(Data.acientPhone_Handler2Found && Data.acientPhone_Handler2Spun);
@@ -300,7 +300,7 @@ namespace Tests
 		{
 			using (var game = Start("pocketWatch_rollerSolved slotMachine_actientPhoneHandleTaken", "handler2"))
 			{
-				game.Run("tap acientPhone", "tap acientPhone", "wait 4", "tap CloserPoint1", "tap CloserPoint1", "wait 2");
+				game.Run("drag pocketWatch 280 0", "wait 1", "tap acientPhone", "tap acientPhone", "wait 4", "tap CloserPoint1", "tap CloserPoint1", "wait 2");
 				game.Run("drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 2");
 				Assert.False(Data.acientPhone_Handler2Spun);
 				game.Run("drag frame1A 200 300", "wait 2", "drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 8");
