@@ -106,8 +106,8 @@ namespace Host
 				paths[i].pathSpeed = 40f;
 				typeof(MovementScript).GetField("cameraPath" + (i + 1)).SetValue(rig.movement, paths[i]);
 			}
-			paths[8].cameraPath.AddEvent(0.5f, droneObject, "OnChangeCameraFinish");
-			paths[8].cameraPath.AddEvent(0.9f, droneObject, "OnChangeScene");
+			paths[8].AddEvent(0.5f, droneObject, "OnChangeCameraFinish");
+			paths[8].AddEvent(0.9f, droneObject, "OnChangeScene");
 			foreach (var t in Level1Touchables) Touchable(t.name, t.at, null);
 			// the phono's gate, in and out of the slot machine's room
 			Touchable("gate_In", new Vector3(3, -2, 20), rig.spots["phono"].transform);
@@ -155,7 +155,8 @@ namespace Host
 		/// <summary>The parts of a machine: name, parent ("" is the machine), place (local), kind, and
 		/// the clips of its Animation. Kinds: "dial N" (a lock roller of N stops turning about y),
 		/// "smooth" (a handle turning up to 90 degrees about y), "grab" (an item to take), "target" (a
-		/// drop target tagged hitable), "knob" (a target that turns), "box" (a plain collider),
+		/// drop target tagged hitable), "knob" (a target that turns), "card" (a card slid on the table
+		/// top), "box" (a plain collider),
 		/// "mesh" (a renderer), "" (an empty).</summary>
 		static readonly (string name, string parent, Vector3 at, string kind, string[] clips)[] MagicTableParts =
 		{

@@ -1,6 +1,8 @@
 // The host's run: starts the engine stand-in at scene 0 and carries out typed commands, one a line:
 //   tap NAME            a press and release on the UI object or collider of that name
+//                       (PARENT/NAME: the one of that name under an object named PARENT)
 //   drag NAME DX DY     a touch that moves DX, DY pixels across the screen from that object
+//   drag NAME onto NAME2  a touch that moves from that object onto the other (a toolbar item onto its target)
 //   pinch AMOUNT        two fingers that move AMOUNT pixels apart (negative: together, zooming out)
 //   type TEXT           types TEXT on the open on-screen keyboard and closes it
 //   key KEYCODE         presses and releases a key (Escape is the phone's back key)
@@ -90,6 +92,7 @@ namespace Host
 			switch (words[0])
 			{
 				case "tap": Tap(rest); break;
+				case "drag" when words.Length == 4 && words[2] == "onto": DragOnto(words[1], words[3]); break;
 				case "drag": Drag(string.Join(" ", words.Skip(1).Take(words.Length - 3)), Number(words[words.Length - 2]), Number(words[words.Length - 1])); break;
 				case "pinch": Pinch(Number(rest)); break;
 				case "type": Type(rest); break;
@@ -174,6 +177,15 @@ namespace Host
 			return true;
 		}
 
+		/// <summary>A drag from one object onto another, wherever they are on the screen.</summary>
+		public bool DragOnto(string name, string target)
+		{
+			Vector2? from = Reach(name), to = from == null ? null : Reach(target);
+			if (to == null) return false;
+			Vector2 delta = to.Value - from.Value;
+			return Drag(name, delta.x, delta.y);
+		}
+
 		/// <summary>Two fingers on the middle of the screen, 400 pixels apart, whose span changes by
 		/// the amount in ten steps.</summary>
 		public void Pinch(float amount)
@@ -224,7 +236,11 @@ namespace Host
 
 		static Vector2? Spot(string name)
 		{
-			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == name))
+			int slash = name.LastIndexOf('/');
+			string parent = slash < 0 ? null : name.Substring(0, slash);
+			name = name.Substring(slash + 1);
+			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject)
+				.Where(g => g.name == name && (parent == null || (g.transform.parent != null && g.transform.parent.name == parent))))
 			{
 				if (go.transform is RectTransform rt && go.GetComponent<UnityEngine.UI.Graphic>() != null)
 				{
