@@ -94,7 +94,7 @@ namespace Tests
 		[Fact]
 		public void ThroughTheGateAndBackThenTheFinishPathSavesAndLoadsLevel4()
 		{
-			using (var game = Level1(new string[0]))
+			using (var game = Level1(new[] { "phono_batteryTaken", "phono_switchOn" }))
 			{
 				game.Run("tap gate_In", "tap gate_In", "wait 4");
 				Assert.Equal("slotMachine_360", Data.curCameraPath.name);
