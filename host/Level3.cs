@@ -24,7 +24,9 @@ namespace Host
 		static readonly (string system, int station, Vector3 slot)[] machines3 =
 		{
 			("kichenTable", 0, new Vector3(-4, 0, 12)), ("pictureFrame", 0, new Vector3(4, 0, 12)),
-			("microscope", 1, new Vector3(-4, 0, 12)), ("pillar", 1, new Vector3(4, 0, 12)),
+			// The pillar stands where the view looks on coming back from station 4 (the game turns
+			// the view there to 33.8°), so there is something to start a swipe on.
+			("microscope", 1, new Vector3(-4, 0, 12)), ("pillar", 1, new Vector3(8, 0, -9)),
 			("piscesBox", 2, new Vector3(-4, 0, 12)), ("shelf", 2, new Vector3(4, 0, 12)),
 			("roundTable", 3, new Vector3(-4, 0, 12)), ("lastMechanism", 3, new Vector3(4, 0, 12)),
 		};

@@ -300,6 +300,8 @@ namespace Tests
 			using (var game = Level3(pisces1To8, "key1"))
 			{
 				Fly(game, "Door1_In");
+				// The pillar stands behind, turned to by a swipe.
+				game.Run("drag path-microscope -490 0", "wait 2");
 				Fly(game, "path-pillar");
 				Zoom(game, "CloserPoint1");
 				game.Run("drag frame1A onto key1", "wait 1");
