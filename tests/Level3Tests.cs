@@ -578,5 +578,21 @@ namespace Tests
 				Assert.Contains(pillar.GetComponentsInChildren<GrabIt_Rigidbody>(true), g => g.name == "key1");
 			}
 		}
+	
+		[Fact]
+		public void ShelfTakesAndTurnsKey4()
+		{
+			using (var game = Level3(new[] { "shelf_StickSolved", "piscesBox_ScrollTaken", "shelf_Digit4Solved", "shelf_Key2Found", "shelf_Key2Solved", "shelf_TwoRollerSolved",
+				"shelf_DrillerKeyFound", "shelf_ThreeRollerSolved", "shelf_ConvexLensFound", "shelf_Circle5Solved", "shelf_SunKeyFound", "roundTable_Key4Taken" }, "key4"))
+			{
+				Fly(game, "Door1_In");
+				Fly(game, "Door2_In");
+				Fly(game, "path-shelf");
+				Zoom(game, "CloserPoint10");
+				game.Run("drag frame1A onto key4", "wait 1", "drag key4 0 150", "wait 0.5", "drag key4 0 150", "wait 2");
+				Assert.True(Data.shelf_Key4Found && Data.shelf_Key4Solved);
+				Assert.True(Saved("shelf_Key4Solved"));
+			}
+		}
 	}
 }
