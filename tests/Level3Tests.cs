@@ -300,6 +300,8 @@ namespace Tests
 			using (var game = Level3(pisces1To8, "key1"))
 			{
 				Fly(game, "Door1_In");
+				// The pillar stands behind, turned to by a swipe.
+				game.Run("drag path-microscope -490 0", "wait 2");
 				Fly(game, "path-pillar");
 				Zoom(game, "CloserPoint1");
 				game.Run("drag frame1A onto key1", "wait 1");
@@ -574,6 +576,22 @@ namespace Tests
 				Assert.False(microscope.GetComponentsInChildren<GrabIt_Rigidbody>(true).First(g => g.name == "drillerKey").GetComponent<Renderer>().enabled);
 				// The pillar's turned key1 is gone, and the one that pops out later is named key1.
 				Assert.Contains(pillar.GetComponentsInChildren<GrabIt_Rigidbody>(true), g => g.name == "key1");
+			}
+		}
+	
+		[Fact]
+		public void ShelfTakesAndTurnsKey4()
+		{
+			using (var game = Level3(new[] { "shelf_StickSolved", "piscesBox_ScrollTaken", "shelf_Digit4Solved", "shelf_Key2Found", "shelf_Key2Solved", "shelf_TwoRollerSolved",
+				"shelf_DrillerKeyFound", "shelf_ThreeRollerSolved", "shelf_ConvexLensFound", "shelf_Circle5Solved", "shelf_SunKeyFound", "roundTable_Key4Taken" }, "key4"))
+			{
+				Fly(game, "Door1_In");
+				Fly(game, "Door2_In");
+				Fly(game, "path-shelf");
+				Zoom(game, "CloserPoint10");
+				game.Run("drag frame1A onto key4", "wait 1", "drag key4 0 150", "wait 0.5", "drag key4 0 150", "wait 2");
+				Assert.True(Data.shelf_Key4Found && Data.shelf_Key4Solved);
+				Assert.True(Saved("shelf_Key4Solved"));
 			}
 		}
 	}
