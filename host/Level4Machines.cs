@@ -96,6 +96,15 @@ namespace Host
 			return View(system, name, system.targetObject.transform.position + local, Vector3.zero, distance, new Vector3(1.5f, 1.5f, 0.2f));
 		}
 
+		/// <summary>A machine built at a tenth of its size (its code places parts in small local
+		/// units) and scaled up ten times.</summary>
+		static T L4Scaled<T>(string name, SmoothOrbitCam system) where T : MonoBehaviour
+		{
+			T machine = L4Machine<T>(name, system);
+			machine.transform.localScale = Vector3.one * 10f;
+			return machine;
+		}
+
 		static partial void Level4Machines(LevelScene level, Dictionary<string, SmoothOrbitCam> systems)
 		{
 			MazRoom(systems["smallRoom"]);
@@ -113,14 +122,13 @@ namespace Host
 		/// (CloserPoint6) and the screwdriver (CloserPoint7), these last in the group that rises.</summary>
 		static void Projector(SmoothOrbitCam system)
 		{
-			var projector = L4Machine<ProjectorBehavior>("projector", system);
+			var projector = L4Scaled<ProjectorBehavior>("projector", system);
 			GameObject root = projector.gameObject;
-			root.transform.localScale = Vector3.one * 10f;
 			Vector3 at = system.targetObject.transform.position;
 			projector.CloserPoint1 = L4Closer(system, "CloserPoint1", new Vector3(-5, 2, 0));
 			projector.CloserPoint2 = L4Closer(system, "CloserPoint2", new Vector3(0, 4, 0));
-			projector.CloserPoint3 = L4Closer(system, "CloserPoint3", new Vector3(5, 2, 0));
-			projector.CloserPoint4 = L4Closer(system, "CloserPoint4", new Vector3(5, -1, 0));
+			projector.CloserPoint3 = L4Closer(system, "CloserPoint3", new Vector3(0, 1, 0));
+			projector.CloserPoint4 = L4Closer(system, "CloserPoint4", new Vector3(-2.4f, 1, 0));
 			projector.CloserPoint5 = L4Closer(system, "CloserPoint5", new Vector3(-5, -3, 0));
 			projector.CloserPoint6 = L4Closer(system, "CloserPoint6", new Vector3(0, 0, -1.5f));
 			projector.CloserPoint7 = L4Closer(system, "CloserPoint7", new Vector3(5, -4, 0));
@@ -134,15 +142,16 @@ namespace Host
 			GameObject coin = L4Child(root, "coin2", new Vector3(-0.46f, 0.2f, 0.05f));
 			L4Grab(coin, system);
 			coin.transform.localScale = Vector3.one * 0.06f;
-			// The film slider runs along x from -0.0752 to 0.0731; the film sits in its holder.
-			GameObject slider = L4Child(root, "filmHolderSlider", new Vector3(0.5f - 0.0752f, 0.2f, 0.05f));
+			// The film slider runs along x from -0.0752 (out) to 0.0731 (home); its code moves the
+			// film holder with it, from -0.2383 to -0.0115.
+			GameObject slider = L4Child(root, "filmHolderSlider", new Vector3(-0.0752f, 0.1f, 0.05f));
 			L4Drag(slider, system, RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ, 0.04f);
 			var slide = Add<TranslateStartEnd>(slider);
 			slide.translateXYZ = "x";
-			slide.enterStartEndValue = true;
-			slide.minimum = 0.5f - 0.0752f;
-			slide.maximum = 0.5f + 0.07306392f;
-			GameObject film = L4Shown(L4Target(L4Child(root, "filmHolder/film", new Vector3(0.5f, -0.1f, 0.05f)), true, 0.05f));
+			slide.setAxisMin = 0f;
+			slide.setAxisMax = 0.14826392f;
+			L4Child(root, "filmHolder", new Vector3(-0.2383f, 0.1f, 0.05f));
+			GameObject film = L4Shown(L4Target(L4Child(root, "filmHolder/film"), true, 0.05f));
 			L4Shown(L4Child(film, "filmStrip"));
 			L4Roller(L4Child(root, "spinnerTop", new Vector3(0, 0.4f, 0.05f)), system, 8, 0.05f);
 			// The group holds the track at its own height: its parts are placed against that.
@@ -181,9 +190,8 @@ namespace Host
 		/// dials (CloserPoint7), then the number rollers (CloserPoint5) open the book wall.</summary>
 		static void RadioMachine(SmoothOrbitCam system)
 		{
-			var radio = L4Machine<RadioMachineBehavior>("radioMachine", system);
+			var radio = L4Scaled<RadioMachineBehavior>("radioMachine", system);
 			GameObject root = radio.gameObject;
-			root.transform.localScale = Vector3.one * 10f;
 			Vector3 at = system.targetObject.transform.position;
 			radio.CloserPoint1 = L4Closer(system, "CloserPoint1", new Vector3(0, 2, 0));
 			radio.CloserPoint2 = L4Closer(system, "CloserPoint2", new Vector3(4, 2, 0));
@@ -258,9 +266,8 @@ namespace Host
 		/// (CloserPoint5) and disc (CloserPoint4), and keyA1 (CloserPoint6).</summary>
 		static void RollingMachine(SmoothOrbitCam system)
 		{
-			var machine = L4Machine<RollingMachineBehavior>("rollingMachine", system);
+			var machine = L4Scaled<RollingMachineBehavior>("rollingMachine", system);
 			GameObject root = machine.gameObject;
-			root.transform.localScale = Vector3.one * 10f;
 			Vector3 at = system.targetObject.transform.position;
 			machine.CloserPoint1 = L4Closer(system, "CloserPoint1", new Vector3(-5, 0, 0));
 			machine.CloserPoint2 = View(system, "CloserPoint2", at + new Vector3(2, 2.5f, 3.2f), new Vector3(0, -90, 0), 4f, new Vector3(0.2f, 1.5f, 1.5f));

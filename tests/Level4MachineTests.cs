@@ -1,6 +1,5 @@
 // Level4's machines, each solved stage by stage from typed taps and drags, saved, and restored
 // when the profile is loaded again.
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -37,6 +36,13 @@ namespace Tests
 			Vector3 to = cam.WorldToScreenPoint(part.position);
 			Vector2 from = ((RectTransform)Level4Tests.Find<Transform>(frame)).screenRect.center;
 			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag {0} {1:0} {2:0}", frame, to.x - from.x, to.y - from.y);
+		}
+
+		/// <summary>At a closer point of the machine, the item in the first toolbar slot dropped on its part.</summary>
+		static void Drop<T>(Game game, string point, string system, string part, float wait = 0.5f) where T : Component
+		{
+			Closer(game, point);
+			game.Run(DragTo("frame1A", system, Part<T>(part)), "wait " + wait.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 		/// <summary>The program started again, the profile chosen and Continue pressed.</summary>
@@ -254,12 +260,10 @@ namespace Tests
 			SolveRollingMachine(game);
 			Assert.Equal(new[] { "radioStick", "keyA1" }, Data.toolBarBag.Cast<string>());
 			FlyTo(game, "radioMachine");
-			Closer(game, "CloserPoint1");
-			game.Run(DragTo("frame1A", "radioMachine", Part<RadioMachineBehavior>("radioStick")), "wait 0.5");
+			Drop<RadioMachineBehavior>(game, "CloserPoint1", "radioMachine", "radioStick");
 			Assert.True(Data.radioMachine_RadioStickFound);
 			game.Run("drag radioStick 150 0", "wait 0.5");
-			Closer(game, "CloserPoint2");
-			game.Run(DragTo("frame1A", "radioMachine", Part<RadioMachineBehavior>("keyA1")), "wait 3");
+			Drop<RadioMachineBehavior>(game, "CloserPoint2", "radioMachine", "keyA1", 3f);
 			Assert.True(Data.radioMachine_KeyA1Found);
 			Assert.Empty(Data.toolBarBag);
 			Closer(game, "CloserPoint3");
@@ -272,15 +276,18 @@ namespace Tests
 			Back(game);
 		}
 
-		[Fact]
-		public void RadioMachineStickKeyA1PokerAndTheWindMillStick()
+		/// <summary>In Level4 from its start, a machine's solving steps leave this in the toolbar.</summary>
+		static void Solves(System.Action<Game> steps, params string[] bag)
 		{
 			using (Game game = Level4Tests.Level4())
 			{
-				RadioToTheWindMillStick(game);
-				Assert.Equal(new[] { "windMillStick" }, Data.toolBarBag.Cast<string>());
+				steps(game);
+				Assert.Equal(bag, Data.toolBarBag.Cast<string>());
 			}
 		}
+
+		[Fact]
+		public void RadioMachineStickKeyA1PokerAndTheWindMillStick() { Solves(RadioToTheWindMillStick, "windMillStick"); }
 
 		/// <summary>The projector's coin drawer opened and coin2 taken; back at the station.</summary>
 		static void ProjectorCoin(Game game)
@@ -298,34 +305,61 @@ namespace Tests
 			"drag roller1 0 -101", "drag roller2 0 -101", "drag roller2 0 -24", "drag roller3 0 -24", "drag roller4 0 101", "drag roller4 0 101",
 		};
 
+		/// <summary>From the start: the radio up to its windmill stick, the projector's coin and top
+		/// cap, then the windmill solved to its film, which is taken; back at the station.</summary>
+		static void SolveWindMill(Game game)
+		{
+			RadioToTheWindMillStick(game);
+			ProjectorCoin(game);
+			Closer(game, "CloserPoint2");
+			game.Run("drag spinnerTop 0 37", "drag spinnerTop 0 37", "wait 0.5");
+			Assert.True(Data.projector_TopCapSolved);
+			Back(game);
+			Assert.Equal(new[] { "windMillStick", "coin2" }, Data.toolBarBag.Cast<string>());
+			FlyTo(game, "windMill");
+			Drop<WindMillBehavior>(game, "CloserPoint1", "windMill", "windMillStick");
+			Assert.True(Data.windMill_StickFound);
+			game.Run("drag windMillStick 0 150", "wait 0.5");
+			Assert.True(Data.windMill_StickSolved);
+			game.Run("wait 1", "pinch -300", "wait 2");
+			Closer(game, "CloserPoint2");
+			game.Run(MillRollersTo98105);
+			game.Run("wait 3");
+			Assert.True(Data.windMill_NumGameSolved);
+			Drop<WindMillBehavior>(game, "CloserPoint3", "windMill", "coin2", 2f);
+			Assert.True(Data.windMill_CoinFound);
+			Take(game, "CloserPoint3", "film");
+			Assert.True(Data.windMill_FilmTaken);
+			Back(game);
+		}
+
 		[Fact]
-		public void WindMillRadioStickItsStickRollersCoinAndFilm()
+		public void WindMillRadioStickItsStickRollersCoinAndFilm() { Solves(SolveWindMill, "film"); }
+
+		/// <summary>Turns of the projector's rollers from 2, 6, 10 to 2, 2, 2 (stops of 36 degrees).</summary>
+		static readonly string[] ProjectorRollersAlike = { "drag middleRoller 0 -112", "drag middleRoller 0 -112", "drag outerRoller 0 112" };
+
+		[Fact]
+		public void ProjectorCoinTopCapFilmRollersPlateAndScrewDriver()
 		{
 			using (Game game = Level4Tests.Level4())
 			{
-				RadioToTheWindMillStick(game);
-				ProjectorCoin(game);
-				Closer(game, "CloserPoint2");
-				game.Run("drag spinnerTop 0 37", "drag spinnerTop 0 37", "wait 0.5");
-				Assert.True(Data.projector_TopCapSolved);
-				Back(game);
-				Assert.Equal(new[] { "windMillStick", "coin2" }, Data.toolBarBag.Cast<string>());
-				FlyTo(game, "windMill");
-				Closer(game, "CloserPoint1");
-				game.Run(DragTo("frame1A", "windMill", Part<WindMillBehavior>("windMillStick")), "wait 0.5");
-				Assert.True(Data.windMill_StickFound);
-				game.Run("drag windMillStick 0 150", "wait 0.5");
-				Assert.True(Data.windMill_StickSolved);
-				game.Run("wait 1", "pinch -300", "wait 2");
-				Closer(game, "CloserPoint2");
-				game.Run(MillRollersTo98105);
+				SolveWindMill(game);
+				FlyTo(game, "projector");
+				Drop<ProjectorBehavior>(game, "CloserPoint4", "projector", "filmHolder/film");
+				Assert.True(Data.projector_FilmFound);
+				game.Run("drag filmHolderSlider 300 0", "wait 3");
+				Assert.True(Data.projector_FilmSliderSolved);
+				game.Run("pinch -300", "wait 2");
+				Closer(game, "CloserPoint5");
+				game.Run(ProjectorRollersAlike);
 				game.Run("wait 3");
-				Assert.True(Data.windMill_NumGameSolved);
-				Closer(game, "CloserPoint3");
-				game.Run(DragTo("frame1A", "windMill", Part<WindMillBehavior>("coin2")), "wait 2");
-				Assert.True(Data.windMill_CoinFound);
-				Take(game, "CloserPoint3", "film");
-				Assert.True(Data.windMill_FilmTaken);
+				Assert.True(Data.projector_RollersSolved);
+				Closer(game, "CloserPoint6");
+				game.Run("drag plate 0 -40", "drag plate 250 0", "drag plate 0 -60", "wait 3");
+				Assert.True(Data.projector_MetalSliderSolved);
+				Take(game, "CloserPoint7", "screwDriver");
+				Assert.True(Data.projector_ScrewDriverTaken);
 			}
 		}
 
