@@ -219,7 +219,7 @@ namespace Host
 			key.GetComponent<Collider>().enabled = false;
 			for (int i = 1; i <= 12; i++)
 			{
-				GameObject block = L4Hit(L4Child(root, "block" + i, new Vector3(-0.045f + 0.03f * ((i - 1) % 4), -0.17f - 0.03f * ((i - 1) / 4), 0.05f)), 0.025f);
+				GameObject block = L4Shown(L4Hit(L4Child(root, "block" + i, new Vector3(-0.045f + 0.03f * ((i - 1) % 4), -0.17f - 0.03f * ((i - 1) / 4), 0.05f)), 0.025f));
 				block.AddComponent<Rigidbody>();
 				var touch = Add<Touch_Rigidbody>(block);
 				touch.repeatTouch = true;

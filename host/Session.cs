@@ -1,6 +1,7 @@
 // The host's run: starts the engine stand-in at scene 0 and carries out typed commands, one a line:
 //   tap NAME            a press and release on the UI object or collider of that name
 //   drag NAME DX DY     a touch that moves DX, DY pixels across the screen from that object
+//   swipe DX DY         a touch that moves DX, DY pixels from the middle of the screen
 //   pinch AMOUNT        two fingers that move AMOUNT pixels apart (negative: together, zooming out)
 //   type TEXT           types TEXT on the open on-screen keyboard and closes it
 //   key KEYCODE         presses and releases a key (Escape is the phone's back key)
@@ -90,6 +91,7 @@ namespace Host
 			{
 				case "tap": Tap(rest); break;
 				case "drag": Drag(string.Join(" ", words.Skip(1).Take(words.Length - 3)), Number(words[words.Length - 2]), Number(words[words.Length - 1])); break;
+				case "swipe": Swipe(Number(words[1]), Number(words[2])); break;
 				case "pinch": Pinch(Number(rest)); break;
 				case "type": Type(rest); break;
 				case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); break;
@@ -162,14 +164,22 @@ namespace Host
 		{
 			Vector2? at = Reach(name);
 			if (at == null) return false;
-			Vector2 p = at.Value, step = new Vector2(dx, dy) / 10f;
+			Move(at.Value, dx, dy);
+			return true;
+		}
+
+		/// <summary>A touch that moves (dx, dy) pixels in ten steps from the middle of the screen.</summary>
+		public void Swipe(float dx, float dy) { Move(new Vector2(Screen.width / 2f, Screen.height / 2f), dx, dy); }
+
+		void Move(Vector2 p, float dx, float dy)
+		{
+			Vector2 step = new Vector2(dx, dy) / 10f;
 			Touch(p, Vector2.zero, TouchPhase.Began, 1, true);
 			for (int i = 0; i < 10; i++) { p += step; Touch(p, step, TouchPhase.Moved, 1, true); }
 			Touch(p, Vector2.zero, TouchPhase.Stationary, 1, true);
 			Touch(p, Vector2.zero, TouchPhase.Ended, 1, false);
 			lastTapped = null;
 			Release();
-			return true;
 		}
 
 		/// <summary>Two fingers on the middle of the screen, 400 pixels apart, whose span changes by

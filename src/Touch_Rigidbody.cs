@@ -124,10 +124,11 @@ public class Touch_Rigidbody : MonoBehaviour
                     {
                          hasBeenTouched = true;
 
-                        // While cubeHorse is taken and the game is unsolved, the hit object is
-                        // hidden and its collider disabled so it cannot be hit again. Frames still
-                        // targeting cubeHorse are cleared, and the name goes into the bag.
-                        if(Data.book_CubeHorseTaken && !Data.book_GameSolved)
+                        // While cubeHorse is taken and the game is unsolved, a hit pillar showing
+                        // the horse (named cubeHorse) is hidden and its collider disabled so it
+                        // cannot be hit again. Frames still targeting cubeHorse are cleared, and
+                        // the name goes into the bag.
+                        if(Data.book_CubeHorseTaken && !Data.book_GameSolved && hit.transform.name.Equals("cubeHorse"))
                         {
                             Collider c = hit.transform.GetComponent<Collider>();
 

@@ -256,6 +256,21 @@ namespace Tests
 		/// then the radio machine solved up to its windmill stick, which is taken; back at the station.</summary>
 		static void RadioToTheWindMillStick(Game game)
 		{
+			RadioToThePoker(game);
+			Closer(game, "CloserPoint3");
+			for (int i = 0; i < 12; i++)
+				for (int t = 0; t < PokerTaps[i]; t++) game.Run("tap block" + (i + 1), "wait 0.6");
+			game.Run("wait 4");
+			Assert.True(Data.radioMachine_PokerSolved);
+			Take(game, "CloserPoint6", "windMillStick");
+			Assert.True(Data.radioMachine_WindMillStickTaken);
+			Back(game);
+		}
+
+		/// <summary>From the start: the windmill's radio stick and the rolling machine's keyA1 put in
+		/// the radio machine, whose poker cover then opens.</summary>
+		static void RadioToThePoker(Game game)
+		{
 			WindMillRadioStick(game);
 			SolveRollingMachine(game);
 			Assert.Equal(new[] { "radioStick", "keyA1" }, Data.toolBarBag.Cast<string>());
@@ -266,14 +281,6 @@ namespace Tests
 			Drop<RadioMachineBehavior>(game, "CloserPoint2", "radioMachine", "keyA1", 3f);
 			Assert.True(Data.radioMachine_KeyA1Found);
 			Assert.Empty(Data.toolBarBag);
-			Closer(game, "CloserPoint3");
-			for (int i = 0; i < 12; i++)
-				for (int t = 0; t < PokerTaps[i]; t++) game.Run("tap block" + (i + 1), "wait 0.6");
-			game.Run("wait 4");
-			Assert.True(Data.radioMachine_PokerSolved);
-			Take(game, "CloserPoint6", "windMillStick");
-			Assert.True(Data.radioMachine_WindMillStickTaken);
-			Back(game);
 		}
 
 		/// <summary>In Level4 from its start, a machine's solving steps leave this in the toolbar.</summary>
@@ -288,6 +295,28 @@ namespace Tests
 
 		[Fact]
 		public void RadioMachineStickKeyA1PokerAndTheWindMillStick() { Solves(RadioToTheWindMillStick, "windMillStick"); }
+
+		[Fact]
+		public void APokerBlockTouchedWhileTheHorseIsHeldTurnsAndGivesNoHorse()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				RadioToThePoker(game);
+				Back(game);
+				BookHorseOut(game);
+				game.Run("tap cubeHorse", "wait 0.5");
+				Assert.True(Data.book_CubeHorseTaken);
+				Back(game);
+				game.Run("tap Door1_Out", "tap Door1_Out", "wait 3", "swipe 300 0", "wait 2");
+				FlyTo(game, "radioMachine");
+				Closer(game, "CloserPoint3");
+				game.Run("tap block8", "wait 0.6");
+				Transform block = Part<RadioMachineBehavior>("block8");
+				Assert.Equal(1, block.GetComponent<RadioPokerBlocks>().status);
+				Assert.True(block.GetComponent<Collider>().enabled && block.GetComponent<Renderer>().enabled);
+				Assert.Equal(new[] { "cubeHorse" }, Data.toolBarBag.Cast<string>());
+			}
+		}
 
 		/// <summary>The projector's coin drawer opened and coin2 taken; back at the station.</summary>
 		static void ProjectorCoin(Game game)
