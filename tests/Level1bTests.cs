@@ -66,7 +66,7 @@ namespace Tests
 				Assert.Equal(new object[] { "treasure" }, Data.toolBarBag.ToArray());
 
 				// the star box: the treasure on its disc, the disc through 1-10-7-13-4-1, four doors
-				game.Run("pinch -200", "wait 2", "pinch -200", "wait 5", "tap starBox", "tap starBox", "wait 4", "tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 4");
+				game.Run("pinch -200", "wait 2", "pinch -200", "wait 5", "tap starBox", "tap starBox", "wait 4", "tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A onto treasure", "wait 4");
 				foreach (int steps in new[] { 9, -3, 6, -9, -3 }) Turn(game, "top_disc", steps);
 				game.Run("wait 5", "pinch -200", "wait 2");
 				var doors = new (string point, string roller, int upper, int bottom)[] { ("CloserPoint2", "roller1", 4, -2), ("CloserPoint3", "roller2", -1, 3), ("CloserPoint4", "roller3", -2, -1), ("CloserPoint5", "roller4", 2, -3) };
@@ -83,7 +83,7 @@ namespace Tests
 				Assert.Equal(new object[] { "gear_Center" }, Data.toolBarBag.ToArray());
 
 				// back at the watch: the gear in, then its four pipes from 5-10-14-7 to 1-1-1-1
-				game.Run("pinch -200", "wait 2", "pinch -200", "wait 5", "tap pocketWatch", "tap pocketWatch", "wait 4", "tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 4");
+				game.Run("pinch -200", "wait 2", "pinch -200", "wait 5", "tap pocketWatch", "tap pocketWatch", "wait 4", "tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A onto gear_Center", "wait 4");
 				game.Run("pinch -200", "wait 2", "tap CloserPoint2", "tap CloserPoint2", "wait 2");
 				Turn(game, "pPipe1", -4); Turn(game, "pPipe2", 6); Turn(game, "pPipe3", 2); Turn(game, "pPipe4", -6);
 				game.Run("wait 8");
@@ -112,7 +112,7 @@ namespace Tests
 				Assert.False(Data.starBox_doorASolved);
 
 				// 1 then 10 flips the third ball; 13 instead of 7 turns it back
-				game.Run("pinch -200", "wait 2", "tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 4");
+				game.Run("pinch -200", "wait 2", "tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A onto treasure", "wait 4");
 				Turn(game, "top_disc", 9);
 				game.Run("wait 1");
 				Assert.True(Ended("ball3", "ball3_flip"));
@@ -136,7 +136,7 @@ namespace Tests
 			{
 				game.Run("tap cuckooClock", "tap cuckooClock", "wait 4", "tap CloserPoint3", "tap CloserPoint3");
 				Assert.Contains("cannot reach CloserPoint3", game.Output.ToString());
-				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 9");
+				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A onto clock_face", "wait 9");
 				Assert.True(Data.cuckooClock_clockFaceFound);
 				Assert.Empty(Data.toolBarBag);
 				Assert.True(Part("hour", typeof(MeshRenderer)).GetComponent<MeshRenderer>().enabled);
@@ -158,7 +158,7 @@ namespace Tests
 			{
 				game.Run("tap cuckooClock", "tap cuckooClock", "wait 4");
 				Assert.False(Data.cuckooClock_birdDoorSolved);
-				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 4");
+				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A onto clock_face", "wait 4");
 				Assert.True(Data.cuckooClock_clockFaceFound && Data.cuckooClock_birdDoorSolved);
 				Assert.True(Ended("leftDoor", "cuckoo_Left_Close") && Ended("rightDoor", "cuckoo_Right_Close"));
 
@@ -205,15 +205,15 @@ namespace Tests
 				Turn(game, "roller_1", 5); Turn(game, "roller_2", 3); Turn(game, "roller_3", -3); Turn(game, "roller_4", 4);
 				game.Run("wait 3", "tap battery_collider", "wait 4", "drag switch -300 0", "wait 0.6", "drag switch -300 0", "wait 7");
 				game.Run("tap CloserPoint2", "tap CloserPoint2", "wait 2", "tap button", "wait 2", "tap magicTable_Starter", "wait 4");
-				game.Run("pinch -200", "wait 2", "tap CloserPoint4", "tap CloserPoint4", "wait 2", "drag frame1A 200 300", "wait 8");
-				game.Run("pinch -200", "wait 2", "tap CloserPoint3", "tap CloserPoint3", "wait 2", "drag frame1A 200 300", "wait 4");
+				game.Run("pinch -200", "wait 2", "tap CloserPoint4", "tap CloserPoint4", "wait 2", "drag frame1A onto handler", "wait 8");
+				game.Run("pinch -200", "wait 2", "tap CloserPoint3", "tap CloserPoint3", "wait 2", "drag frame1A onto speaker", "wait 4");
 				Assert.True(Data.phono_rollersSolved && Data.phono_batteryTaken && Data.phono_switchOn && Data.phono_buttonPressed);
 				Assert.True(Data.phono_magicTableStarterTaken && Data.phono_handlerFound && Data.phono_speakerFound && Data.phono_level1Solved);
 				Assert.Equal(new object[] { "battery", "magicTable_Starter" }, Data.toolBarBag.ToArray());
 
 				// through the gate to the slot machine: the battery in, three rounds, the drawer's handle
 				game.Run("pinch -200", "wait 5", "tap gate_In", "tap gate_In", "wait 6", "tap slotMachine", "tap slotMachine", "wait 4");
-				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 5");
+				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A onto battery", "wait 5");
 				for (int coin = 0; coin < 3; coin++) SlotRound(game, ShownDigit());
 				game.Run("wait 4", "tap CloserPoint2", "tap CloserPoint2", "wait 2", "tap handler2", "wait 4");
 				Assert.True(Data.slotMachine_batteryFound && Data.slotMachine_coin1Down && Data.slotMachine_coin2Down && Data.slotMachine_coin3Down);
@@ -222,7 +222,7 @@ namespace Tests
 
 				// back through the gate, turned left to the ancient phone: the handle on, cranked round
 				game.Run("pinch -200", "wait 2", "pinch -200", "wait 5", "tap gate_Out", "tap gate_Out", "wait 6", "drag pocketWatch 280 0", "wait 1", "tap acientPhone", "tap acientPhone", "wait 4");
-				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame2A 100 300", "wait 2");
+				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame2A onto handler2", "wait 2");
 				game.Run("drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 8");
 				Assert.True(Data.acientPhone_Handler2Found && Data.acientPhone_Handler2Spun);
 				Assert.Empty(Data.toolBarBag);
@@ -239,7 +239,7 @@ namespace Tests
 			{
 				game.Run("tap pocketWatch", "tap pocketWatch", "wait 4", "tap CloserPoint2", "tap CloserPoint2", "wait 2");
 				Turn(game, "pPipe1", -4); Turn(game, "pPipe2", 6); Turn(game, "pPipe3", 2); Turn(game, "pPipe4", -5);
-				game.Run("pinch -200", "wait 2", "tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 4");
+				game.Run("pinch -200", "wait 2", "tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A onto gear_Center", "wait 4");
 				Assert.True(Data.pocketWatch_gearCenterFound);
 				Assert.False(Data.pocketWatch_rollerSolved);
 				game.Run("pinch -200", "wait 2", "tap CloserPoint2", "tap CloserPoint2", "wait 2");
@@ -277,7 +277,7 @@ namespace Tests
 			using (var game = Start("pocketWatch_rollerSolved phono_rollersSolved phono_batteryTaken phono_switchOn", "battery"))
 			{
 				game.Run("tap gate_In", "tap gate_In", "wait 6", "tap slotMachine", "tap slotMachine", "wait 4");
-				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A 200 300", "wait 5");
+				game.Run("tap CloserPoint1", "tap CloserPoint1", "wait 2", "drag frame1A onto battery", "wait 5");
 				Assert.True(Data.slotMachine_batteryFound);
 				Assert.Contains("[sound] buttonPush" + Environment.NewLine + "[sound] metalChain", game.Output.ToString());
 				int digit = ShownDigit();
@@ -303,7 +303,7 @@ namespace Tests
 				game.Run("drag pocketWatch 280 0", "wait 1", "tap acientPhone", "tap acientPhone", "wait 4", "tap CloserPoint1", "tap CloserPoint1", "wait 2");
 				game.Run("drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 2");
 				Assert.False(Data.acientPhone_Handler2Spun);
-				game.Run("drag frame1A 200 300", "wait 2", "drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 8");
+				game.Run("drag frame1A onto handler2", "wait 2", "drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 0.6", "drag handler2 0 150", "wait 8");
 				Assert.True(Data.acientPhone_Handler2Found && Data.acientPhone_Handler2Spun);
 				Assert.True(Ended("finalDoor", "finalDoor_Open"));
 
