@@ -246,7 +246,7 @@ public class AudioMusic : MonoBehaviour {
         }
 
         // Going back to the main menu lets the ending music play again next time.
-        if (Data.curScene.Equals("menu_MainMenu"))
+        if (Data.curScene.Equals("menu_Main"))
         {
             counterEnding = 0;
         }

@@ -16,7 +16,7 @@ public class MainMenu : MonoBehaviour {
         curFileName.text = Data.curFileName;
 
         // Escape is the Android back key; the app quits only from the main menu scene.
-        if (Data.curScene.Equals("menu_MainMenu") && Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape)) {
+        if (Data.curScene.Equals("menu_Main") && Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape)) {
             Application.Quit();
         }
 	}

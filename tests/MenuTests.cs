@@ -124,6 +124,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void BackKeyOnTheMainMenuQuits()
+		{
+			using (var game = new Game())
+			{
+				game.NewProfile("ann");
+				Assert.Equal("menu_Main", game.Scene);
+				game.Run("key Escape");
+				Assert.True(game.Session.Ended);
+			}
+		}
+
+		[Fact]
 		public void DeletingProfilesFreesTheSlotAndTheLastTakesTheNamesFile()
 		{
 			using (var game = new Game())
