@@ -439,15 +439,16 @@ namespace Host
 			Part3(compass, "pointer", Vector3.zero, Vector3.zero, "render");
 			foreach (string door in new[] { "doorLeft", "doorRight", "sliderDoor1", "sliderDoor2", "sliderDoor3", "spinDoor1", "spinDoor2", "spinDoor3", "drawer1", "doorBottom_Left", "doorBottom_Right" })
 				Part3(m, door, new Vector3(0, 0, 0.5f), Vector3.zero, "anim:" + door + "_Open," + door + "_Close");
-			// The stamps move in the y-z plane of their parent, here turned to face the camera.
+			// The stamps move in the y-z plane of their parent, which is seen from the side (the
+			// closer point 11 looks along x): the drag's push along world x (TouchDrag_Rigidbody's
+			// shelf nudge) is then a push in depth only.
 			Transform stamps = Go("stamps", m).transform;
-			stamps.localPosition = new Vector3(-0.4f, -2.2f, 0);
-			stamps.localRotation = Quaternion.Euler(0, 90, 0);
+			stamps.localPosition = new Vector3(-0.5f, -2.4f, 0);
 			stamps.localScale = Vector3.one * 2;
 			for (int i = 0; i < 9; i++)
 			{
 				GameObject stamp = Go("stamp" + (i + 1), stamps);
-				Interactive3(stamp, new Vector3(0.05f, 0.12f, 0.12f), RigidbodyConstraints.FreezeRotation);
+				Interactive3(stamp, new Vector3(0.01f, 0.12f, 0.12f), RigidbodyConstraints.FreezeRotation);
 				stamp.AddComponent<MeshRenderer>();
 				Add<TouchDrag_Rigidbody>(stamp).whichCameraSystem = "CameraSystem-shelf";
 			}
@@ -458,16 +459,18 @@ namespace Host
 			{
 				new Vector3(-3.3f, 1.6f, 0), new Vector3(-1.95f, 1.5f, 0), new Vector3(-0.5f, 1.6f, 0), new Vector3(0.45f, 1.6f, 0),
 				new Vector3(1.5f, 1.6f, 0), new Vector3(2.75f, 1.6f, 0), new Vector3(-3.0f, 0.3f, -0.1f), new Vector3(-1.4f, 0.3f, 0),
-				new Vector3(0.4f, 0.3f, -0.1f), new Vector3(1.4f, 0.3f, 0), new Vector3(-1.14f, -0.78f, 0), new Vector3(2.8f, 0.3f, 0),
+				new Vector3(0.4f, 0.3f, -0.1f), new Vector3(1.4f, 0.3f, 0), Vector3.zero /* 11: below */, new Vector3(2.8f, 0.3f, 0),
 			};
 			Vector2[] sizes =
 			{
 				new Vector2(0.8f, 0.5f), new Vector2(1.3f, 0.7f), new Vector2(0.6f, 0.5f), new Vector2(0.7f, 0.5f),
 				new Vector2(0.6f, 0.5f), new Vector2(0.9f, 0.5f), new Vector2(0.6f, 0.5f), new Vector2(1.4f, 0.5f),
-				new Vector2(0.6f, 0.5f), new Vector2(0.6f, 0.5f), new Vector2(1.0f, 1.8f), new Vector2(0.6f, 0.5f),
+				new Vector2(0.6f, 0.5f), new Vector2(0.6f, 0.5f), Vector2.zero, new Vector2(0.6f, 0.5f),
 			};
 			for (int i = 0; i < 12; i++)
-				Set(shelf, "CloserPoint" + (i + 1), Closer3(m, "CloserPoint" + (i + 1), spots[i], sizes[i], i == 10 ? 2.2f : 1.5f));
+				if (i != 10) Set(shelf, "CloserPoint" + (i + 1), Closer3(m, "CloserPoint" + (i + 1), spots[i], sizes[i]));
+			// The stamps' closer point: the middle of their two grids, seen from the left.
+			shelf.CloserPoint11 = View(systems3["shelf"], "CloserPoint11", m.position + new Vector3(-1.16f, -0.97f, -0.75f), new Vector3(0, 90, 0), 2.2f, new Vector3(0.05f, 1.8f, 1.0f));
 			shelf.key2Solved_OtherView = View3(m, "key2Solved_OtherView", new Vector3(0, 1.6f, 0));
 			shelf.circle5Solved_OtherView = View3(m, "circle5Solved_OtherView", new Vector3(-0.7f, 0.3f, 0));
 			shelf.threeRollerSolved_OtherView = View3(m, "threeRollerSolved_OtherView", new Vector3(0, 1, 0));

@@ -69,6 +69,13 @@ namespace Tests
 
 		static Transform Machine(string name) { return Object.FindObjectsOfType<Transform>().First(t => t.name == name && t.parent == null); }
 
+		/// <summary>Pinches out, once the pop-up has faded, until back with the swiper.</summary>
+		static void Leave(Game game)
+		{
+			for (int i = 0; i < 300 && (Data.isFading || Data.transiting); i++) game.Session.Frame();
+			for (int i = 0; i < 3 && Object.FindObjectsOfType<SmoothOrbitCam>().Any(o => o.isActivate()); i++) game.Run("pinch -300", "wait 3");
+		}
+
 		/// <summary>A double tap on a door or a machine's path collider, and the trip.</summary>
 		static void Fly(Game game, string name)
 		{
@@ -464,13 +471,16 @@ namespace Tests
 		[Fact]
 		public void LastMechanismTakesCompassAndDiamondAndMakesTheXKey()
 		{
-			using (var game = Level3(new[] { "shelf_CompassFound", "roundTable_WingsTaken", "wing_DiamondTaken" }, "compass", "diamond"))
+			using (var game = Level3(shelf1To12.Concat(new[] { "roundTable_WingsTaken", "wing_DiamondTaken" }).ToArray(), "diamond"))
 			{
 				Fly(game, "Door1_In");
+				CompassFromTheShelf(game);
+				Leave(game);
+				Fly(game, "Door2_Out");
 				Fly(game, "Door3_In");
 				Fly(game, "path-lastMechanism");
 				Zoom(game, "CloserPoint1");
-				game.Run("drag frame1A onto compass", "wait 3");
+				game.Run("drag frame2A onto compass", "wait 3");
 				Assert.True(Data.lastMechanism_CompassFound);
 				Zoom(game, "CloserPoint3");
 				game.Run("drag frame1A onto diamond", "wait 2");
@@ -592,6 +602,45 @@ namespace Tests
 				game.Run("drag frame1A onto key4", "wait 1", "drag key4 0 150", "wait 0.5", "drag key4 0 150", "wait 2");
 				Assert.True(Data.shelf_Key4Found && Data.shelf_Key4Solved);
 				Assert.True(Saved("shelf_Key4Solved"));
+			}
+		}
+	
+		/// <summary>The shelf's stages before the stamps, all solved.</summary>
+		static readonly string[] shelf1To12 = { "shelf_StickSolved", "piscesBox_ScrollTaken", "shelf_Digit4Solved", "shelf_Key2Found", "shelf_Key2Solved", "shelf_TwoRollerSolved",
+			"shelf_DrillerKeyFound", "shelf_ThreeRollerSolved", "shelf_ConvexLensFound", "shelf_Circle5Solved", "shelf_SunKeyFound", "roundTable_Key4Taken", "shelf_Key4Found", "shelf_Key4Solved" };
+
+		/// <summary>Each stamp's drag (pixels) from its place below to its slot above, stamp9 first so
+		/// that the stamps left below keep their places: slots 0-8 hold 5, 7, 9, 1, 3, 4, 6, 2, 8.</summary>
+		static readonly string[] stampDrags = { "stamp9 0 459", "stamp8 91 278", "stamp7 91 459", "stamp6 -181 188", "stamp5 -91 369",
+			"stamp4 181 278", "stamp3 -91 188", "stamp2 0 97", "stamp1 0 188" };
+
+		/// <summary>From station 1 to the shelf; the stamps set in their slots and the compass taken.</summary>
+		static void CompassFromTheShelf(Game game)
+		{
+			Fly(game, "Door2_In");
+			Fly(game, "path-shelf");
+			Zoom(game, "CloserPoint11");
+			foreach (string drag in stampDrags) game.Run("drag " + drag, "wait 0.3");
+			game.Run("wait 3");
+			Assert.True(Data.shelf_StampSolved);
+			Zoom(game, "CloserPoint12");
+			game.Run("tap compass", "wait 0.5");
+			Assert.True(Data.shelf_CompassFound);
+		}
+
+		[Fact]
+		public void ShelfStampsOpenTheDoorToTheCompass()
+		{
+			using (var game = Level3(shelf1To12))
+			{
+				Fly(game, "Door1_In");
+				CompassFromTheShelf(game);
+				Assert.Equal(new[] { "compass" }, Data.toolBarBag.Cast<string>());
+				Assert.True(Saved("shelf_StampSolved"));
+				Assert.True(Saved("shelf_CompassFound"));
+				// Loaded again, the compass stays gone from the shelf.
+				game.Run("load Level3", "wait 5.5");
+				Assert.False(Machine("shelf").GetComponentsInChildren<GrabIt_Rigidbody>(true).First(g => g.name == "compass").GetComponent<Renderer>().enabled);
 			}
 		}
 	}
