@@ -448,6 +448,8 @@ namespace Host
 			for (int i = 0; i < 9; i++)
 			{
 				GameObject stamp = Go("stamp" + (i + 1), stamps);
+				// In the lower grid, where the shelf puts them back (its chessListPositions).
+				stamp.transform.localPosition = new Vector3(-0.3308f, 0.629f - 0.159f * (i / 3), -0.2148f - 0.159f * (i % 3));
 				Interactive3(stamp, new Vector3(0.01f, 0.12f, 0.12f), RigidbodyConstraints.FreezeRotation);
 				stamp.AddComponent<MeshRenderer>();
 				Add<TouchDrag_Rigidbody>(stamp).whichCameraSystem = "CameraSystem-shelf";
