@@ -107,13 +107,14 @@ namespace Host
 
 		static partial void Level4Machines(LevelScene level, Dictionary<string, SmoothOrbitCam> systems)
 		{
-			MazRoom(systems["smallRoom"]);
+			Transform mazRoom = MazRoom(systems["smallRoom"]);
 			Book(systems["book"]);
 			Sphere(systems["sphere"]);
 			WindMill(systems["windMill"]);
 			RollingMachine(systems["rollingMachine"]);
 			RadioMachine(systems["radioMachine"]);
 			Projector(systems["projector"]);
+			ChurchOrgan(systems["churchOrgan"], systems["smallRoom"], mazRoom);
 		}
 
 		/// <summary>The projector, at a tenth of its size scaled up ten times: the coin drawer
@@ -464,7 +465,7 @@ namespace Host
 
 		/// <summary>The organ's small room: twelve platforms in a 4 x 3 grid before the camera, each
 		/// with its collider, light, fire and ball, and the ball's roll clips for every route.</summary>
-		static void MazRoom(SmoothOrbitCam system)
+		static Transform MazRoom(SmoothOrbitCam system)
 		{
 			var room = L4Machine<MazRoomBehavior>("mazRoom", system);
 			GameObject root = room.gameObject;
@@ -497,6 +498,7 @@ namespace Host
 				L4Child(root, "Stairs/stair0" + i).AddComponent<MeshRenderer>();
 				L4Child(root, "Bridges/bridge0" + i).AddComponent<MeshRenderer>();
 			}
+			return root.transform;
 		}
 	}
 }
