@@ -9,7 +9,7 @@ namespace Tests
 	public class Level4MachineTests
 	{
 		/// <summary>Flies from the first station (through the doors given) to a machine.</summary>
-		static void FlyTo(Game game, string machine, params string[] doors)
+		internal static void FlyTo(Game game, string machine, params string[] doors)
 		{
 			foreach (string door in doors) game.Run("tap " + door, "tap " + door, "wait 3");
 			game.Run("tap " + machine, "tap " + machine, "wait 3");
@@ -19,10 +19,10 @@ namespace Tests
 		/// <summary>A machine's part by its path under the machine.</summary>
 		static Transform Part<T>(string path) where T : Component { return Object.FindObjectOfType<T>().transform.Find(path); }
 
-		static void Closer(Game game, string point) { game.Run("tap " + point, "tap " + point, "wait 2"); }
+		internal static void Closer(Game game, string point) { game.Run("tap " + point, "tap " + point, "wait 2"); }
 
 		/// <summary>From a closer point, an item taken into the (so far empty) toolbar.</summary>
-		static void Take(Game game, string point, string item)
+		internal static void Take(Game game, string point, string item)
 		{
 			Closer(game, point);
 			game.Run("tap " + item, "wait 0.5");
@@ -30,7 +30,7 @@ namespace Tests
 		}
 
 		/// <summary>The drag from a toolbar slot to where the system's camera shows the named part.</summary>
-		static string DragTo(string frame, string system, Transform part)
+		internal static string DragTo(string frame, string system, Transform part)
 		{
 			Camera cam = Level4Tests.Find<Transform>("Camera-" + system).GetComponent<Camera>();
 			Vector3 to = cam.WorldToScreenPoint(part.position);
@@ -46,7 +46,7 @@ namespace Tests
 		}
 
 		/// <summary>The program started again, the profile chosen and Continue pressed.</summary>
-		static void Continue(Game game)
+		internal static void Continue(Game game)
 		{
 			game.Restart();
 			game.ToProfiles();
@@ -107,7 +107,7 @@ namespace Tests
 		}
 
 		/// <summary>The book solved in this session (the sphere's ring waits on it).</summary>
-		static void SolveBook(Game game, params string[] doors)
+		internal static void SolveBook(Game game, params string[] doors)
 		{
 			FlyTo(game, "book", doors);
 			Closer(game, "CloserPoint1");
@@ -119,12 +119,12 @@ namespace Tests
 			game.Run("pinch -300", "wait 2", "pinch -300", "wait 3");
 		}
 
-		static Transform Hole(int i) { return Level4Tests.Find<Transform>("keyAs").GetChild(i - 3); }
+		internal static Transform Hole(int i) { return Level4Tests.Find<Transform>("keyAs").GetChild(i - 3); }
 
-		const string TurnRing = "drag sphereRing -300 0";
+		internal const string TurnRing = "drag sphereRing -300 0";
 
 		/// <summary>At the sphere with its ring turned: the slider, then keyA2 taken, back at the first layer.</summary>
-		static void SphereSliderAndKeyA2(Game game)
+		internal static void SphereSliderAndKeyA2(Game game)
 		{
 			Closer(game, "CloserPoint1");
 			game.Run("drag slider 0 -200", "wait 0.5");
@@ -226,7 +226,7 @@ namespace Tests
 
 		/// <summary>Back from a machine to its station, once the pop-up of a taken item has faded: out
 		/// of a closer point, then along the path.</summary>
-		static void Back(Game game) { game.Run("wait 3.5", "pinch -300", "wait 2", "pinch -300", "wait 3"); }
+		internal static void Back(Game game) { game.Run("wait 3.5", "pinch -300", "wait 2", "pinch -300", "wait 3"); }
 
 		[Fact]
 		public void RollingMachineFrontMazeLeftBottomAndKeyA1()
