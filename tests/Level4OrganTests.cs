@@ -87,5 +87,29 @@ namespace Tests
 				Assert.True(Data.churchOrgan_MainRollerSolved);
 			}
 		}
+
+		[Fact]
+		public void OrganRulesGamesWaitInOrderAWrongGearPairAndReload()
+		{
+			using (Game game = Level4Tests.Level4())
+			{
+				KeyA3ToTheOrgan(game);
+				KeyA3In(game);
+				At(game, "CloserPoint3", Game2);
+				Assert.False(Data.churchOrgan_Game2Solved);
+				At(game, "CloserPoint1", "drag keyA3 0 150", "drag keyA3 0 150");
+				At(game, "CloserPoint2", "drag middleRoller 0 24", "drag outerRoller 0 -101", "drag outerRoller 0 -24");
+				Assert.False(Data.churchOrgan_Game1Solved);
+
+				M.Continue(game);
+				Assert.True(Data.churchOrgan_KeyA3Solved);
+				Assert.False(Data.churchOrgan_Game1Solved);
+				Assert.Equal(90f, Part("keyA3").localEulerAngles.z, 3);
+				Assert.Empty(Data.toolBarBag);
+				M.FlyTo(game, "churchOrgan", "Door1_In", "Door2_In");
+				At(game, "CloserPoint2", Game1);
+				Assert.True(Data.churchOrgan_Game1Solved);
+			}
+		}
 	}
 }
