@@ -57,7 +57,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void OrganKeyA3FourGamesMainSpinnerAndIntoTheSmallRoom()
+		public void OrganKeyA3FourGamesMainSpinnerAndTheSmallRoomsMaze()
 		{
 			using (Game game = Level4Tests.Level4())
 			{
@@ -82,9 +82,23 @@ namespace Tests
 				game.Run("wait 2");
 				Assert.True(Object.FindObjectOfType<MazRoomBehavior>().gameObject.activeSelf);
 				Assert.True(Level4Tests.Find<SmoothOrbitCam>("CameraSystem-smallRoom").isActivate());
-				Data.churchOrgan_MainRollerSolved = false;
+				game.Run("wait 2");
+				for (int i = 2; i <= 12; i++) game.Run("tap Collider" + i, "wait 2.5");
+				Assert.True(Data.mazRoomSolved_MazRoomSolved);
+				Assert.True(Object.FindObjectOfType<MazRoomBehavior>().transform.Find("PortalFires/fire12/fire/InnerCore").GetComponent<EllipsoidParticleEmitter>().emit);
+				game.Run("pinch -300", "wait 2", "pinch -300", "wait 3");
+				Assert.False(Object.FindObjectOfType<MazRoomBehavior>() != null && Object.FindObjectOfType<MazRoomBehavior>().gameObject.activeSelf);
+				Assert.True(Data.churchOrgan_MazSolved);
+				Assert.True(Level4Tests.Find<SmoothOrbitCam>("CameraSystem-churchOrgan").isActivate());
+				Camera observer = Object.FindObjectOfType<ChurchOrganBehavior>().observeCamera_finalDoor;
+				for (int i = 0; i < 600 && !observer.enabled; i++) game.Session.Frame();
+				Assert.True(observer.enabled);
+				game.Run("wait 5");
+				Assert.False(observer.enabled);
+				Assert.True(Level4Tests.Find<SmoothOrbitCam>("CameraSystem-churchOrgan").isActivate());
+				Data.churchOrgan_MazSolved = false;
 				SaveFilesSecurity.Load("ANN");
-				Assert.True(Data.churchOrgan_MainRollerSolved);
+				Assert.True(Data.churchOrgan_MazSolved);
 			}
 		}
 
