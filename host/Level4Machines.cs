@@ -464,7 +464,7 @@ namespace Host
 		}
 
 		/// <summary>The organ's small room: twelve platforms in a 4 x 3 grid before the camera, each
-		/// with its collider, light, fire and ball, and the ball's roll clips for every route.</summary>
+		/// with its collider, light, fire (unlit until its platform is reached in turn) and ball, and the ball's roll clips for every route.</summary>
 		static Transform MazRoom(SmoothOrbitCam system)
 		{
 			var room = L4Machine<MazRoomBehavior>("mazRoom", system);
@@ -490,7 +490,7 @@ namespace Host
 				touch.whichCameraSystem = system.name;
 				L4Child(root, "Lights/Light" + i).AddComponent<Light>();
 				foreach (string core in new[] { "InnerCore", "OuterCore", "Smoke" })
-					L4Child(root, "PortalFires/fire" + i + "/fire/" + core).AddComponent<EllipsoidParticleEmitter>();
+					L4Child(root, "PortalFires/fire" + i + "/fire/" + core).AddComponent<EllipsoidParticleEmitter>().emit = false;
 				L4Child(root, "PortalFires/fire" + i + "/fire/Lightsource").AddComponent<Light>().enabled = false;
 			}
 			for (int i = 1; i <= 9; i++)

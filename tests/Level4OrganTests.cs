@@ -80,14 +80,17 @@ namespace Tests
 				Assert.True(Part("Bloom02").gameObject.activeSelf);
 				M.Closer(game, "CloserPoint7");
 				game.Run("wait 2");
-				Assert.True(Object.FindObjectOfType<MazRoomBehavior>().gameObject.activeSelf);
+				var room = Object.FindObjectOfType<MazRoomBehavior>();
+				Assert.True(room.gameObject.activeSelf);
 				Assert.True(Level4Tests.Find<SmoothOrbitCam>("CameraSystem-smallRoom").isActivate());
-				game.Run("wait 2");
+				// A detour to platform 4 and back lights no fire; then platforms 2 to 12 in order.
+				game.Run("wait 2", "tap Collider4", "wait 2.5", "tap Collider1", "wait 2.5");
+				Assert.False(room.transform.Find("PortalFires/fire4/fire/InnerCore").GetComponent<EllipsoidParticleEmitter>().emit);
 				for (int i = 2; i <= 12; i++) game.Run("tap Collider" + i, "wait 2.5");
 				Assert.True(Data.mazRoomSolved_MazRoomSolved);
-				Assert.True(Object.FindObjectOfType<MazRoomBehavior>().transform.Find("PortalFires/fire12/fire/InnerCore").GetComponent<EllipsoidParticleEmitter>().emit);
+				Assert.True(room.transform.Find("PortalFires/fire12/fire/InnerCore").GetComponent<EllipsoidParticleEmitter>().emit);
 				game.Run("pinch -300", "wait 2", "pinch -300", "wait 3");
-				Assert.False(Object.FindObjectOfType<MazRoomBehavior>() != null && Object.FindObjectOfType<MazRoomBehavior>().gameObject.activeSelf);
+				Assert.False(room.gameObject.activeSelf);
 				Assert.True(Data.churchOrgan_MazSolved);
 				Assert.True(Level4Tests.Find<SmoothOrbitCam>("CameraSystem-churchOrgan").isActivate());
 				Camera observer = Object.FindObjectOfType<ChurchOrganBehavior>().observeCamera_finalDoor;
