@@ -369,26 +369,43 @@ namespace Tests
 		static readonly string[] ProjectorRollersAlike = { "drag middleRoller 0 -112", "drag middleRoller 0 -112", "drag outerRoller 0 112" };
 
 		[Fact]
-		public void ProjectorCoinTopCapFilmRollersPlateAndScrewDriver()
+		public void ProjectorCoinTopCapFilmRollersPlateAndScrewDriver() { Solves(ProjectorToTheScrewDriver, "screwDriver"); }
+
+		/// <summary>From the start: the windmill solved, then the projector up to its screwdriver, taken.</summary>
+		static void ProjectorToTheScrewDriver(Game game)
+		{
+			SolveWindMill(game);
+			FlyTo(game, "projector");
+			Drop<ProjectorBehavior>(game, "CloserPoint4", "projector", "filmHolder/film");
+			Assert.True(Data.projector_FilmFound);
+			game.Run("drag filmHolderSlider 300 0", "wait 3");
+			Assert.True(Data.projector_FilmSliderSolved);
+			game.Run("pinch -300", "wait 2");
+			Closer(game, "CloserPoint5");
+			game.Run(ProjectorRollersAlike);
+			game.Run("wait 3");
+			Assert.True(Data.projector_RollersSolved);
+			Closer(game, "CloserPoint6");
+			game.Run("drag plate 0 -40", "drag plate 250 0", "drag plate 0 -60", "wait 3");
+			Assert.True(Data.projector_MetalSliderSolved);
+			Take(game, "CloserPoint7", "screwDriver");
+			Assert.True(Data.projector_ScrewDriverTaken);
+		}
+
+		/// <summary>The projector's screwdriver, given back after each screw, takes out the radio's four.</summary>
+		[Fact]
+		public void RadioMachineScrewsWithTheProjectorsScrewDriver()
 		{
 			using (Game game = Level4Tests.Level4())
 			{
-				SolveWindMill(game);
-				FlyTo(game, "projector");
-				Drop<ProjectorBehavior>(game, "CloserPoint4", "projector", "filmHolder/film");
-				Assert.True(Data.projector_FilmFound);
-				game.Run("drag filmHolderSlider 300 0", "wait 3");
-				Assert.True(Data.projector_FilmSliderSolved);
-				game.Run("pinch -300", "wait 2");
-				Closer(game, "CloserPoint5");
-				game.Run(ProjectorRollersAlike);
-				game.Run("wait 3");
-				Assert.True(Data.projector_RollersSolved);
-				Closer(game, "CloserPoint6");
-				game.Run("drag plate 0 -40", "drag plate 250 0", "drag plate 0 -60", "wait 3");
-				Assert.True(Data.projector_MetalSliderSolved);
-				Take(game, "CloserPoint7", "screwDriver");
-				Assert.True(Data.projector_ScrewDriverTaken);
+				ProjectorToTheScrewDriver(game);
+				Back(game);
+				FlyTo(game, "radioMachine");
+				Closer(game, "CloserPoint4");
+				for (int i = 0; i < 4; i++) game.Run(DragTo("frame1A", "radioMachine", Part<RadioMachineBehavior>("screwDrivers").GetChild(i)), "wait 2");
+				game.Run("wait 1");
+				Assert.True(Data.radioMachine_ScrewsSolved);
+				Assert.Empty(Data.toolBarBag);
 			}
 		}
 
