@@ -115,18 +115,7 @@ namespace Host
 
 			// the level manager's wiring
 			var project = Add<LevelProject>(level.manager);
-			project.frame1 = hud.frames[0]; project.frame2 = hud.frames[1]; project.frame3 = hud.frames[2]; project.frame4 = hud.frames[3]; project.frame5 = hud.frames[4];
-			project.frame1A = hud.framesA[0]; project.frame2A = hud.framesA[1]; project.frame3A = hud.framesA[2]; project.frame4A = hud.framesA[3]; project.frame5A = hud.framesA[4];
-			project.displayObtainObject = hud.displayObtainObject;
-			project.displayObjectDescription = hud.displayObjectDescription;
-			project.textObjectDescription = hud.textObjectDescription;
-			project.backToNormal = hud.backToNormal;
-			project.screenFadeInObject = hud.screenFadeInObject;
-			project.screenFadeInWhite = hud.screenFadeInWhite;
-			project.screenFadeInBlack = hud.screenFadeInBlack;
-			project.ExDynamicObjects = level.exDynamicObjects;
-			project.CameraSystem_objView = level.objView.gameObject;
-			project.cam_objView = level.objView.GetComponentInChildren<Camera>();
+			WireLevelProject(project, level);
 			foreach (string x in Level1Systems)
 			{
 				typeof(LevelProject).GetField("CameraSystem_" + x).SetValue(project, rig.systems[x].gameObject);

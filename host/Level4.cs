@@ -56,20 +56,7 @@ namespace Host
 			movement.dummyCamera = Go("dummyCamera");
 
 			Hud hud = level.hud;
-			project.frame1 = hud.frames[0]; project.frame2 = hud.frames[1]; project.frame3 = hud.frames[2];
-			project.frame4 = hud.frames[3]; project.frame5 = hud.frames[4];
-			project.frame1A = hud.framesA[0]; project.frame2A = hud.framesA[1]; project.frame3A = hud.framesA[2];
-			project.frame4A = hud.framesA[3]; project.frame5A = hud.framesA[4];
-			project.displayObtainObject = hud.displayObtainObject;
-			project.displayObjectDescription = hud.displayObjectDescription;
-			project.textObjectDescription = hud.textObjectDescription;
-			project.backToNormal = hud.backToNormal;
-			project.screenFadeInObject = hud.screenFadeInObject;
-			project.screenFadeInWhite = hud.screenFadeInWhite;
-			project.screenFadeInBlack = hud.screenFadeInBlack;
-			project.ExDynamicObjects = level.exDynamicObjects;
-			project.CameraSystem_objView = level.objView.gameObject;
-			project.cam_objView = level.objView.GetComponentInChildren<Camera>();
+			WireLevelProject(project, level);
 
 			// Stations and the rig, which starts at "startPoint" and flies the intro path to station 1.
 			var stations = new Dictionary<string, Transform>();

@@ -53,6 +53,28 @@ namespace Host
 			Add<Btn_Resume>(Label("Resume", paused.transform, 640, 360, "Resume").gameObject).gamePaused = paused;
 		}
 
+		/// <summary>Wires the fields that every level manager (LevelProject, LevelProject2..5) names
+		/// alike: the toolbar, the item pop-ups, the fades, the item models and the close-up viewer.</summary>
+		static void WireLevelProject(MonoBehaviour project, LevelScene level)
+		{
+			Hud hud = level.hud;
+			for (int i = 0; i < 5; i++)
+			{
+				Set(project, "frame" + (i + 1), hud.frames[i]);
+				Set(project, "frame" + (i + 1) + "A", hud.framesA[i]);
+			}
+			Set(project, "displayObtainObject", hud.displayObtainObject);
+			Set(project, "displayObjectDescription", hud.displayObjectDescription);
+			Set(project, "textObjectDescription", hud.textObjectDescription);
+			Set(project, "backToNormal", hud.backToNormal);
+			Set(project, "screenFadeInObject", hud.screenFadeInObject);
+			Set(project, "screenFadeInWhite", hud.screenFadeInWhite);
+			Set(project, "screenFadeInBlack", hud.screenFadeInBlack);
+			Set(project, "ExDynamicObjects", level.exDynamicObjects);
+			Set(project, "CameraSystem_objView", level.objView.gameObject);
+			Set(project, "cam_objView", level.objView.GetComponentInChildren<Camera>(true));
+		}
+
 		static partial void Level0(LevelScene level);
 		static partial void Level1(LevelScene level);
 		static partial void Level2(LevelScene level);
