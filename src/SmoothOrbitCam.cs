@@ -76,20 +76,23 @@ public class SmoothOrbitCam : MonoBehaviour
 	/// </summary>
 	public bool uiBlocking
 	{
-		get
-		{
-			EventSystem events = EventSystem.current;
-			if (events == null)
-				return false;
-			if (Input.touchCount == 0)
-				return events.IsPointerOverGameObject(-1);
-			for (int i = 0; i < Input.touchCount; i++)
-			{
-				if (events.IsPointerOverGameObject(Input.GetTouch(i).fingerId))
-					return true;
-			}
+		get { return pointerOverUI(); }
+	}
+
+	// Shared with SmoothOrbitCam_ObjView.
+	public static bool pointerOverUI()
+	{
+		EventSystem events = EventSystem.current;
+		if (events == null)
 			return false;
+		if (Input.touchCount == 0)
+			return events.IsPointerOverGameObject(-1);
+		for (int i = 0; i < Input.touchCount; i++)
+		{
+			if (events.IsPointerOverGameObject(Input.GetTouch(i).fingerId))
+				return true;
 		}
+		return false;
 	}
 
 	void Awake()
@@ -271,7 +274,7 @@ public class SmoothOrbitCam : MonoBehaviour
 			pressTime = Time.time;
 			lastPosition = position;
 			overUI = uiBlocking || Data.draggingUI;
-			onPart = pressOnPart(position);
+			onPart = pressOnPart(cam, position);
 		}
 		if (!pressing)
 			return;
@@ -305,7 +308,7 @@ public class SmoothOrbitCam : MonoBehaviour
 			y = clampAngle(y - delta.y * degreesPerPixel, baseY, yMinLimit, yMaxLimit);
 	}
 
-	static float clampAngle(float angle, float baseAngle, float min, float max)
+	public static float clampAngle(float angle, float baseAngle, float min, float max)
 	{
 		if (max - min >= 360f)
 			return angle;
@@ -323,7 +326,7 @@ public class SmoothOrbitCam : MonoBehaviour
 		lastSpan = span;
 	}
 
-	bool pressOnPart(Vector2 position)
+	public static bool pressOnPart(Camera cam, Vector2 position)
 	{
 		RaycastHit hit;
 		return cam != null && Physics.Raycast(cam.ScreenPointToRay(position), out hit)

@@ -49,20 +49,7 @@ public class SmoothOrbitCam_ObjView : MonoBehaviour
 	/// </summary>
 	public bool uiBlocking
 	{
-		get
-		{
-			EventSystem events = EventSystem.current;
-			if (events == null)
-				return false;
-			if (Input.touchCount == 0)
-				return events.IsPointerOverGameObject(-1);
-			for (int i = 0; i < Input.touchCount; i++)
-			{
-				if (events.IsPointerOverGameObject(Input.GetTouch(i).fingerId))
-					return true;
-			}
-			return false;
-		}
+		get { return SmoothOrbitCam.pointerOverUI(); }
 	}
 
 	void Awake()
@@ -171,7 +158,7 @@ public class SmoothOrbitCam_ObjView : MonoBehaviour
 		{
 			pressing = true;
 			lastPosition = position;
-			turning = !uiBlocking && !Data.draggingUI && !pressOnPart(position);
+			turning = !uiBlocking && !Data.draggingUI && !SmoothOrbitCam.pressOnPart(cam, position);
 		}
 		if (!pressing)
 			return;
@@ -187,24 +174,10 @@ public class SmoothOrbitCam_ObjView : MonoBehaviour
 			float degreesPerPixel = 180f / Screen.width;
 			Vector2 delta = position - lastPosition;
 			if (!limitToYAxis)
-				x = clampAngle(x + delta.x * degreesPerPixel, baseX, xMinLimit, xMaxLimit);
+				x = SmoothOrbitCam.clampAngle(x + delta.x * degreesPerPixel, baseX, xMinLimit, xMaxLimit);
 			if (!limitToXAxis)
-				y = clampAngle(y - delta.y * degreesPerPixel, baseY, yMinLimit, yMaxLimit);
+				y = SmoothOrbitCam.clampAngle(y - delta.y * degreesPerPixel, baseY, yMinLimit, yMaxLimit);
 		}
 		lastPosition = position;
-	}
-
-	static float clampAngle(float angle, float baseAngle, float min, float max)
-	{
-		if (max - min >= 360f)
-			return angle;
-		return baseAngle + Mathf.Clamp(Mathf.DeltaAngle(baseAngle, angle), min, max);
-	}
-
-	bool pressOnPart(Vector2 position)
-	{
-		RaycastHit hit;
-		return cam != null && Physics.Raycast(cam.ScreenPointToRay(position), out hit)
-			&& hit.collider.gameObject.layer == LayerMask.NameToLayer("Interactive");
 	}
 }
