@@ -606,6 +606,74 @@ namespace Tests
 				Assert.False(Named("coin2").GetComponent<Collider>().enabled);
 			}
 		}
+
+		/// <summary>The wooden box's stages up to `last` restored from a profile whose bag holds keyC,
+		/// registered where DragUI looks it up (the pyramid's puzzle, not in the code, would take keyC
+		/// and register it; no code does, and without it DragUI throws on the drop); at the box.</summary>
+		static void KeyCInTheBag(Game game, string last)
+		{
+			string[] stages = { "woodBox_BadgeFound", "woodBox_CoinSolved", "woodBox_KeyAFound", "woodBox_ChessSolved" };
+			FromProfile(game, stages.Take(System.Array.IndexOf(stages, last) + 1).Concat(new[] { "skullTomb_TombCoreSolved", "mirror_BadgeTaken" }).ToArray(), "keyC");
+			Data.removeableObjects["keyC"] = Named("keyC", "WoodBox");
+			ToRoom3Machine(game, "woodBox");
+		}
+
+		[Fact]
+		public void WoodBoxKeyCOpensDrawer2AndItsFilterGoesIntoTheStrangeBox()
+		{
+			using (var game = Level2())
+			{
+				KeyCInTheBag(game, "woodBox_ChessSolved");
+				var box = Object.FindObjectOfType<WoodBoxBehavior>();
+				Assert.False(box.CloserPoint5.activeSelf);
+				DoubleTap(game, "CloserPoint6", 2);
+				DropItem(game, "keyC", "WoodBox");
+				game.Run("wait 4");
+				Assert.True(Data.woodBox_KeyCFound);
+				Assert.True(box.CloserPoint5.activeSelf);
+				DoubleTap(game, "CloserPoint5", 2);
+				game.Run("tap drawer2/filter", "wait 4");
+				Assert.True(Data.woodBox_FilterTaken);
+				Assert.Equal(new object[] { "filter" }, Data.toolBarBag.Cast<object>());
+
+				game.Run("pinch -200", "wait 2", "pinch -200", "wait 6");
+				DoubleTap(game, "strangeBox", 6);
+				DoubleTap(game, "CloserPoint1", 2);
+				// The rollers wait on the filter: they cannot be taken before it is in.
+				Turn(game, "leftTopRoller", -45);
+				Assert.Equal(1, Value("leftTopRoller"));
+				DropItem(game, "filter", "StrangeBox");
+				game.Run("wait 2");
+				Assert.True(Data.strangeBox_FilterFound);
+				Assert.True(Named("leftTopRoller").GetComponent<Collider>().enabled);
+				Assert.Empty(Data.toolBarBag);
+
+				game.Restart();
+				game.Run("load Level2", "wait 2");
+				Assert.True(Data.woodBox_FilterTaken && Data.strangeBox_FilterFound);
+				Assert.Empty(Data.toolBarBag);
+				Assert.False(Object.FindObjectOfType<WoodBoxBehavior>().CloserPoint5.activeSelf);
+				Assert.True(Named("keyC", "WoodBox").GetComponent<Renderer>().enabled);
+				Assert.False(Named("filter", "drawer2").GetComponent<Renderer>().enabled);
+				Assert.True(Named("filter", "StrangeBox").GetComponent<Renderer>().enabled);
+			}
+		}
+
+		[Fact]
+		public void WoodBoxKeyCIsBehindTheProtectorUntilTheChessIsSolved()
+		{
+			using (var game = Level2())
+			{
+				KeyCInTheBag(game, "woodBox_KeyAFound");
+				var box = Object.FindObjectOfType<WoodBoxBehavior>();
+				DoubleTap(game, "CloserPoint6", 1);
+				Assert.Null(box.smoothOrbitCam.clickedTargetCloserPoint);
+				Assert.False(Data.woodBox_KeyCFound);
+				Assert.Equal(new object[] { "keyC" }, Data.toolBarBag.Cast<object>());
+				Assert.False(box.CloserPoint5.activeSelf);
+				Assert.False(Named("filter", "drawer2").GetComponent<Collider>().enabled);
+			}
+		}
 	
 		[Fact]
 		public void MirrorTakesThePyramidsKeyThenPizzasStickAndPictureGiveTheBadgeAndOpenDoor3()
