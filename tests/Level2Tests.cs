@@ -607,29 +607,23 @@ namespace Tests
 			}
 		}
 
-		/// <summary>The wooden box's stages up to `last` restored from a profile whose bag holds keyC,
-		/// registered where DragUI looks it up (the pyramid's puzzle, not in the code, would take keyC
-		/// and register it; no code does, and without it DragUI throws on the drop); at the box.</summary>
-		static void KeyCInTheBag(Game game, string last)
+		/// <summary>The wooden box's stages up to `last` restored from a profile holding `bag`; at the box.
+		/// keyC comes from the pyramid's puzzle, which is not in the code (nothing registers keyC for
+		/// DragUI), so its drop is not typed: the filter's test starts with keyC already in.</summary>
+		static void AtWoodBox(Game game, string last, params string[] bag)
 		{
-			string[] stages = { "woodBox_BadgeFound", "woodBox_CoinSolved", "woodBox_KeyAFound", "woodBox_ChessSolved" };
-			FromProfile(game, stages.Take(System.Array.IndexOf(stages, last) + 1).Concat(new[] { "skullTomb_TombCoreSolved", "mirror_BadgeTaken" }).ToArray(), "keyC");
-			Data.removeableObjects["keyC"] = Named("keyC", "WoodBox");
+			string[] stages = { "woodBox_BadgeFound", "woodBox_CoinSolved", "woodBox_KeyAFound", "woodBox_ChessSolved", "woodBox_KeyCFound" };
+			FromProfile(game, stages.Take(System.Array.IndexOf(stages, last) + 1).Concat(new[] { "skullTomb_TombCoreSolved", "mirror_BadgeTaken" }).ToArray(), bag);
 			ToRoom3Machine(game, "woodBox");
 		}
 
 		[Fact]
-		public void WoodBoxKeyCOpensDrawer2AndItsFilterGoesIntoTheStrangeBox()
+		public void WoodBoxDrawer2FilterGoesIntoTheStrangeBox()
 		{
 			using (var game = Level2())
 			{
-				KeyCInTheBag(game, "woodBox_ChessSolved");
+				AtWoodBox(game, "woodBox_KeyCFound");
 				var box = Object.FindObjectOfType<WoodBoxBehavior>();
-				Assert.False(box.CloserPoint5.activeSelf);
-				DoubleTap(game, "CloserPoint6", 2);
-				DropItem(game, "keyC", "WoodBox");
-				game.Run("wait 4");
-				Assert.True(Data.woodBox_KeyCFound);
 				Assert.True(box.CloserPoint5.activeSelf);
 				DoubleTap(game, "CloserPoint5", 2);
 				game.Run("tap drawer2/filter", "wait 4");
@@ -664,7 +658,7 @@ namespace Tests
 		{
 			using (var game = Level2())
 			{
-				KeyCInTheBag(game, "woodBox_KeyAFound");
+				AtWoodBox(game, "woodBox_KeyAFound", "keyC");
 				var box = Object.FindObjectOfType<WoodBoxBehavior>();
 				DoubleTap(game, "CloserPoint6", 1);
 				Assert.Null(box.smoothOrbitCam.clickedTargetCloserPoint);
