@@ -36,12 +36,15 @@ namespace Host
 			return animation;
 		}
 
-		/// <summary>A machine's root at its system's pivot, with its AudioSource.</summary>
-		static T L4Machine<T>(string name, SmoothOrbitCam system) where T : MonoBehaviour
+		/// <summary>A machine's root at its system's pivot, with its AudioSource. Parts built by
+		/// `parts` come before the machine's script, so their Start (a dial filling its stops) runs
+		/// before the machine's (which sets the dials of a solved stage).</summary>
+		static T L4Machine<T>(string name, SmoothOrbitCam system, System.Action<GameObject> parts = null) where T : MonoBehaviour
 		{
 			GameObject root = Go(name);
 			root.transform.position = system.targetObject.transform.position;
 			Add<AudioSource>(root).playOnAwake = false;
+			parts?.Invoke(root);
 			T machine = Add<T>(root);
 			Set(machine, "smoothOrbitCam", system);
 			return machine;
@@ -98,9 +101,9 @@ namespace Host
 
 		/// <summary>A machine built at a tenth of its size (its code places parts in small local
 		/// units) and scaled up ten times.</summary>
-		static T L4Scaled<T>(string name, SmoothOrbitCam system) where T : MonoBehaviour
+		static T L4Scaled<T>(string name, SmoothOrbitCam system, System.Action<GameObject> parts = null) where T : MonoBehaviour
 		{
-			T machine = L4Machine<T>(name, system);
+			T machine = L4Machine<T>(name, system, parts);
 			machine.transform.localScale = Vector3.one * 10f;
 			return machine;
 		}
@@ -191,24 +194,27 @@ namespace Host
 		/// dials (CloserPoint7), then the number rollers (CloserPoint5) open the book wall.</summary>
 		static void RadioMachine(SmoothOrbitCam system)
 		{
-			var radio = L4Scaled<RadioMachineBehavior>("radioMachine", system);
-			GameObject root = radio.gameObject;
+			var radio = L4Scaled<RadioMachineBehavior>("radioMachine", system, root => RadioParts(root, system));
 			Vector3 at = system.targetObject.transform.position;
 			radio.CloserPoint1 = L4Closer(system, "CloserPoint1", new Vector3(0, 2, 0));
 			radio.CloserPoint2 = L4Closer(system, "CloserPoint2", new Vector3(4, 2, 0));
 			radio.CloserPoint3 = L4Closer(system, "CloserPoint3", new Vector3(0, -2, 0));
 			radio.CloserPoint4 = L4Closer(system, "CloserPoint4", new Vector3(-4, -2, 0));
-			radio.CloserPoint5 = L4Closer(system, "CloserPoint5", new Vector3(4, -5, 0));
+			radio.CloserPoint5 = L4Closer(system, "CloserPoint5", new Vector3(8, 0, 0));
 			radio.CloserPoint6 = L4Closer(system, "CloserPoint6", new Vector3(4, -2, 0));
-			radio.CloserPoint7 = L4Closer(system, "CloserPoint7", new Vector3(0, -5, 0));
+			radio.CloserPoint7 = L4Closer(system, "CloserPoint7", new Vector3(-4, 2, 0));
 			radio.keyA1Found_OtherView = View(system, "keyA1Found_OtherView", at, Vector3.zero, 10f, Vector3.zero);
 			radio.pokerSolved_OtherView = View(system, "pokerSolved_OtherView", at, Vector3.zero, 10f, Vector3.zero);
 			radio.spinner9Solved_OtherView = View(system, "spinner9Solved_OtherView", at, Vector3.zero, 10f, Vector3.zero);
 			radio.observeCamera_book = L4Observer("observeCamera_book");
+		}
+
+		/// <summary>The radio machine's parts, which its Awake finds by name.</summary>
+		static void RadioParts(GameObject root, SmoothOrbitCam system)
+		{
 			L4Clips(L4Child(root, "bookWall"), "wall_Open");
 			L4Clips(L4Child(root, "spinner"), "spinner_Rotate");
 			foreach (string cover in new[] { "pokerCover", "gameCover", "windMillStickCover" }) L4Clips(L4Child(root, cover), cover + "_Open", cover + "_Close");
-			L4Child(root, "gameCover2");
 			L4Child(root, "keyCover");
 			L4Child(root, "stickHolder");
 			// The radio stick slides along x from -0.0385 (0 %) to 0.0367 (100 %).
@@ -238,17 +244,20 @@ namespace Host
 				screw.transform.localScale = Vector3.one * 0.02f;
 				L4Shown(L4Child(screw, "screw"));
 			}
-			// The spinning dials (30 stops), each carrying the block's piece that runs over it.
+			// The spinning dials (30 stops), each carrying the block's piece that runs over it, hidden
+			// until the block reaches it; the block starts before the first, the end shows after the last.
 			string[] dials = { "spinBlockRoller", "spinBlockRoller1", "spinBlockRoller2", "spinBlockRoller3", "spinBlockRoller4", "spinBlockRoller5", "spinBlockRoller6", "spinBlockRoller7" };
 			for (int i = 0; i < dials.Length; i++)
 			{
-				GameObject dial = L4Child(root, dials[i], new Vector3(-0.14f + 0.04f * i, -0.5f, 0.05f));
+				GameObject dial = L4Child(root, dials[i], new Vector3(-0.54f + 0.04f * i, 0.2f, 0.05f));
 				L4Roller(dial, system, 30, 0.03f);
-				L4Shown(L4Child(dial, "sb" + (i == 0 ? "" : i.ToString())), "spinBlock" + i + "_Go");
+				L4Shown(L4Child(dial, "sb" + (i == 0 ? "" : i.ToString())), "spinBlock" + i + "_Go").GetComponent<Renderer>().enabled = false;
 			}
-			L4Shown(L4Child(root, "spinBlock", new Vector3(-0.18f, -0.5f, 0.05f)), "spinBlock_Go");
-			L4Shown(L4Child(root, "spinBlockEnd", new Vector3(0.18f, -0.5f, 0.05f)));
-			for (int i = 1; i <= 4; i++) L4Roller(L4Child(root, "roller" + i, new Vector3(0.34f + 0.04f * (i - 1), -0.5f, 0.05f)), system, 10, 0.03f);
+			L4Shown(L4Child(root, "spinBlock", new Vector3(-0.58f, 0.2f, 0.05f)), "spinBlock_Go");
+			L4Shown(L4Child(root, "spinBlockEnd", new Vector3(-0.22f, 0.2f, 0.05f))).GetComponent<Renderer>().enabled = false;
+			// The cover in front of the dials, gone once the screws are out.
+			L4Child(root, "gameCover2", new Vector3(-0.4f, 0.2f, 0.03f)).AddComponent<BoxCollider>().size = new Vector3(0.4f, 0.06f, 0.005f);
+			for (int i = 1; i <= 4; i++) L4Roller(L4Child(root, "roller" + i, new Vector3(0.74f + 0.04f * (i - 1), 0, 0.05f)), system, 10, 0.03f);
 		}
 
 		/// <summary>A button that stays down when tapped (PressRigidbody), with its clips.</summary>

@@ -401,6 +401,8 @@ namespace Tests
 				ProjectorToTheScrewDriver(game);
 				Back(game);
 				FlyTo(game, "radioMachine");
+				// The spinning dials stay covered until the screws are out.
+				Assert.False(game.Session.Drag("spinBlockRoller7", 0, 200));
 				Closer(game, "CloserPoint4");
 				for (int i = 0; i < 4; i++) game.Run(DragTo("frame1A", "radioMachine", Part<RadioMachineBehavior>("screwDrivers").GetChild(i)), "wait 2");
 				game.Run("wait 1");

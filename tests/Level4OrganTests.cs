@@ -99,9 +99,13 @@ namespace Tests
 				game.Run("wait 5");
 				Assert.False(observer.enabled);
 				Assert.True(Level4Tests.Find<SmoothOrbitCam>("CameraSystem-churchOrgan").isActivate());
-				Data.churchOrgan_MazSolved = false;
-				SaveFilesSecurity.Load("ANN");
-				Assert.True(Data.churchOrgan_MazSolved);
+
+				// Loaded again: the maze's and the organ's flags, the bloom off and the final doors opened.
+				M.Continue(game);
+				Assert.True(Data.mazRoomSolved_MazRoomSolved && Data.churchOrgan_MazSolved);
+				Assert.False(Part("Bloom02").gameObject.activeSelf);
+				foreach (string door in new[] { "finalLeftDoor", "finalRightDoor" })
+					Assert.Equal(1f, Part(door).GetComponent<Animation>()[door + "_Open"].normalizedTime);
 			}
 		}
 

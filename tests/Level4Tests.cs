@@ -16,13 +16,14 @@ namespace Tests
 
 		internal static MovementScript4 Movement { get { return Object.FindObjectOfType<MovementScript4>(); } }
 
-		/// <summary>A profile "ann" that has been through Level0's intro, in Level4, ready, with the
-		/// intro path flown and the chapter title gone.</summary>
-		internal static Game Level4()
+		/// <summary>A profile "ann" that has been through Level0's intro (and has these flags of
+		/// solved stages saved), in Level4, ready, with the intro path flown and the chapter title gone.</summary>
+		internal static Game Level4(params string[] solved)
 		{
 			var game = new Game();
 			game.NewProfile("ann");
 			Data.ModernKidsRoomAnimationFinished = true;
+			foreach (string flag in solved) typeof(Data).GetField(flag).SetValue(null, true);
 			SaveFilesSecurity.Save("ANN");
 			game.Run("load Level4", "wait 5");
 			return game;
