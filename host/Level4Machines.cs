@@ -36,15 +36,12 @@ namespace Host
 			return animation;
 		}
 
-		/// <summary>A machine's root at its system's pivot, with its AudioSource. Parts built by
-		/// `parts` come before the machine's script, so their Start (a dial filling its stops) runs
-		/// before the machine's (which sets the dials of a solved stage).</summary>
-		static T L4Machine<T>(string name, SmoothOrbitCam system, System.Action<GameObject> parts = null) where T : MonoBehaviour
+		/// <summary>A machine's root at its system's pivot, with its AudioSource.</summary>
+		static T L4Machine<T>(string name, SmoothOrbitCam system) where T : MonoBehaviour
 		{
 			GameObject root = Go(name);
 			root.transform.position = system.targetObject.transform.position;
 			Add<AudioSource>(root).playOnAwake = false;
-			parts?.Invoke(root);
 			T machine = Add<T>(root);
 			Set(machine, "smoothOrbitCam", system);
 			return machine;
@@ -101,9 +98,9 @@ namespace Host
 
 		/// <summary>A machine built at a tenth of its size (its code places parts in small local
 		/// units) and scaled up ten times.</summary>
-		static T L4Scaled<T>(string name, SmoothOrbitCam system, System.Action<GameObject> parts = null) where T : MonoBehaviour
+		static T L4Scaled<T>(string name, SmoothOrbitCam system) where T : MonoBehaviour
 		{
-			T machine = L4Machine<T>(name, system, parts);
+			T machine = L4Machine<T>(name, system);
 			machine.transform.localScale = Vector3.one * 10f;
 			return machine;
 		}
@@ -194,7 +191,8 @@ namespace Host
 		/// dials (CloserPoint7), then the number rollers (CloserPoint5) open the book wall.</summary>
 		static void RadioMachine(SmoothOrbitCam system)
 		{
-			var radio = L4Scaled<RadioMachineBehavior>("radioMachine", system, root => RadioParts(root, system));
+			var radio = L4Scaled<RadioMachineBehavior>("radioMachine", system);
+			RadioParts(radio.gameObject, system);
 			Vector3 at = system.targetObject.transform.position;
 			radio.CloserPoint1 = L4Closer(system, "CloserPoint1", new Vector3(0, 2, 0));
 			radio.CloserPoint2 = L4Closer(system, "CloserPoint2", new Vector3(4, 2, 0));

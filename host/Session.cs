@@ -57,6 +57,7 @@ namespace Host
 			Input.SetTouches();
 			Input.SetMouse(Vector3.zero, false);
 			SceneManager.buildList = Scenes.BuildList;
+			foreach (var entry in Scenes.ExecutionOrder) Player.executionOrder[entry.Key] = entry.Value;
 			SceneManager.buildScene = (index, name) => { output.WriteLine("[scene] " + name); Scenes.Build(index, name); };
 			UnityEngine.Debug.output = output;
 			AudioSource.played = (source, clip) => output.WriteLine("[sound] " + clip.name);

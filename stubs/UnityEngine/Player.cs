@@ -22,6 +22,15 @@ namespace UnityEngine
 		/// <summary>Exceptions thrown by scripts: logged and counted, as the engine does, and the frame goes on.</summary>
 		public static readonly List<Exception> errors = new List<Exception>();
 
+		/// <summary>The project's script execution order: a listed type gets its messages before (below
+		/// 0) or after (above 0) the unlisted ones, which keep the order they were made in.</summary>
+		public static readonly Dictionary<Type, int> executionOrder = new Dictionary<Type, int>();
+
+		static MonoBehaviour[] InOrder()
+		{
+			return behaviours.OrderBy(b => executionOrder.TryGetValue(b.GetType(), out int o) ? o : 0).ToArray();
+		}
+
 		internal static int NextOrder() { return ++order; }
 		internal static void Register(GameObject go) { objects.Add(go); }
 		internal static IEnumerable<GameObject> AllGameObjects() { return objects.Where(g => !g.destroyed).ToArray(); }
@@ -265,14 +274,14 @@ namespace UnityEngine
 		{
 			Physics.Step();
 			EventSystems.EventSystem.Process();
-			foreach (MonoBehaviour mb in behaviours.ToArray())
+			foreach (MonoBehaviour mb in InOrder())
 				if (!mb.destroyed && !mb.started && mb.isActiveAndEnabled) { mb.started = true; Message(mb, "Start"); }
-			foreach (MonoBehaviour mb in behaviours.ToArray())
+			foreach (MonoBehaviour mb in InOrder())
 				if (!mb.destroyed && mb.started && mb.isActiveAndEnabled) Message(mb, "Update");
 			RunCoroutines(false);
 			Animation.Step();
 			AudioSource.Step();
-			foreach (MonoBehaviour mb in behaviours.ToArray())
+			foreach (MonoBehaviour mb in InOrder())
 				if (!mb.destroyed && mb.started && mb.isActiveAndEnabled) Message(mb, "LateUpdate");
 			RunCoroutines(true);
 			// A scene loaded this frame is in before the destroys, so a copy that removes itself in
