@@ -21,6 +21,7 @@ namespace Host
 			StrangeBox(systems["strangeBox"], doors);
 			WoodBox(systems["woodBox"]);
 			StonePyramid(systems["smallRoom"]);
+			Digit4(systems["smallRoom"]);
 		}
 
 		// ------------------------------------------------------------ building blocks
@@ -472,46 +473,6 @@ namespace Host
 			box.keyASolved_OtherView = Closer(orbit, "keyASolved_OtherView", at + new Vector3(0, -1, 0), 8f, 0f);
 			box.chessSolved_OtherView = Closer(orbit, "chessSolved_OtherView", at + new Vector3(1.5f, -2, 0), 8f, 0f);
 			box.keyCSolved_OtherView = Closer(orbit, "keyCSolved_OtherView", at + new Vector3(1.5f, -3.5f, 0), 8f, 0f);
-		}
-
-		/// <summary>The stone pyramid's small room: the eye's place between two rollers, and the top
-		/// triangle with the square rock, a roller and a slider, the eight sliding stones and the
-		/// mirror key. Nothing in the code enters this room (the pyramid's puzzle would), and the
-		/// room shuts itself at the start; it is here for what it registers and restores.</summary>
-		static void StonePyramid(SmoothOrbitCam orbit)
-		{
-			var pyramid = Machine<StonePyramidBehavior>("StonePyramid", orbit);
-			Vector3 at = orbit.targetObject.transform.position;
-			Transform root = pyramid.transform;
-			Target("eyeBall", root, new Vector3(0, 2, -0.3f), 0.4f);
-			Locker(Dial("leftRoller", root, new Vector3(-1, 2, 0), new Vector3(0.4f, 0, 0), 0.3f, orbit), 6);
-			Locker(Dial("rightRoller", root, new Vector3(1, 2, 0), new Vector3(0.4f, 0, 0), 0.3f, orbit), 6);
-			GameObject top = Go("topTriangle", root);
-			Clips(top, "topTriangle_Up", "topTriangle_Spin1", "topTriangle_Spin2", "topTriangle_Down");
-			GameObject rock = Dial("squareRock", top.transform, new Vector3(0, 0, 0), new Vector3(0.4f, 0, 0), 0.3f, orbit);
-			Add<RotateLikeSmooth>(rock).rotateXYZ = "z";
-			Clips(rock, "squareRock_Pressed");
-			Locker(Dial("roller", top.transform, new Vector3(1.5f, 0, 0), new Vector3(0.3f, 0, 0), 0.3f, orbit), 6);
-			Add<TranslateStartEnd>(Slider("slider", top.transform, new Vector3(-1.5f, 0, 0), 0, 0.3f, orbit)).translateXYZ = "x";
-			for (int i = 1; i <= 8; i++)
-			{
-				GameObject stone = Part("sq" + i, top.transform, Vector3.zero, 0.1f, true);
-				stone.AddComponent<Rigidbody>();
-				var touch = Add<Touch_Rigidbody>(stone);
-				touch.whichCameraSystem = orbit.name;
-				touch.repeatTouch = true;
-			}
-			Go("empty", top.transform);
-			GameObject triangle = Go("triangle", top.transform);
-			Clips(triangle, "triangle_Up", "triangle_Down");
-			Item("mirrorKey", triangle.transform, new Vector3(0, -1, 0), 0.3f, orbit);
-			for (int i = 1; i <= 4; i++) Set(pyramid, "CloserPoint" + i, Closer(orbit, "CloserPoint" + i, at + new Vector3(0, 2 - i, 0), 4f, 1f));
-			pyramid.leave_OtherView = Closer(orbit, "leave_OtherView", at, 12f, 0f);
-			pyramid.near_OtherView = Closer(orbit, "near_OtherView", at, 8f, 0f);
-			pyramid.eyeBallSolved_OtherView = Closer(orbit, "eyeBallSolved_OtherView", at + new Vector3(0, 2, 0), 5f, 0f);
-			pyramid.squareRockSolved_OtherView = Closer(orbit, "squareRockSolved_OtherView", at, 5f, 0f);
-			pyramid.jiugonggeSolved_OtherView = Closer(orbit, "jiugonggeSolved_OtherView", at, 5f, 0f);
-			pyramid.mirrorKeyTaken_OtherView = Closer(orbit, "mirrorKeyTaken_OtherView", at, 5f, 0f);
 		}
 
 		/// <summary>The tomb's stone grid: slot i of SkullTombBehavior is at numbers-local

@@ -11,6 +11,7 @@
 //   load SCENE          opens a scene by name or build index, as pressing play on it in the editor
 //   show                prints the scene, the profiles, the current one, its level, the bag and the true flags
 //   look NAME           prints what a player sees of the object: its parts that are shown, its dials' stops
+//   enter NAME          into the small room NAME from the active system (stands in for the pyramid's hand-over, not in the code)
 //   quit                ends the run
 using System;
 using System.Collections;
@@ -103,6 +104,7 @@ namespace Host
 				case "load": Load(rest); break;
 				case "show": Show(); break;
 				case "look": Look(rest); break;
+				case "enter": Enter(rest); break;
 				case "quit": Ended = true; break;
 				default: output.WriteLine("unknown command: " + words[0]); break;
 			}
@@ -287,6 +289,24 @@ namespace Host
 				}
 				if (seen.Count > 0) output.WriteLine(name + ": " + string.Join(", ", seen));
 			}
+		}
+
+		/// <summary>Stands in for the pyramid puzzle's hand-over into a small room, which the code does
+		/// not have: the reverse of the room's own leaving code, with the count its openers reset.</summary>
+		public void Enter(string name)
+		{
+			GameObject room = Data.GameObjectInSmallRoom?.Cast<GameObject>().FirstOrDefault(g => g != null && g.name == name);
+			SmoothOrbitCam from = Data.activateCamSys == null ? null : Data.activateCamSys.GetComponent<SmoothOrbitCam>();
+			if (room == null || from == null || !from.isActivate()) { output.WriteLine("cannot enter " + name); return; }
+			MonoBehaviour model = room.GetComponents<MonoBehaviour>().First(m => m.GetType().GetField("activateCount") != null);
+			model.GetType().GetField("activateCount").SetValue(model, 0);
+			var inside = (SmoothOrbitCam)model.GetType().GetField("smoothOrbitCam").GetValue(model);
+			from.setCamera_AudioEnable(false);
+			from.setActivate(false);
+			room.SetActive(true);
+			inside.setCamera_AudioEnable(true);
+			inside.setActivate(true);
+			Frame();
 		}
 
 		public void Show()
