@@ -156,7 +156,7 @@ public class StonePyramidBehavior : MonoBehaviour {
 					CloserPoint4.SetActive(false);
 				
 				//eyeBallSolved'closerpoint3 enable or not
-				if(Data.stonePyramid_EyeBallSolved)
+				if(Data.stonePyramid_EyeBallSolved && !Data.stonePyramid_JiugonggeSolved)
 					CloserPoint3.SetActive(true);
 				else
 					CloserPoint3.SetActive(false);

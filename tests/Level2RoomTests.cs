@@ -1,5 +1,4 @@
 // Level2's small rooms through the host's scene and typed input, from a profile saved with the pyramid's flags (its puzzle, which would set them and open the rooms, is not in the code): Digit4's rollers and eye ball, the stone pyramid's five stages, saved and restored.
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -12,9 +11,9 @@ namespace Tests
 		// ------------------------------------------------------------ helpers
 
 		/// <summary>From a profile saved with the flags, to the pyramid's orbit system in the second room.</summary>
-		static void ToPyramid(Game game, params string[] flags)
+		static void ToPyramid(Game game, string[] flags, params string[] bag)
 		{
-			FromProfile(game, flags.Concat(new[] { "skullTomb_TombCoreSolved" }).ToArray());
+			FromProfile(game, flags.Concat(new[] { "skullTomb_TombCoreSolved" }).ToArray(), bag);
 			DoubleTap(game, "Door2_In", 4);
 			DoubleTap(game, "pyramid", 5);
 		}
@@ -32,15 +31,21 @@ namespace Tests
 			game.Run("wait 0.4");
 		}
 
-		/// <summary>Digit4: rollers from 5-4-5 to 1-1-1 (a tenth of a turn a step), then the eye ball
-		/// taken at CloserPoint1.</summary>
+		/// <summary>Digit4's rollers from 5-4-5 to 1-1-1 (a tenth of a turn a step), the third by the
+		/// given turn.</summary>
+		static void Digit4Rollers(Game game, float third = -144)
+		{
+			Turn(game, "upperBox/roller1", -144);
+			Turn(game, "upperBox/roller2", -108);
+			Turn(game, "upperBox/roller3", third);
+			game.Run("wait 1");
+		}
+
+		/// <summary>Digit4 entered, its rollers set, then the eye ball taken at CloserPoint1.</summary>
 		static void SolveDigit4(Game game)
 		{
 			Enter(game, "Digit4");
-			Turn(game, "upperBox/roller1", -144);
-			Turn(game, "upperBox/roller2", -108);
-			Turn(game, "upperBox/roller3", -144);
-			game.Run("wait 1");
+			Digit4Rollers(game);
 			DoubleTap(game, "CloserPoint1", 2);
 			game.Run("tap Digit4/eyeBall", "wait 4");
 		}
@@ -65,16 +70,19 @@ namespace Tests
 		}
 
 		/// <summary>At CloserPoint3: the square rock back to 0, the roller to 4 (an eighth of a turn a
-		/// step), the slider to its place.</summary>
+		/// step), the slider up to its place (from 40 to 59.7 percent of its track).</summary>
 		static void RockRollerSlider(Game game)
 		{
 			DoubleTap(game, "CloserPoint3", 2);
 			Turn(game, "squareRock", -50);
 			game.Run("wait 3");
 			Turn(game, "topTriangle/roller", 135);
-			Slide(game, "slider", new Vector3(0, 0.097f, 0));
+			Slide(game, "slider", new Vector3(0, SliderToPlace, 0));
 			game.Run("wait 2");
 		}
+		const float SliderToPlace = 0.097f;
+
+		static StonePyramidBehavior Pyramid { get { return Object.FindObjectOfType<StonePyramidBehavior>(); } }
 
 
 		// ------------------------------------------------------------ the rooms
@@ -84,7 +92,7 @@ namespace Tests
 		{
 			using (var game = Level2())
 			{
-				ToPyramid(game, "pyramid_hookSolved");
+				ToPyramid(game, new[] { "pyramid_hookSolved" });
 				SolveDigit4(game);
 				Assert.True(Data.digit4_RollersSolved && Data.digit4_EyeBallTaken);
 				Assert.Equal(new object[] { "eyeBall" }, Data.toolBarBag.Cast<object>());
@@ -96,6 +104,11 @@ namespace Tests
 				game.Run("load Level2", "wait 2");
 				Assert.True(Data.digit4_RollersSolved && Data.digit4_EyeBallTaken);
 				Assert.Equal(new object[] { "eyeBall" }, Data.toolBarBag.Cast<object>());
+				DoubleTap(game, "Door2_In", 4);
+				DoubleTap(game, "pyramid", 5);
+				Enter(game, "Digit4");
+				Assert.All(new[] { "roller1", "roller2", "roller3" }, r => Assert.Equal(1, Named(r, "upperBox").GetComponent<RotateLikeLocker>().curValue));
+				Assert.False(Named("eyeBall", "Digit4").GetComponent<Renderer>().enabled);
 			}
 		}
 
@@ -104,7 +117,7 @@ namespace Tests
 		{
 			using (var game = Level2())
 			{
-				ToPyramid(game, "pyramid_hookSolved", "pyramid_FourRollersSolved");
+				ToPyramid(game, new[] { "pyramid_hookSolved", "pyramid_FourRollersSolved" });
 				SolveDigit4(game);
 				game.Run("pinch -200", "wait 2", "pinch -200", "wait 4");
 				Enter(game, "StonePyramid");
@@ -126,6 +139,82 @@ namespace Tests
 				Assert.True(Data.stonePyramid_EyeBallSolved && Data.stonePyramid_JewelrySolved && Data.stonePyramid_SliderSolved
 					&& Data.stonePyramid_JiugonggeSolved && Data.stonePyramid_MirrorKeyTaken);
 				Assert.Equal(new object[] { "mirrorKey" }, Data.toolBarBag.Cast<object>());
+			}
+		}
+
+		// ------------------------------------------------------------ rules
+
+		[Fact]
+		public void AWrongSettingDoesNotSolve()
+		{
+			using (var game = Level2())
+			{
+				ToPyramid(game, new[] { "pyramid_hookSolved", "pyramid_FourRollersSolved", "stonePyramid_EyeBallSolved" });
+				Enter(game, "Digit4");
+				Digit4Rollers(game, -108);
+				Assert.False(Data.digit4_RollersSolved);
+				Turn(game, "upperBox/roller3", -36);
+				game.Run("wait 1");
+				Assert.True(Data.digit4_RollersSolved);
+				game.Run("pinch -200", "wait 4");
+
+				Enter(game, "StonePyramid");
+				DoubleTap(game, "CloserPoint3", 2);
+				Turn(game, "squareRock", -20);
+				game.Run("wait 1");
+				Assert.False(Data.stonePyramid_JewelrySolved);
+				Turn(game, "squareRock", -30);
+				game.Run("wait 3");
+				Assert.True(Data.stonePyramid_JewelrySolved);
+				Turn(game, "topTriangle/roller", 135);
+				Slide(game, "slider", new Vector3(0, SliderToPlace - 0.02f, 0));
+				Assert.False(Data.stonePyramid_SliderSolved);
+				Slide(game, "slider", new Vector3(0, 0.02f, 0));
+				Assert.True(Data.stonePyramid_SliderSolved);
+				game.Run("wait 2");
+				TouchStones(game, StoneMoves.Take(StoneMoves.Length - 1).ToArray());
+				Assert.False(Data.stonePyramid_JiugonggeSolved);
+				TouchStones(game, StoneMoves.Skip(StoneMoves.Length - 1).ToArray());
+				Assert.True(Data.stonePyramid_JiugonggeSolved);
+			}
+		}
+
+		[Fact]
+		public void AStageDoesNotOpenBeforeThePyramidsFlagOrTheStageBefore()
+		{
+			using (var game = Level2())
+			{
+				// Without pyramid_hookSolved, Digit4's rollers at 1-1-1 do nothing.
+				ToPyramid(game, new string[0], "eyeBall");
+				Enter(game, "Digit4");
+				Digit4Rollers(game);
+				Assert.False(Data.digit4_RollersSolved);
+				game.Run("pinch -200", "wait 4");
+				// Without pyramid_FourRollersSolved, the eye ball laid in does nothing, and the square
+				// rock's closer point stays off.
+				Enter(game, "StonePyramid");
+				PlaceEyeBall(game);
+				Assert.False(Data.stonePyramid_EyeBallSolved);
+				Assert.False(Pyramid.CloserPoint3.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void AReloadRestoresTheSolvedStonesAndEntryOffersOnlyTheMirrorKey()
+		{
+			using (var game = Level2())
+			{
+				// Saved with the sliding stones solved: the room shows the key's closer point, and
+				// not again the one of the stones that were done.
+				ToPyramid(game, new[] { "pyramid_FourRollersSolved", "stonePyramid_EyeBallSolved", "stonePyramid_JewelrySolved", "stonePyramid_SliderSolved", "stonePyramid_JiugonggeSolved" });
+				Enter(game, "StonePyramid");
+				Assert.False(Pyramid.CloserPoint3.activeSelf);
+				Assert.True(Pyramid.CloserPoint4.activeSelf);
+				Assert.Equal(new Vector3(0.1525119f, -0.2731843f, -0.2206877f), Named("sq8").localPosition);
+				Assert.False(Named("sq1").GetComponent<Collider>().enabled);
+				DoubleTap(game, "CloserPoint4", 2);
+				game.Run("tap mirrorKey", "wait 7");
+				Assert.True(Data.stonePyramid_MirrorKeyTaken);
 			}
 		}
 	}
