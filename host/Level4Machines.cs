@@ -28,25 +28,6 @@ namespace Host
 			return go;
 		}
 
-		/// <summary>A legacy Animation holding blank clips of these names.</summary>
-		static Animation L4Clips(GameObject go, params string[] names)
-		{
-			var animation = go.GetComponent<Animation>() ?? go.AddComponent<Animation>();
-			foreach (string name in names) animation.AddClip(new AnimationClip { length = ClipLength }, name);
-			return animation;
-		}
-
-		/// <summary>A machine's root at its system's pivot, with its AudioSource.</summary>
-		static T L4Machine<T>(string name, SmoothOrbitCam system) where T : MonoBehaviour
-		{
-			GameObject root = Go(name);
-			root.transform.position = system.targetObject.transform.position;
-			Add<AudioSource>(root).playOnAwake = false;
-			T machine = Add<T>(root);
-			Set(machine, "smoothOrbitCam", system);
-			return machine;
-		}
-
 		/// <summary>A part the finger moves: DragRigidbody on a body whose constraints leave one
 		/// axis free (the joint turns or slides it), seen through the system's camera.</summary>
 		static DragRigidbody L4Drag(GameObject go, SmoothOrbitCam system, RigidbodyConstraints constraints, float size = 1f)
@@ -100,7 +81,7 @@ namespace Host
 		/// units) and scaled up ten times.</summary>
 		static T L4Scaled<T>(string name, SmoothOrbitCam system) where T : MonoBehaviour
 		{
-			T machine = L4Machine<T>(name, system);
+			T machine = Machine<T>(name, system);
 			machine.transform.localScale = Vector3.one * 10f;
 			return machine;
 		}
@@ -157,7 +138,7 @@ namespace Host
 			L4Roller(L4Child(root, "spinnerTop", new Vector3(0, 0.4f, 0.05f)), system, 8, 0.05f);
 			// The group holds the track at its own height: its parts are placed against that.
 			GameObject group = L4Child(root, "group1", new Vector3(0, -0.6f, 0.5f));
-			L4Clips(group, "group1_GoUp");
+			Clips(group, "group1_GoUp");
 			string[] rollers = { "innerRoller", "middleRoller", "outerRoller" };
 			for (int i = 0; i < 3; i++) L4Shown(L4Roller(L4Child(group, rollers[i], new Vector3(-0.54f + 0.08f * i, 0.3f, -0.45f)), system, 10, 0.05f).gameObject);
 			// The plate moves on the track at z -0.5539, facing the camera.
@@ -169,8 +150,8 @@ namespace Host
 			box.size = Vector3.one * 0.006f;
 			box.isTrigger = true;
 			Add<TriggerBehavior2>(trigger);
-			L4Clips(L4Child(group, "gameCover"), "gameCover_Open", "gameCover_Close");
-			L4Clips(L4Child(group, "screwDriverCover"), "screwDriverCover_Open", "screwDriverCover_Close");
+			Clips(L4Child(group, "gameCover"), "gameCover_Open", "gameCover_Close");
+			Clips(L4Child(group, "screwDriverCover"), "screwDriverCover_Open", "screwDriverCover_Close");
 			GameObject driver = L4Child(group, "screwDriver", new Vector3(0.5f, 0.2f, -0.45f));
 			L4Grab(driver, system);
 			driver.transform.localScale = Vector3.one * 0.06f;
@@ -180,7 +161,7 @@ namespace Host
 		static GameObject L4Shown(GameObject go, params string[] clips)
 		{
 			go.AddComponent<MeshRenderer>();
-			if (clips.Length > 0) L4Clips(go, clips);
+			if (clips.Length > 0) Clips(go, clips);
 			return go;
 		}
 
@@ -210,9 +191,9 @@ namespace Host
 		/// <summary>The radio machine's parts, which its Awake finds by name.</summary>
 		static void RadioParts(GameObject root, SmoothOrbitCam system)
 		{
-			L4Clips(L4Child(root, "bookWall"), "wall_Open");
-			L4Clips(L4Child(root, "spinner"), "spinner_Rotate");
-			foreach (string cover in new[] { "pokerCover", "gameCover", "windMillStickCover" }) L4Clips(L4Child(root, cover), cover + "_Open", cover + "_Close");
+			Clips(L4Child(root, "bookWall"), "wall_Open");
+			Clips(L4Child(root, "spinner"), "spinner_Rotate");
+			foreach (string cover in new[] { "pokerCover", "gameCover", "windMillStickCover" }) Clips(L4Child(root, cover), cover + "_Open", cover + "_Close");
 			L4Child(root, "keyCover");
 			L4Child(root, "stickHolder");
 			// The radio stick slides along x from -0.0385 (0 %) to 0.0367 (100 %).
@@ -230,7 +211,7 @@ namespace Host
 				touch.repeatTouch = true;
 				touch.whichCameraSystem = system.name;
 				Add<RadioPokerBlocks>(block);
-				L4Clips(block, "block" + i + "_1", "block" + i + "_2", "block" + i + "_3", "block" + i + "_4");
+				Clips(block, "block" + i + "_1", "block" + i + "_2", "block" + i + "_3", "block" + i + "_4");
 			}
 			for (int i = 1; i <= 4; i++) L4Hit(L4Child(root, "empty" + i, new Vector3(0.08f, -0.17f - 0.02f * (i - 1), 0.05f)), 0.015f);
 			GameObject millStick = L4Child(root, "windMillStick", new Vector3(0.4f, -0.2f, 0.05f));
@@ -264,7 +245,7 @@ namespace Host
 			L4Hit(go, size);
 			go.AddComponent<Rigidbody>();
 			Add<PressRigidbody>(go).whichCameraSystem = system.name;
-			L4Clips(go, clips);
+			Clips(go, clips);
 		}
 
 		/// <summary>The rolling machine, built at a tenth of its size and scaled up ten times (its
@@ -288,10 +269,10 @@ namespace Host
 			machine.rightPanelSolved_OtherView = View(system, "rightPanelSolved_OtherView", at, Vector3.zero, 10f, Vector3.zero);
 			machine.leftPanelSolved_OtherView = View(system, "leftPanelSolved_OtherView", at, Vector3.zero, 10f, Vector3.zero);
 			machine.bottomSolved_OtherView = View(system, "bottomSolved_OtherView", at + new Vector3(3, -2, 0), Vector3.zero, 8f, Vector3.zero);
-			foreach (string gate in new[] { "xMaxB", "xMinB", "yMaxB", "yMinB" }) L4Clips(L4Child(root, gate), gate + "_Open", gate + "_Close");
-			foreach (string cover in new[] { "mazCover", "clockCover", "buttonCover", "keyCover", "drawer" }) L4Clips(L4Child(root, cover), cover + "_Open", cover + "_Close");
-			L4Clips(L4Child(root, "gear"), "gear_rotate");
-			L4Clips(L4Child(root, "spinner"), "spinner_rotate");
+			foreach (string gate in new[] { "xMaxB", "xMinB", "yMaxB", "yMinB" }) Clips(L4Child(root, gate), gate + "_Open", gate + "_Close");
+			foreach (string cover in new[] { "mazCover", "clockCover", "buttonCover", "keyCover", "drawer" }) Clips(L4Child(root, cover), cover + "_Open", cover + "_Close");
+			Clips(L4Child(root, "gear"), "gear_rotate");
+			Clips(L4Child(root, "spinner"), "spinner_rotate");
 			for (int i = 1; i <= 4; i++) L4Roller(L4Child(root, "roller" + i, new Vector3(-0.62f + 0.08f * (i - 1), 0, 0.05f)), system, 8, 0.05f);
 			GameObject pointer = L4Hit(L4Child(root, "blockPointer", new Vector3(0, 0.26f, 0.05f)), 0.02f);
 			pointer.AddComponent<Rigidbody>();
@@ -306,7 +287,7 @@ namespace Host
 			GameObject key = L4Child(root, "keyA1", new Vector3(0.6f, 0, 0.05f));
 			L4Grab(key, system);
 			key.transform.localScale = Vector3.one * 0.1f;
-			L4Clips(key, "keyA1_Out");
+			Clips(key, "keyA1_Out");
 			// The maze, on the right side: the block starts at node 3 (y 0.31154, z 0.4399516) of the
 			// row that runs to node 7, over the eight flaps' triggers.
 			GameObject block = L4Child(root, "mazBlock", new Vector3(0.2f, 0.31154f, 0.4399516f));
@@ -317,7 +298,7 @@ namespace Host
 				Add<AudioSource>(holder).playOnAwake = false;
 				GameObject flip = L4Child(holder, "flip" + i);
 				Add<CheckWasOpen>(flip).block = holder;
-				L4Clips(flip, "flip" + i + "_Open", "flip" + i + "_Close");
+				Clips(flip, "flip" + i + "_Open", "flip" + i + "_Close");
 				GameObject trigger = L4Child(holder, "trigger", new Vector3(0.2f, 0.31154f, 0.418f - 0.028f * (i - 1)));
 				var box = trigger.AddComponent<BoxCollider>();
 				box.size = Vector3.one * 0.004f;
@@ -345,7 +326,7 @@ namespace Host
 		/// (CloserPoint2); then the projector's coin goes in and the film comes out (CloserPoint3).</summary>
 		static void WindMill(SmoothOrbitCam system)
 		{
-			var mill = L4Machine<WindMillBehavior>("windMill", system);
+			var mill = Machine<WindMillBehavior>("windMill", system);
 			GameObject root = mill.gameObject;
 			mill.CloserPoint1 = L4Closer(system, "CloserPoint1", new Vector3(0, 3, 0));
 			mill.CloserPoint2 = L4Closer(system, "CloserPoint2", new Vector3(4, 0, 0));
@@ -361,12 +342,12 @@ namespace Host
 			for (int i = 1; i <= 4; i++) L4Roller(L4Child(root, "roller" + i, new Vector3(3.1f + 0.6f * (i - 1), 0, 1)), system);
 			GameObject coin = L4Target(L4Child(root, "coin2", new Vector3(0, -3, 1)));
 			coin.AddComponent<MeshRenderer>();
-			L4Clips(coin, "coin_Insert");
+			Clips(coin, "coin_Insert");
 			L4Grab(L4Child(root, "film", new Vector3(0.8f, -3, 1)), system);
-			L4Clips(L4Child(root, "gameCover1"), "gameCover1_Open", "gameCover1_Close");
-			L4Clips(L4Child(root, "gameCover2"), "gameCover2_Close");
-			L4Clips(L4Child(root, "spinnerCover"), "spinnerCover_Open", "spinnerCover_Close");
-			L4Clips(L4Child(root, "windMillFans"), "windMillFans_Spins");
+			Clips(L4Child(root, "gameCover1"), "gameCover1_Open", "gameCover1_Close");
+			Clips(L4Child(root, "gameCover2"), "gameCover2_Close");
+			Clips(L4Child(root, "spinnerCover"), "spinnerCover_Open", "spinnerCover_Close");
+			Clips(L4Child(root, "windMillFans"), "windMillFans_Spins");
 		}
 
 		/// <summary>A part turned by the finger within a range about one local axis (RotateLikeSmooth).</summary>
@@ -388,7 +369,7 @@ namespace Host
 		/// there opens the bottom with keyA3.</summary>
 		static void Sphere(SmoothOrbitCam system)
 		{
-			var sphere = L4Machine<SphereBehavior>("sphere", system);
+			var sphere = Machine<SphereBehavior>("sphere", system);
 			GameObject root = sphere.gameObject;
 			Vector3 at = system.targetObject.transform.position;
 			sphere.CloserPoint1 = L4Closer(system, "CloserPoint1", new Vector3(0, 2, 0));
@@ -396,8 +377,8 @@ namespace Host
 			sphere.CloserPoint15 = L4Closer(system, "CloserPoint15", new Vector3(0, -4, 0));
 			sphere.sliderSolved_OtherView = View(system, "sliderSolved_OtherView", at, Vector3.zero, 10f, Vector3.zero);
 			sphere.keyA2Solved_OtherView = View(system, "keyA2Solved_OtherView", at + new Vector3(0, -3, 0), Vector3.zero, 6f, Vector3.zero);
-			L4Clips(L4Child(root, "sphereTopCover"), "sphereTopCover_Open", "sphereTopCover_Close");
-			L4Clips(L4Child(root, "bottoms"), "bottoms_Open");
+			Clips(L4Child(root, "sphereTopCover"), "sphereTopCover_Open", "sphereTopCover_Close");
+			Clips(L4Child(root, "bottoms"), "bottoms_Open");
 			// The ring turns half round about y; the slider, turned sideways, a lever of 40 degrees.
 			L4Turn(L4Child(root, "sphereRing", new Vector3(-0.8f, 2, 1)), system, "y", 180f);
 			GameObject slider = L4Child(root, "slider", new Vector3(0.8f, 2.8f, 1));
@@ -436,15 +417,15 @@ namespace Host
 		/// on pillar24 among the pillars (CloserPoint2); the sphere wall opens.</summary>
 		static void Book(SmoothOrbitCam system)
 		{
-			var book = L4Machine<BookBehavior>("book", system);
+			var book = Machine<BookBehavior>("book", system);
 			GameObject root = book.gameObject;
 			book.CloserPoint1 = L4Closer(system, "CloserPoint1", new Vector3(-3, 0, 0));
 			book.CloserPoint2 = L4Closer(system, "CloserPoint2", new Vector3(3, 0, 0));
 			book.CloserPoint3 = L4Closer(system, "CloserPoint3", new Vector3(-3, -2, 0));
 			book.cubeHorseTaken_OtherView = View(system, "cubeHorseTaken_OtherView", system.targetObject.transform.position, Vector3.zero, 10f, Vector3.zero);
 			book.observeCamera_sphere = L4Observer("observeCamera_sphere");
-			L4Clips(L4Child(root, "sphereWall"), "sphereWall_Open");
-			L4Clips(L4Child(root, "bookCover"), "bookCover_Open", "bookCover_Close");
+			Clips(L4Child(root, "sphereWall"), "sphereWall_Open");
+			Clips(L4Child(root, "bookCover"), "bookCover_Open", "bookCover_Close");
 			GameObject side = L4Child(root, "bookSide", new Vector3(-3, 0, 1));
 			L4Drag(side, system, RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ);
 			var slide = Add<TranslateStartEnd>(side);
@@ -453,7 +434,7 @@ namespace Host
 			slide.setAxisMax = 1f;
 			GameObject horse = L4Child(root, "cubeHorse", new Vector3(-3, 0.8f, 1.5f));
 			L4Grab(horse, system);
-			L4Clips(horse, "cubeHorse_Pop");
+			Clips(horse, "cubeHorse_Pop");
 			// The pillars (a wrong one gives the horse back when touched), each with a part that
 			// shows the horse on it, behind it.
 			foreach (var pillar in new[] { ("pillar1", 2f), ("pillar2", 3f), ("pillar24", 4f) })
@@ -474,7 +455,7 @@ namespace Host
 		/// with its collider, light, fire (unlit until its platform is reached in turn) and ball, and the ball's roll clips for every route.</summary>
 		static Transform MazRoom(SmoothOrbitCam system)
 		{
-			var room = L4Machine<MazRoomBehavior>("mazRoom", system);
+			var room = Machine<MazRoomBehavior>("mazRoom", system);
 			GameObject root = room.gameObject;
 			Vector3 at = system.targetObject.transform.position;
 			room.near_OtherView = View(system, "near_OtherView", at, Vector3.zero, 10f, Vector3.zero);
@@ -489,7 +470,7 @@ namespace Host
 				ball.AddComponent<MeshRenderer>();
 				var clips = new List<string>();
 				for (int r = 0; r < routes.GetLength(0); r++) if (routes[r, 0] == i) clips.Add("ball" + i + "_" + routes[r, 1]);
-				L4Clips(ball, clips.ToArray());
+				Clips(ball, clips.ToArray());
 				GameObject collider = L4Hit(L4Child(root, "Colliders/Collider" + i, place), 2f);
 				collider.AddComponent<Rigidbody>();
 				var touch = Add<Touch_Rigidbody>(collider);

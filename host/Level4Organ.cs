@@ -28,7 +28,7 @@ namespace Host
 		/// rollers (CloserPoint5), the main spinner (CloserPoint6); CloserPoint7 leads into the small room.</summary>
 		static void ChurchOrgan(SmoothOrbitCam system, SmoothOrbitCam smallRoom, Transform mazRoom)
 		{
-			var organ = L4Machine<ChurchOrganBehavior>("churchOrgan", system);
+			var organ = Machine<ChurchOrganBehavior>("churchOrgan", system);
 			GameObject root = organ.gameObject;
 			Vector3 at = system.targetObject.transform.position;
 			organ.smoothOrbit_smallRoom = smallRoom;
@@ -39,9 +39,9 @@ namespace Host
 			organ.observeCamera_finalDoor = L4Observer("observeCamera_finalDoor");
 			L4Child(root, "Bloom02");
 			foreach (string door in new[] { "leftTopDoor", "leftBottomDoor", "rightTopDoor", "rightBottomDoor", "mainDoor" })
-				L4Clips(L4Child(root, door), door + "_Open", door + "_Close");
-			L4Clips(L4Child(root, "finalLeftDoor"), "finalLeftDoor_Open");
-			L4Clips(L4Child(root, "finalRightDoor"), "finalRightDoor_Open");
+				Clips(L4Child(root, door), door + "_Open", door + "_Close");
+			Clips(L4Child(root, "finalLeftDoor"), "finalLeftDoor_Open");
+			Clips(L4Child(root, "finalRightDoor"), "finalRightDoor_Open");
 			GameObject key = L4Target(L4Child(root, "keyA3", new Vector3(-4, 2, 1)));
 			key.AddComponent<MeshRenderer>();
 			key.transform.localEulerAngles = new Vector3(0, 90, 0);
