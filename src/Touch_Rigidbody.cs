@@ -151,7 +151,7 @@ public class Touch_Rigidbody : MonoBehaviour
                         }
 
 
-                        if(Data.sphere_KeyA2Taken && !Data.sphere_KeyA2Found)
+                        if(Data.sphere_KeyA2Taken && !Data.sphere_KeyA2Found && hit.transform.name.Equals("keyA2"))
                         {
 
 

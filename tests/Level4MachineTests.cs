@@ -297,9 +297,9 @@ namespace Tests
 		public void RadioMachineStickKeyA1PokerAndTheWindMillStick() { Solves(RadioToTheWindMillStick, "windMillStick"); }
 
 		[Fact]
-		public void APokerBlockTouchedWhileTheHorseIsHeldTurnsAndGivesNoHorse()
+		public void APokerBlockTouchedWhileTheHorseAndKeyA2AreTakenTurnsAndGivesNeither()
 		{
-			using (Game game = Level4Tests.Level4())
+			using (Game game = Level4Tests.Level4("sphere_KeyA2Taken"))
 			{
 				RadioToThePoker(game);
 				Back(game);
