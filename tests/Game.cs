@@ -49,6 +49,14 @@ namespace Tests
 			Run("tap File1", "type " + name, "wait 0.5");
 		}
 
+		/// <summary>Whether the profile "ANN" holds the flag: it is cleared and the file loaded again.</summary>
+		public static bool Saved(string flag)
+		{
+			typeof(Data).GetField(flag).SetValue(null, false);
+			SaveFilesSecurity.Load("ANN");
+			return (bool)typeof(Data).GetField(flag).GetValue(null);
+		}
+
 		public void Dispose()
 		{
 			Player.Reset();

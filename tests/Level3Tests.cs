@@ -37,16 +37,6 @@ namespace Tests
 			return game;
 		}
 
-		static bool Flag(string name) { return (bool)typeof(Data).GetField(name).GetValue(null); }
-
-		/// <summary>Whether the profile file holds the flag: it is cleared and the file loaded again.</summary>
-		static bool Saved(string flag)
-		{
-			typeof(Data).GetField(flag).SetValue(null, false);
-			SaveFilesSecurity.Load("ANN");
-			return Flag(flag);
-		}
-
 		/// <summary>A double tap on a closer point, and the flight there, once the taken item's
 		/// pop-up has faded and the camera stands still; from another closer point, a pinch back to
 		/// the machine's first view before.</summary>
@@ -168,7 +158,7 @@ namespace Tests
 				game.Run("tap drillerKey", "wait 0.5");
 				Assert.True(Data.microscope_DrillerKeyTaken);
 				Assert.Contains("drillerKey", Data.toolBarBag.Cast<string>());
-				Assert.True(Saved("microscope_DrillerKeyTaken"));
+				Assert.True(Game.Saved("microscope_DrillerKeyTaken"));
 			}
 		}
 
@@ -182,7 +172,7 @@ namespace Tests
 				game.Run("tap bigFrame2", "wait 0.5");
 				Assert.True(Data.kitchenTable_BigFrame2Taken);
 				Assert.Contains("bigFrame2", Data.toolBarBag.Cast<string>());
-				Assert.True(Saved("kitchenTable_BigFrame2Taken"));
+				Assert.True(Game.Saved("kitchenTable_BigFrame2Taken"));
 			}
 		}
 
@@ -200,8 +190,8 @@ namespace Tests
 				game.Run("tap key3", "wait 0.5");
 				Assert.True(Data.pictureFrame_Key3Taken);
 				Assert.Contains("key3", Data.toolBarBag.Cast<string>());
-				Assert.True(Saved("pictureFrame_BigFrame2Found"));
-				Assert.True(Saved("pictureFrame_Key3Taken"));
+				Assert.True(Game.Saved("pictureFrame_BigFrame2Found"));
+				Assert.True(Game.Saved("pictureFrame_Key3Taken"));
 			}
 		}
 	
@@ -233,7 +223,7 @@ namespace Tests
 				game.Run("wait 1");
 				Assert.True(Data.microscope_RollersSolved);
 				foreach (string flag in new[] { "microscope_LensFound", "paper_paperPass", "microscope_NumbersSolved", "microscope_RollersSolved" })
-					Assert.True(Saved(flag));
+					Assert.True(Game.Saved(flag));
 			}
 		}
 	
@@ -252,8 +242,8 @@ namespace Tests
 				game.Run("tap sliderRight", "wait 0.5");
 				Assert.True(Data.roundTable_SliderRightTaken);
 				Assert.Contains("sliderRight", Data.toolBarBag.Cast<string>());
-				Assert.True(Saved("roundTable_Drawer3Solved"));
-				Assert.True(Saved("roundTable_SliderRightTaken"));
+				Assert.True(Game.Saved("roundTable_Drawer3Solved"));
+				Assert.True(Game.Saved("roundTable_SliderRightTaken"));
 			}
 		}
 	
@@ -294,7 +284,7 @@ namespace Tests
 				Assert.True(Data.piscesBox_Key1Taken);
 				Assert.Equal(new[] { "key1" }, Data.toolBarBag.Cast<string>());
 				foreach (string flag in new[] { "piscesBox_LeftSliderTaken", "piscesBox_TopRollerSolved", "piscesBox_BothSlidersSolved", "piscesBox_Key1Taken" })
-					Assert.True(Saved(flag));
+					Assert.True(Game.Saved(flag));
 			}
 		}
 	
@@ -355,7 +345,7 @@ namespace Tests
 				Assert.True(Data.pillar_Key1Taken);
 				Assert.Equal(new[] { "key2", "coin", "key1" }, Data.toolBarBag.Cast<string>());
 				foreach (string flag in new[] { "pillar_Key1Found", "pillar_Key1Solved", "pillar_AlphaSolved", "pillar_Key2Taken", "pillar_BaguaSolved", "pillar_CoinTaken", "pillar_Key1Taken" })
-					Assert.True(Saved(flag));
+					Assert.True(Game.Saved(flag));
 			}
 		}
 	
@@ -382,7 +372,7 @@ namespace Tests
 				Assert.True(Data.piscesBox_ScrollTaken);
 				Assert.Equal(new[] { "scroll2" }, Data.toolBarBag.Cast<string>());
 				foreach (string flag in new[] { "piscesBox_CoinFound", "piscesBox_Key1Found", "piscesBox_Key1Solved", "piscesBox_HandlersSolved", "piscesBox_ScrollTaken" })
-					Assert.True(Saved(flag));
+					Assert.True(Game.Saved(flag));
 			}
 		}
 	
@@ -434,7 +424,7 @@ namespace Tests
 				Assert.True(Data.shelf_SunKeyFound);
 				Assert.Equal(new[] { "lens", "sunnyKey" }, Data.toolBarBag.Cast<string>());
 				foreach (string flag in new[] { "shelf_StickSolved", "shelf_Digit4Solved", "shelf_Key2Solved", "shelf_TwoRollerSolved", "shelf_DrillerKeyFound", "shelf_ThreeRollerSolved", "shelf_ConvexLensFound", "shelf_Circle5Solved", "shelf_SunKeyFound" })
-					Assert.True(Saved(flag));
+					Assert.True(Game.Saved(flag));
 			}
 		}
 	
@@ -449,7 +439,7 @@ namespace Tests
 				Assert.Equal(new[] { "sunnyKey2" }, Data.toolBarBag.Cast<string>());
 				game.Run("tap backToNormal", "wait 1");
 				Assert.True(Orbit("pictureFrame").isActivate());
-				Assert.True(Saved("sunnyKey_ButtonPressed"));
+				Assert.True(Game.Saved("sunnyKey_ButtonPressed"));
 				Assert.Equal(new[] { "sunnyKey2" }, Data.toolBarBag.Cast<string>());
 			}
 		}
@@ -463,7 +453,7 @@ namespace Tests
 				game.Run("tap frame1A", "wait 1.5", "tap diamond", "wait 0.5");
 				Assert.True(Data.wing_DiamondTaken);
 				Assert.Equal(new[] { "diamond" }, Data.toolBarBag.Cast<string>());
-				Assert.True(Saved("wing_DiamondTaken"));
+				Assert.True(Game.Saved("wing_DiamondTaken"));
 				Assert.Equal(new[] { "diamond" }, Data.toolBarBag.Cast<string>());
 			}
 		}
@@ -498,7 +488,7 @@ namespace Tests
 				Assert.True(Data.lastMechanism_XKeyTaken);
 				Assert.Equal(new[] { "xKey" }, Data.toolBarBag.Cast<string>());
 				foreach (string flag in new[] { "lastMechanism_CompassFound", "lastMechanism_DiamondFound", "lastMechanism_XBottomFound", "lastMechanism_XTopFound", "lastMechanism_XKeyTaken" })
-					Assert.True(Saved(flag));
+					Assert.True(Game.Saved(flag));
 			}
 		}
 	
@@ -543,7 +533,7 @@ namespace Tests
 				game.Run("wait 4");
 				Assert.Contains("[sound] bigDoorOpen2", game.Output.ToString());
 				foreach (string flag in new[] { "roundTable_Key3Solved", "roundTable_SunnyKeyFound", "roundTable_JiugonggeSolved", "roundTable_WingsTaken", "roundTable_Key4Taken", "roundTable_XKeyFound", "roundTable_AddNumSolved" })
-					Assert.True(Saved(flag));
+					Assert.True(Game.Saved(flag));
 			}
 		}
 	
@@ -601,7 +591,7 @@ namespace Tests
 				Zoom(game, "CloserPoint10");
 				game.Run("drag frame1A onto key4", "wait 1", "drag key4 0 150", "wait 0.5", "drag key4 0 150", "wait 2");
 				Assert.True(Data.shelf_Key4Found && Data.shelf_Key4Solved);
-				Assert.True(Saved("shelf_Key4Solved"));
+				Assert.True(Game.Saved("shelf_Key4Solved"));
 			}
 		}
 	
@@ -636,8 +626,8 @@ namespace Tests
 				Fly(game, "Door1_In");
 				CompassFromTheShelf(game);
 				Assert.Equal(new[] { "compass" }, Data.toolBarBag.Cast<string>());
-				Assert.True(Saved("shelf_StampSolved"));
-				Assert.True(Saved("shelf_CompassFound"));
+				Assert.True(Game.Saved("shelf_StampSolved"));
+				Assert.True(Game.Saved("shelf_CompassFound"));
 				// Loaded again, the compass stays gone from the shelf.
 				game.Run("load Level3", "wait 5.5");
 				Assert.False(Machine("shelf").GetComponentsInChildren<GrabIt_Rigidbody>(true).First(g => g.name == "compass").GetComponent<Renderer>().enabled);

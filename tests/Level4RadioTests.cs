@@ -42,14 +42,6 @@ namespace Tests
 
 		static Transform Part(string name) { return Radio.transform.Find(name); }
 
-		/// <summary>Whether the profile file holds the flag: it is cleared and the file loaded again.</summary>
-		static bool Saved(string flag)
-		{
-			typeof(Data).GetField(flag).SetValue(null, false);
-			SaveFilesSecurity.Load("ANN");
-			return (bool)typeof(Data).GetField(flag).GetValue(null);
-		}
-
 		/// <summary>Level4 from a profile whose radio has its screws out, at the radio's closer point.</summary>
 		static Game AtTheRadio(string point)
 		{
@@ -67,12 +59,12 @@ namespace Tests
 				game.Run(BlockRun);
 				Assert.True(Data.radioMachine_Spinner9Solved);
 				Assert.True(Part("spinBlockEnd").GetComponent<Renderer>().enabled);
-				Assert.True(Saved("radioMachine_Spinner9Solved"));
+				Assert.True(Game.Saved("radioMachine_Spinner9Solved"));
 				game.Run("wait 2");
 				M.Closer(game, "CloserPoint5");
 				game.Run(Numbers6839);
 				Assert.True(Data.radioMachine_NumGameSolved);
-				Assert.True(Saved("radioMachine_NumGameSolved"));
+				Assert.True(Game.Saved("radioMachine_NumGameSolved"));
 				Camera observer = Radio.observeCamera_book;
 				game.Run("wait 1.2");
 				Assert.True(observer.enabled);
