@@ -19,13 +19,6 @@ namespace Host
 			"menu_Main", "menu_ChangeProfile", "menu_AreYouSure", "menu_Options", "menu_ResetGame", "ending"
 		};
 
-		/// <summary>The script execution order the project's settings would hold: a dial fills its
-		/// stops in Start before a machine's Start sets the dials of its solved stages.</summary>
-		public static readonly Dictionary<Type, int> ExecutionOrder = new Dictionary<Type, int>
-		{
-			{ typeof(RotateLikeLocker), -1 }
-		};
-
 		/// <summary>Length given to every blank clip, in seconds.</summary>
 		public const float ClipLength = 1f;
 

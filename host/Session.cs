@@ -58,7 +58,9 @@ namespace Host
 			Input.SetTouches();
 			Input.SetMouse(Vector3.zero, false);
 			SceneManager.buildList = Scenes.BuildList;
-			foreach (var entry in Scenes.ExecutionOrder) Player.executionOrder[entry.Key] = entry.Value;
+			// The script execution order the project's settings would hold: a dial fills its stops in
+			// Start before a machine's Start sets the dials of its solved stages.
+			Player.executionOrder[typeof(RotateLikeLocker)] = -1;
 			SceneManager.buildScene = (index, name) => { output.WriteLine("[scene] " + name); Scenes.Build(index, name); };
 			UnityEngine.Debug.output = output;
 			AudioSource.played = (source, clip) => output.WriteLine("[sound] " + clip.name);
