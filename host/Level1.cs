@@ -108,7 +108,11 @@ namespace Host
 			}
 			paths[8].AddEvent(0.5f, droneObject, "OnChangeCameraFinish");
 			paths[8].AddEvent(0.9f, droneObject, "OnChangeScene");
-			foreach (var t in Level1Touchables) Touchable(t.name, t.at, null);
+			foreach (var t in Level1Touchables)
+			{
+				GameObject touchable = Touchable(t.name, t.at, null);
+				if (rig.systems.ContainsKey(t.name)) rig.systems[t.name].colliderForCameraPath = touchable;
+			}
 			// the phono's gate, in and out of the slot machine's room
 			Touchable("gate_In", new Vector3(3, -2, 20), rig.spots["phono"].transform);
 			Touchable("gate_Out", SlotHub + new Vector3(6, 0, 20), rig.spots["phono"].transform);
@@ -145,7 +149,8 @@ namespace Host
 		/// the clips of its Animation. Kinds: "dial N" (a lock roller of N stops turning about y),
 		/// "smooth" (a handle turning up to 90 degrees about y), "grab" (an item to take), "target" (a
 		/// drop target tagged hitable), "knob" (a target that turns), "card" (a card slid on the table
-		/// top), "box" (a plain collider),
+		/// top), "box" (a plain collider); a turning part ending in "kinematic" is locked until its
+		/// machine unlocks it,
 		/// "mesh" (a renderer), "" (an empty).</summary>
 		static readonly (string name, string parent, Vector3 at, string kind, string[] clips)[] MagicTableParts =
 		{
@@ -159,8 +164,8 @@ namespace Host
 			("KeyBody", "polySurface18", Vector3.zero, "grab", null), ("KeyBody_mesh", "polySurface18/KeyBody", Vector3.zero, "mesh", null),
 			("roller_Left1", "", new Vector3(6, 3.8f, 0), "dial 8", null), ("roller_Middle1", "", new Vector3(6, 3, 0), "dial 8", null), ("roller_Right1", "", new Vector3(6, 2.2f, 0), "dial 8", null),
 			("KeyBody", "", new Vector3(-6, 0, 0.5f), "target", null),
-			("keyBody2", "KeyBody", new Vector3(0, 0, -0.8f), "smooth", null), ("keyBody2_mesh", "KeyBody/keyBody2", Vector3.zero, "mesh", null),
-			("knob", "", new Vector3(-2, 0, 0), "knob", null), ("sliderA", "", new Vector3(-3, 0, 0), "", null), ("sliderB", "", new Vector3(-1, 0, 0), "", null),
+			("keyBody2", "KeyBody", new Vector3(0, 0, -0.8f), "smooth kinematic", null), ("keyBody2_mesh", "KeyBody/keyBody2", Vector3.zero, "mesh", null),
+			("knob", "", new Vector3(-2, 0, 0), "knob kinematic", null), ("sliderA", "", new Vector3(-3, 0, 0), "", null), ("sliderB", "", new Vector3(-1, 0, 0), "", null),
 			("roller_Left2", "", new Vector3(2, 0.8f, 0), "dial 8", null), ("roller_Middle2", "", new Vector3(2, 0, 0), "dial 8", null), ("roller_Right2", "", new Vector3(2, -0.8f, 0), "dial 8", null),
 			("doorA_L", "", new Vector3(6, 0, 0), "", new[] { "doorA_L_Open", "doorA_L_Close" }),
 			("doorB_L", "", new Vector3(-6, -3, 0), "", new[] { "doorB_L_Open", "doorB_L_Close" }),
@@ -199,7 +204,7 @@ namespace Host
 			("shark", null, default, "", new[] { "nose_Out", "backDoor_Open" }),
 			("tail", "", new Vector3(-1.5f, 0, 0), "smooth", null), ("nose", "", new Vector3(1.5f, 0, 0), "smooth", null), ("handler", "", new Vector3(0, -1.2f, 0), "grab", null),
 			("giraffe", null, default, "", new[] { "neckDoor_Open", "backDoor_Open" }),
-			("generalHandler3", "", new Vector3(-1.5f, 0, 0), "smooth", null), ("head", "", new Vector3(0, 1.2f, 0), "smooth", new[] { "head_Out" }),
+			("generalHandler3", "", new Vector3(-1.5f, 0, 0), "smooth", null), ("head", "", new Vector3(0, 1.2f, 0), "smooth kinematic", new[] { "head_Out" }),
 			("generalHandler2", "", new Vector3(1.5f, 0, 0), "smooth", null), ("polySurface4", "", new Vector3(0, 0, 0.5f), "", null),
 			("speaker", "", new Vector3(-0.6f, -1.2f, 0), "grab", null), ("knob", "", new Vector3(0.6f, -1.2f, 0), "grab", null),
 		};
@@ -320,7 +325,9 @@ namespace Host
 					case "knob":
 						go.AddComponent<SphereCollider>().radius = 0.35f;
 						go.AddComponent<MeshRenderer>();
-						go.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ;
+						var body = go.AddComponent<Rigidbody>();
+						body.constraints = RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ;
+						body.isKinematic = kind[kind.Length - 1] == "kinematic";
 						go.layer = LayerMask.NameToLayer("Interactive");
 						var drag = Add<DragRigidbody>(go);
 						drag.whichCameraSystem = "CameraSystem-" + system;

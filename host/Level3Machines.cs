@@ -261,7 +261,7 @@ namespace Host
 			foreach (string name in new[] { "jiugongge", "jiugongge1", "jiugongge2", "jiugongge3", "jiugongge4", "jiugongge5", "jiugongge6", "jiugongge7" })
 				Part3(drawer1, name, Vector3.zero, stone, "touch").GetComponent<Touch_Rigidbody>().repeatTouch = true;
 			Go("empty", drawer1);
-			Part3(drawer1, "cover_Left", flat(-2.2f, -1.3f, -0.3f), new Vector3(0.12f, 0.02f, 0.08f), "slide:x:0.2:0.2");
+			Part3(drawer1, "cover_Left", flat(-2.2f, -1.3f, -0.3f), new Vector3(0.12f, 0.02f, 0.08f), "slide:x:0.2:0.2 kinematic");
 			Part3(drawer1, "key4", flat(-2.2f, -1.3f, 0), new Vector3(0.06f, 0.02f, 0.03f), "grab");
 			Part3(drawer1, "cover_Right", flat(2.2f, -1.3f, 0), Vector3.zero, "anim:cover_Right_Open,cover_Right_Close");
 			Transform drawer3 = Part3(drawer1, "drawer3", flat(1.3f, -1.5f, -0.2f), new Vector3(0.1f, 0.02f, 0.06f), "touch anim:drawer3_Pressed,drawer3_Open,drawer3_Close").transform;

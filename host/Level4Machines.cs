@@ -144,6 +144,8 @@ namespace Host
 			// The plate moves on the track at z -0.5539, facing the camera.
 			GameObject plate = L4Shown(L4Child(group, "plate", new Vector3(0.008306842f, 0.618062f, -0.5539001f)));
 			L4Drag(plate, system, RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ, 0.01f);
+			// locked until the rollers are solved
+			plate.GetComponent<Rigidbody>().isKinematic = true;
 			Add<AudioSource>(plate).playOnAwake = false;
 			GameObject trigger = L4Child(group, "trigger", new Vector3(0.15725f, 0.573f, -0.5539001f));
 			var box = trigger.AddComponent<BoxCollider>();

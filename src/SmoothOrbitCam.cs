@@ -19,6 +19,7 @@ public class SmoothOrbitCam : MonoBehaviour
 
 	public GameObject otherView1;
 	public GameObject targetCloserPoint1;
+	// The object whose collider starts the camera path to this system.
 	public GameObject colliderForCameraPath;
 
 	public Data.CameraSystemState cameraSystemState = Data.CameraSystemState.firstLayer;
@@ -60,6 +61,8 @@ public class SmoothOrbitCam : MonoBehaviour
 
 	// x turns about the up axis (horizontal drags), y about the right axis (vertical drags).
 	float x, y, baseX, baseY;
+	// The distance the last view change posed.
+	float viewDistance;
 
 	int onlyOnce = 0;
 	GameObject currentView;
@@ -104,6 +107,7 @@ public class SmoothOrbitCam : MonoBehaviour
 		if (targetObject != null)
 			originPoint = targetObject.transform.position;
 		rotation = transform.rotation;
+		viewDistance = distance;
 		ResetValues();
 		// The camera and its listener are on only while the system is in use.
 		setCamera_AudioEnable(activate);
@@ -363,9 +367,19 @@ public class SmoothOrbitCam : MonoBehaviour
 		if (cameraSystemState == Data.CameraSystemState.secondLayer)
 			backToFirstLayer();
 		else if (Data.attachingSwiperCameraToOrbitCam && Data.currentCamSys == gameObject && !Data.curCamPathIsPlaying && Data.LevelManager != null)
+		{
+			// The rig takes its view's pose again (the orbit and zoom undone): the mover tests the
+			// path's arrival at its end, the first-layer pose, where this system must sit. The
+			// collider that brought the player here (turned off on the way) takes taps again.
+			x = baseX;
+			y = baseY;
+			distance = viewDistance;
+			if (colliderForCameraPath != null)
+				setColliderEnabled(colliderForCameraPath, true);
 			// cameraPlay (not camPlay) marks the reversed trip as leaving, so the mover hands the
 			// camera and audio back to the swiper near the path's start.
 			Data.LevelManager.SendMessage("cameraPlay");
+		}
 		else if (Data.GameObjectInSmallRoom != null)
 			// In a small room, the model shown there takes the player out (outOfTheRoom).
 			foreach (GameObject model in Data.GameObjectInSmallRoom)
@@ -457,6 +471,7 @@ public class SmoothOrbitCam : MonoBehaviour
 		while (!useable || (waitDyna && !dyna.backToOtherView))
 			yield return null;
 		transiting = false;
+		viewDistance = distance;
 		preventFirstGo = true;
 		setEnd(view, true);
 		viewChange = null;

@@ -88,6 +88,9 @@ namespace Tests
 				game.Run("tap phono", "tap phono", "wait 4");
 				Assert.Equal("phono2", Data.curCameraPath.name);
 				Assert.True(Orbit("phono").isActivate());
+				// left and flown to again: the trip turned its collider off, leaving turns it on
+				game.Run("pinch -200", "wait 5", "tap phono", "tap phono", "wait 4");
+				Assert.True(Orbit("phono").isActivate());
 			}
 		}
 
@@ -247,8 +250,11 @@ namespace Tests
 			using (var game = Level1(new[] { "giraffe_MagicTableKnobTaken" }, "knob"))
 			{
 				Table(game, "CloserPoint6");
+				// the knob's place is locked until the knob is in
+				Drags(game, "knob -100 0", "knob -100 0");
 				game.Run("drag frame1A onto knob", "wait 2");
 				Assert.True(Data.magicTable_knobFound);
+				Assert.False(Data.magicTable_knobSolved);
 				Drags(game, "knob -100 0", "knob -100 0");
 				Assert.True(Data.magicTable_knobSolved);
 				game.Run("tap CloserPoint4", "tap CloserPoint4", "wait 2");
@@ -275,6 +281,9 @@ namespace Tests
 				Orbit("smallRoom").setActivate(true);
 				Orbit("smallRoom").setCamera_AudioEnable(true);
 				game.Run("wait 3", "tap CloserPoint_neck", "tap CloserPoint_neck", "wait 2");
+				// the head is locked until the neck is solved
+				Drags(game, "head -100 0", "head -100 0");
+				Assert.Equal(0, Object.FindObjectsOfType<RotateLikeSmooth>().First(r => r.name == "head").percent);
 				Drags(game, "generalHandler3 -100 0", "generalHandler3 -100 0", "head -100 0", "head -100 0");
 				Assert.True(Data.giraffe_NeckSliderSolved && Data.giraffe_HeadSolved);
 				game.Run("tap CloserPoint_body", "tap CloserPoint_body", "wait 2");

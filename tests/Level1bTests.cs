@@ -89,6 +89,9 @@ namespace Tests
 				game.Run("wait 8");
 				Assert.True(Data.pocketWatch_gearCenterFound && Data.pocketWatch_rollerSolved);
 				Assert.Empty(Data.toolBarBag);
+				// solved on the second visit: turned and zoomed, the view still leaves the watch
+				game.Run("swipe 200 0", "wait 1", "pinch -200", "wait 4", "pinch -200", "wait 6");
+				Assert.False(Data.attachingSwiperCameraToOrbitCam);
 				Assert.False(UnityEngine.Object.FindObjectOfType<StarBoxBehavior>().CloserPoints_starBox.activeSelf);
 
 				Continue(game);
