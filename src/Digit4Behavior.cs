@@ -231,7 +231,7 @@ public class Digit4Behavior : MonoBehaviour
     {
         if(EyeBallTaken == true)
         {
-            eyeBall.GetComponent<Renderer>().enabled = false;
+            eyeBall.GetComponent<Collider>().enabled = eyeBall.GetComponent<Renderer>().enabled = false;
             _setEyeBallTaken = true;
         }
     }

@@ -200,13 +200,19 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AReloadRestoresTheSolvedStonesAndEntryOffersOnlyTheMirrorKey()
+		public void AReloadRestoresTheTakenEyeBallAndTheSolvedStonesAndEntryOffersOnlyTheMirrorKey()
 		{
 			using (var game = Level2())
 			{
+				ToPyramid(game, new[] { "pyramid_hookSolved", "digit4_RollersSolved", "digit4_EyeBallTaken", "pyramid_FourRollersSolved",
+					"stonePyramid_EyeBallSolved", "stonePyramid_JewelrySolved", "stonePyramid_SliderSolved", "stonePyramid_JiugonggeSolved" });
+				// Digit4's eye ball, taken and laid in the pyramid before the reload, is not taken again.
+				Enter(game, "Digit4");
+				DoubleTap(game, "CloserPoint1", 2);
+				game.Run("tap Digit4/eyeBall", "wait 4", "pinch -200", "wait 2", "pinch -200", "wait 4");
+				Assert.Empty(Data.toolBarBag);
 				// Saved with the sliding stones solved: the room shows the key's closer point, and
 				// not again the one of the stones that were done.
-				ToPyramid(game, new[] { "pyramid_FourRollersSolved", "stonePyramid_EyeBallSolved", "stonePyramid_JewelrySolved", "stonePyramid_SliderSolved", "stonePyramid_JiugonggeSolved" });
 				Enter(game, "StonePyramid");
 				Assert.False(Pyramid.CloserPoint3.activeSelf);
 				Assert.True(Pyramid.CloserPoint4.activeSelf);
