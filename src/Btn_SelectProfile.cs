@@ -42,10 +42,10 @@ public class Btn_SelectProfile : MonoBehaviour , IPointerDownHandler, IPointerUp
 		// The naming flag lives on the shared MenuBehavior, so while one slot is taking a name,
 		// taps on all three are ignored.
 		enteringName = canvas.GetComponent<MenuBehavior>().enteringName;
-		// keyboard is not set back to null, so done stays true on later frames. The
-		// activeInHierarchy check below stops the block from running again once the field is
-		// hidden.
+		// keyboard is set back to null once it is done, so the block runs once for each name
+		// typed and a slot that was cancelled or refused no longer clears the shared flag.
 		if(keyboard!=null && keyboard.done) {
+			keyboard = null;
 			canvas.GetComponent<MenuBehavior>().enteringName = false;
 			
 			if(_InputField.gameObject.activeInHierarchy) {

@@ -61,6 +61,9 @@ namespace Tests
 				Assert.Equal("menu_SelectProfile", game.Scene);
 				Assert.Equal("New Profile", Label("File2").text);
 				Assert.Equal("New Profile", Data.file2);
+				// while another slot takes a name, a tap on a named one is ignored
+				game.Run("tap File3", "wait 0.2", "tap File1", "wait 0.5");
+				Assert.Equal("menu_SelectProfile", game.Scene);
 			}
 		}
 
