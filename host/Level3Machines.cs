@@ -516,7 +516,8 @@ namespace Host
 			Hud hud = level.hud;
 			Transform sunny = Go("sunnyKey", level.exDynamicObjects.transform).transform;
 			Add<AudioSource>(sunny.gameObject).playOnAwake = false;
-			Part3(sunny, "sunnyKeyButton", new Vector3(0, 0, -0.3f), new Vector3(0.6f, 0.6f, 0.2f), "touch anim:btn_Press");
+			// each press turns the key (SunnyKeyBehavior), so the button takes repeated touches
+			Part3(sunny, "sunnyKeyButton", new Vector3(0, 0, -0.3f), new Vector3(0.6f, 0.6f, 0.2f), "touch anim:btn_Press").GetComponent<Touch_Rigidbody>().repeatTouch = true;
 			Part3(sunny, "triangle", new Vector3(0, 1, 0), Vector3.zero, "anim:tri_Open,tri_Close");
 			for (int i = 1; i < 12; i++)
 				Part3(sunny, "triangle" + i, new Vector3(0, 1, 0), Vector3.zero, "anim:tri" + i + "_Open,tri" + i + "_Close");

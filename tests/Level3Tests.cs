@@ -437,6 +437,11 @@ namespace Tests
 				game.Run("tap frame1A", "wait 1.5", "tap sunnyKeyButton", "wait 0.5");
 				Assert.True(Data.sunnyKey_ButtonPressed);
 				Assert.Equal(new[] { "sunnyKey2" }, Data.toolBarBag.Cast<string>());
+				// each press turns it: shut again, then open
+				game.Run("wait 0.5", "tap sunnyKeyButton", "wait 1");
+				Assert.Equal(new[] { "sunnyKey" }, Data.toolBarBag.Cast<string>());
+				game.Run("tap sunnyKeyButton", "wait 1");
+				Assert.Equal(new[] { "sunnyKey2" }, Data.toolBarBag.Cast<string>());
 				game.Run("tap backToNormal", "wait 1");
 				Assert.True(Orbit("pictureFrame").isActivate());
 				Assert.True(Game.Saved("sunnyKey_ButtonPressed"));
