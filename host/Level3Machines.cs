@@ -14,7 +14,8 @@ namespace Host
 
 		/// <summary>
 		/// A part of a machine at a place in its parent, a box of the given size, with what its kinds
-		/// say: "render", "col", "grab" (taken into the toolbar), "hit" (an item is dropped on it),
+		/// say: "render", "col", "grab" (taken into the toolbar), "group" (taken, its children the parts
+		/// that show), "hit" (an item is dropped on it),
 		/// "touch" (tapped), "drag" (pulled), "locker:axis:stops" (a dial with stops),
 		/// "smooth:axis:max" (a lever turning up to max degrees), "slide:axis:min:max" (a slider),
 		/// "anim:clip,clip" (its animations), "kinematic".
@@ -31,9 +32,12 @@ namespace Host
 					case "render": go.AddComponent<MeshRenderer>(); break;
 					case "col": go.AddComponent<BoxCollider>().size = size; break;
 					case "grab":
+					case "group":
 						Interactive3(go, size, RigidbodyConstraints.FreezeAll).isKinematic = true;
-						go.AddComponent<MeshRenderer>();
-						Add<GrabIt_Rigidbody>(go).whichCameraSystem = "CameraSystem-" + partSystem;
+						if (k[0] == "grab") go.AddComponent<MeshRenderer>();
+						var grab = Add<GrabIt_Rigidbody>(go);
+						grab.whichCameraSystem = "CameraSystem-" + partSystem;
+						grab.isItGrouped = k[0] == "group";
 						break;
 					case "hit":
 						go.AddComponent<BoxCollider>().size = size;
@@ -266,7 +270,7 @@ namespace Host
 			Part3(drawer1, "cover_Right", flat(2.2f, -1.3f, 0), Vector3.zero, "anim:cover_Right_Open,cover_Right_Close");
 			Transform drawer3 = Part3(drawer1, "drawer3", flat(1.3f, -1.5f, -0.2f), new Vector3(0.1f, 0.02f, 0.06f), "touch anim:drawer3_Pressed,drawer3_Open,drawer3_Close").transform;
 			Part3(drawer3, "sliderRight", new Vector3(0, -0.04f, 0), new Vector3(0.06f, 0.02f, 0.03f), "grab");
-			Transform wing = Part3(drawer1, "wing", flat(1.5f, 1.0f, -0.2f), new Vector3(0.1f, 0.02f, 0.06f), "grab").transform;
+			Transform wing = Part3(drawer1, "wing", flat(1.5f, 1.0f, -0.2f), new Vector3(0.1f, 0.02f, 0.06f), "group").transform;
 			Part3(wing, "feather", Vector3.zero, Vector3.zero, "render");
 
 			// drawer2 turns its rollers' z axis to the screen's x axis.

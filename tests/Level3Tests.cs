@@ -454,6 +454,9 @@ namespace Tests
 		{
 			using (var game = Level3(new[] { "roundTable_WingsTaken" }, "wing"))
 			{
+				// taken before the load, the wing no longer shows on the round table
+				Transform wing = Object.FindObjectsOfType<Transform>().First(t => t.name == "wing" && t.parent.name == "drawer1");
+				Assert.DoesNotContain(wing.GetComponentsInChildren<Renderer>(), r => r.enabled);
 				Fly(game, "path-pictureFrame");
 				game.Run("tap frame1A", "wait 1.5", "tap diamond", "wait 0.5");
 				Assert.True(Data.wing_DiamondTaken);
