@@ -587,7 +587,14 @@ public class BalanceBehavior : MonoBehaviour {
                 wgt_A_2.GetComponent<Collider>().enabled = !closerPoint5.GetComponent<Collider>().enabled;
                 foreach (Transform right_disc_childs in right_disc) {
                     if (!right_disc_childs.name.Equals("wgtCollider") && !right_disc_childs.name.Equals("static")) {
-                        right_disc_childs.GetComponent<Collider>().enabled = !closerPoint5.GetComponent<Collider>().enabled;
+                        right_disc_childs.GetComponent<Collider>().enabled = right_disc_childs.GetComponent<Renderer>().enabled && !closerPoint5.GetComponent<Collider>().enabled;
+                        if (right_disc_childs.GetComponent<Renderer>().enabled) {
+                            foreach (Transform weights_childs in weights) {
+                                if (weights_childs.name.Equals(right_disc_childs.name)) {
+                                    weights_childs.GetComponent<Collider>().enabled = false;
+                                }
+                            }
+                        }
                     }
                 }
             }else if (processing) {
@@ -1285,7 +1292,7 @@ public class BalanceBehavior : MonoBehaviour {
     /// <summary>
     /// Runs the beam for a fixed time. "go" is latched on its first frame, and startTime is taken
     /// on the first frame of the run. Heavy drives the beam forward and light drives it backward.
-    /// The run stops when the elapsed time, rounded to 0.1 s, equals howLong. For example, after
+    /// The run stops when the elapsed time, rounded to 0.1 s, reaches howLong. For example, after
     /// 3.24 s the value rounds to 3.2, which ends a B weight's run.
     /// </summary>
     private void timerForSeconds(bool go, bool heavy, float howLong) {
@@ -1316,7 +1323,7 @@ public class BalanceBehavior : MonoBehaviour {
             seconds = t % 60;
             seconds = Mathf.Round(seconds * 10) / 10;
         }
-        if (seconds == howLong) {
+        if (seconds >= howLong) {
             processing = false;
             forward = false;
             backward = false;

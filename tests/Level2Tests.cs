@@ -441,6 +441,12 @@ namespace Tests
 				PlaceBalancePointer(game);
 				Weigh(game, "wgt_A_1");
 				game.Run("wait 6");
+				// Neither an empty spot on the disc nor the weight already laid there moves the beam.
+				float laid = Named("mainBalance").localEulerAngles.z;
+				game.Run("tap right_disc/wgt_C_9", "wait 3");
+				Weigh(game, "wgt_A_1");
+				game.Run("wait 6");
+				Assert.Equal(laid, Named("mainBalance").localEulerAngles.z, 2);
 				Weigh(game, "wgt_A_2");
 				game.Run("wait 6");
 				float beam = Named("mainBalance").localEulerAngles.z;
@@ -451,6 +457,14 @@ namespace Tests
 				Assert.False(Data.balance_BalanceSolved);
 				DoubleTap(game, "CloserPoint3", 1);
 				Assert.False(Data.balance_BtnSolved);
+				// A run left halfway for the close-up of an item ends on the return.
+				game.Run("pinch -200", "wait 2");
+				DoubleTap(game, "CloserPoint5", 2);
+				Weigh(game, "wgt_A_2");
+				game.Run("tap frame1A", "wait 5", "tap backToNormal", "wait 1");
+				float back = Named("mainBalance").localEulerAngles.z;
+				game.Run("wait 6");
+				Assert.Equal(back, Named("mainBalance").localEulerAngles.z, 2);
 			}
 		}
 	
