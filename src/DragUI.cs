@@ -129,7 +129,7 @@ public class DragUI : MonoBehaviour, IPointerDownHandler, IPointerUpHandler {
 				uiBlocking = Data.activateCamSys.GetComponent<SmoothOrbitCam>().uiBlocking;
 			}
 		}
-		if(!camSys_objView.GetComponent<SmoothOrbitCam_ObjView> ().isActivate() && Camera.current != null)
+		if(!camSys_objView.GetComponent<SmoothOrbitCam_ObjView> ().isActivate() && Data.activateCamera != null)
 			ExecuteDragging ();
 		// The close-up view keeps the last orbit state, so dragging rules still follow the layer
 		// the player came from.

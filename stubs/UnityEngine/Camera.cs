@@ -17,7 +17,6 @@ namespace UnityEngine
 		/// <summary>The enabled camera of an active object tagged MainCamera.</summary>
 		public static Camera main { get { return Player.Live<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); } }
 		/// <summary>The front enabled camera.</summary>
-		public static Camera current { get { return allCameras.OrderByDescending(c => c.depth).FirstOrDefault(); } }
 		public static Camera[] allCameras { get { return Player.Live<Camera>().ToArray(); } }
 
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
