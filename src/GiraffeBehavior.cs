@@ -309,10 +309,10 @@ public class GiraffeBehavior : MonoBehaviour {
 		if (!Data.giraffe_HeadSolved) {
 			generalHandler2.GetComponent<Collider>().enabled = !bodyCloserPoint.GetComponent<Collider>().enabled;
 		}
-		if (CloserPoint4 != null && !Data.giraffe_PhonoSpeakerTaken) {
+		if (CloserPoint4 != null && Data.giraffe_BodySliderSolved && !Data.giraffe_PhonoSpeakerTaken) {
 			speaker.GetComponent<Collider>().enabled = !CloserPoint4.GetComponent<Collider>().enabled;
 		}
-		if (CloserPoint4 != null && !Data.giraffe_MagicTableKnobTaken) {
+		if (CloserPoint4 != null && Data.giraffe_BodySliderSolved && !Data.giraffe_MagicTableKnobTaken) {
 			knob.GetComponent<Collider>().enabled = !CloserPoint4.GetComponent<Collider>().enabled;
 		}
 	}

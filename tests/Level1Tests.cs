@@ -286,7 +286,9 @@ namespace Tests
 				Assert.Equal(0, Object.FindObjectsOfType<RotateLikeSmooth>().First(r => r.name == "head").percent);
 				Drags(game, "generalHandler3 -100 0", "generalHandler3 -100 0", "head -100 0", "head -100 0");
 				Assert.True(Data.giraffe_NeckSliderSolved && Data.giraffe_HeadSolved);
-				game.Run("tap CloserPoint_body", "tap CloserPoint_body", "wait 2");
+				// the speaker behind the back door is locked until the body is solved
+				game.Run("tap CloserPoint_body", "tap CloserPoint_body", "wait 2", "tap speaker", "wait 1");
+				Assert.Empty(Data.toolBarBag);
 				Drags(game, "generalHandler2 -100 0", "generalHandler2 -100 0");
 				Assert.True(Data.giraffe_BodySliderSolved);
 				game.Run("tap CloserPoint4", "tap CloserPoint4", "wait 2", "tap speaker", "wait 4", "tap knob", "wait 2");
