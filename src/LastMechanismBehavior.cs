@@ -777,8 +777,8 @@ public class LastMechanismBehavior : MonoBehaviour
 
 	/// <summary>
 	/// activate is checked only when the coroutine starts. If the camera deactivates during the
-	/// wait, the steps after the yield still run. If it is already inactive, the whole chain is
-	/// skipped while the step stays marked as solved.
+	/// wait, the steps after the yield still run. The cover and holder steps it starts also run
+	/// when the camera has left by then, since the compass step is already saved as solved.
 	/// </summary>
 	IEnumerator waitSecondToSpinPointer(float second)
 	{
@@ -798,7 +798,7 @@ public class LastMechanismBehavior : MonoBehaviour
 
 	IEnumerator waitSecondToOpenRoundCover4(float second)
 	{
-		if (this.activate) {
+		if (this.activate || Data.lastMechanism_CompassFound == true) {
 			yield return new WaitForSeconds (second);
 
 			this._audio.volume = 0.5f;
@@ -811,7 +811,7 @@ public class LastMechanismBehavior : MonoBehaviour
 
 	IEnumerator waitSecondToPopDiamondHolder(float second)
 	{
-		if (this.activate) {
+		if (this.activate || Data.lastMechanism_CompassFound == true) {
 			yield return new WaitForSeconds (second);
 
 			this._audio.volume = 0.5f;

@@ -478,8 +478,10 @@ namespace Tests
 				Fly(game, "Door3_In");
 				Fly(game, "path-lastMechanism");
 				Zoom(game, "CloserPoint1");
-				game.Run("drag frame2A onto compass", "wait 3");
+				// The close-up, opened during the wait, does not stop the cover and the diamond holder.
+				game.Run("drag frame2A onto compass", "tap frame1A", "wait 1.5", "tap backToNormal", "wait 3");
 				Assert.True(Data.lastMechanism_CompassFound);
+				Assert.Contains("[sound] rustedDoor2", game.Output.ToString());
 				Zoom(game, "CloserPoint3");
 				game.Run("drag frame1A onto diamond", "wait 2");
 				Assert.True(Data.lastMechanism_DiamondFound);
