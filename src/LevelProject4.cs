@@ -190,9 +190,10 @@ public class LevelProject4 : MonoBehaviour {
             Data.WhichCameraSysIsActive.Add((string)cameraSys.Key, false);
         }
 
-        // FindObjectOfType returns null when no MazRoomBehavior exists, and reading .gameObject
-        // then throws before the null check below is reached.
-        mazRoom = FindObjectOfType<MazRoomBehavior>().gameObject;
+        // FindObjectOfType returns null when no MazRoomBehavior exists, and mazRoom is then left
+        // null for the check below.
+        MazRoomBehavior mazRoomBehavior = FindObjectOfType<MazRoomBehavior>();
+        mazRoom = mazRoomBehavior != null ? mazRoomBehavior.gameObject : null;
         Data.GameObjectInSmallRoom = new ArrayList();
         Data.GameObjectInSmallRoom.Clear();
         if(mazRoom != null) {
