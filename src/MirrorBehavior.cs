@@ -309,6 +309,7 @@ public class MirrorBehavior : MonoBehaviour {
 		if (PizzaSolved) {
 			leftDoor.GetComponent<Animation> ().Play ("leftDoor_Open");
 			rightDoor.GetComponent<Animation> ().Play ("rightDoor_Open");
+			pizza1.GetComponent<Rigidbody> ().isKinematic = pizza2.GetComponent<Rigidbody> ().isKinematic = pizza3.GetComponent<Rigidbody> ().isKinematic = pizza4.GetComponent<Rigidbody> ().isKinematic = pizza5.GetComponent<Rigidbody> ().isKinematic = pizza6.GetComponent<Rigidbody> ().isKinematic = pizza7.GetComponent<Rigidbody> ().isKinematic = pizza8.GetComponent<Rigidbody> ().isKinematic = pizza9.GetComponent<Rigidbody> ().isKinematic = pizza10.GetComponent<Rigidbody> ().isKinematic = pizza11.GetComponent<Rigidbody> ().isKinematic = pizza12.GetComponent<Rigidbody> ().isKinematic = true;
 			_setPizzaSolved = true;
 		}
 	}
@@ -387,7 +388,10 @@ public class MirrorBehavior : MonoBehaviour {
 				pizza10.GetComponent<RotateLikeLocker>().setValue(pizza10.transform.name, 2);
 				pizza11.GetComponent<RotateLikeLocker>().setValue(pizza11.transform.name, 7);
 				pizza12.GetComponent<RotateLikeLocker>().setValue(pizza12.transform.name, 1);
-				hourPointer.GetComponent<RotateLikeLocker>().setValue(hourPointer.transform.name, 17);
+				if (Data.mirror_PizzaSolved) {
+					foreach (Transform p in new Transform[]{pizza1,pizza2,pizza3,pizza4,pizza5,pizza6,pizza7,pizza8,pizza9,pizza10,pizza11,pizza12}) {p.GetComponent<RotateLikeLocker>().setValue(p.name, 7);}
+				}
+				if (!Data.mirror_HourMinuteSolved) {hourPointer.GetComponent<RotateLikeLocker>().setValue(hourPointer.transform.name, 17);}
 			}else if(CameraSystemReadyCounter > 10){CameraSystemReadyCounter = 2;}
 		}
 	}

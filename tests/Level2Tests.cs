@@ -497,6 +497,7 @@ namespace Tests
 				game.Run("load Level2", "wait 2");
 				Assert.True(Data.mirror_HourMinuteSolved && Data.mirror_KeyATaken);
 				Assert.False(Named("hourPointer").GetComponent<Collider>().enabled);
+				Assert.Equal(50f, Named("hourPointer").localEulerAngles.z, 1);
 				Assert.Equal(180f, Named("minutePointer").localEulerAngles.z, 1);
 				Assert.False(Named("keyA").GetComponent<Renderer>().enabled);
 			}
@@ -709,6 +710,12 @@ namespace Tests
 				Turn(game, "pizza12", 90);
 				game.Run("wait 4", "pinch -200", "wait 2");
 				Assert.True(Data.mirror_PizzaSolved);
+				// Loaded again before the stick is taken, the tiles keep their solution.
+				game.Restart();
+				game.Run("load Level2", "wait 2");
+				Assert.Single(Enumerable.Range(1, 12).Select(i => Named("pizza" + i).GetComponent<RotateLikeLocker>().curValue).Distinct());
+				DoubleTap(game, "Door2_In", 4);
+				DoubleTap(game, "mirror", 5);
 				DoubleTap(game, "CloserPoint6", 2);
 				game.Run("tap mirrorStick", "wait 5");
 				DoubleTap(game, "CloserPoint3", 2);
