@@ -412,6 +412,7 @@ public class MovementScript : MonoBehaviour {
 					/* Fixed Common Null Reference Error - 01 */	curCameraSystem.GetComponent<SmoothOrbitCam>().setActivate(false);
 					/* Fixed Common Null Reference Error - 02 */	curCameraSystem = null;
 					/* Fixed Common Null Reference Error - 03 */	curCameraSystem_Camera = null;
+					attachingSwiperCamToOrbitCam = false;
 					
 					return;
 				}
