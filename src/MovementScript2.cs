@@ -245,6 +245,7 @@ public class MovementScript2 : MonoBehaviour {
 							curCameraSystem.GetComponent<SmoothOrbitCam> ().setActivate (false);
 							curCameraSystem = null;
 							curCameraSystem_Camera = null;
+							attachingSwiperCamToOrbitCam = false;
 						} else if (counterA > 10) {
 							counterA = 2;
 						}
@@ -659,7 +660,7 @@ public class MovementScript2 : MonoBehaviour {
 
 		// The swiper camera's own rotation is zeroed here, and its offset is folded into the
 		// parent below, so the same swipe is never applied twice.
-		swiperCamera.transform.rotation = new Quaternion(0,0,0,0);
+		swiperCamera.transform.localRotation = Quaternion.identity;
 		tempVector3 = new Vector3 (tmp_x, tmp_y, tmp_z);
 
 		Vector3 addUpVecotr3 = cameraParentForSwiper.transform.localRotation.eulerAngles + tempVector3;
