@@ -358,6 +358,7 @@ public class MovementScript3 : MonoBehaviour
 					// handler then finds no system to hand back to.
 					curCameraSystem = null;
 					curCameraSystem_Camera = null;
+					attachingSwiperCamToOrbitCam = false;
 				}
 				else if (counterA > 10)
 				{
