@@ -369,6 +369,7 @@ public class MovementScript5 : MonoBehaviour
                             curCameraSystem.GetComponent<SmoothOrbitCam>().setActivate(false);
                             curCameraSystem = null;
                             curCameraSystem_Camera = null;
+                            attachingSwiperCamToOrbitCam = false;
                             // curCameraSystem is now null, so the rest of the method has to be
                             // skipped. Every check below it dereferences curCameraSystem.
                             return;
