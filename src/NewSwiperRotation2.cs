@@ -13,6 +13,7 @@ public class NewSwiperRotation2 : TouchLogicV2
 	private RaycastHit hit;
 	public float touchDuration;
 	private Touch touch;
+	private Coroutine tapRoutine;
 
 	public float MinRotX;
 	public float MaxRotX;
@@ -399,7 +400,7 @@ public class NewSwiperRotation2 : TouchLogicV2
         if (touchDuration <  0.2f && Input.touchCount == 1 && !attachingSwiperCamToOrbitCam && !movementScript2.curCamPathIsPlaying) // see if the touch was short
         {
 
-            StartCoroutine(singleOrDouble());
+            tapRoutine = StartCoroutine(singleOrDouble());
         }
     }
 
@@ -413,7 +414,7 @@ public class NewSwiperRotation2 : TouchLogicV2
         }
         else if (touch.tapCount == 2)
         {
-            StopCoroutine(singleOrDouble());
+            StopCoroutine(tapRoutine);
 
             ray = cam.ScreenPointToRay(touch.position);
 

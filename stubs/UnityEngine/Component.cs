@@ -49,6 +49,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Player.StartCoroutine(this, routine); }
 		public void StopCoroutine(IEnumerator routine) { Player.StopCoroutine(this, routine); }
+		public void StopCoroutine(Coroutine routine) { Player.StopCoroutine(this, routine.root); }
 	}
 
 	public class YieldInstruction { }
