@@ -17,6 +17,7 @@ public class NewSwiperRotation4 : TouchLogicV2
     private RaycastHit hit;
     public float touchDuration = 0;
     private Touch touch;
+    private Coroutine tapRoutine;
 
    public float MinRotX;
      public float MaxRotX;
@@ -412,7 +413,7 @@ public class NewSwiperRotation4 : TouchLogicV2
         // playing or attaching.
         if (touchDuration < 0.2f && Input.touchCount == 1 && !attachingSwiperCamToOrbitCam && !movementScript4.curCamPathIsPlaying)
         {
-            StartCoroutine(singleOrDouble());
+            tapRoutine = StartCoroutine(singleOrDouble());
 
 
         }
@@ -432,9 +433,8 @@ public class NewSwiperRotation4 : TouchLogicV2
         }
         else if (touch.tapCount == 2)
         {
-            // A new enumerator instance is passed here, so this call does not stop the running
-            // coroutine. The method simply ends after the raycast.
-            StopCoroutine(singleOrDouble());
+            // Stops the coroutine of the double tap's second tap, so the flight starts once.
+            StopCoroutine(tapRoutine);
             ray = cam.ScreenPointToRay(touch.position);
 
             if (Physics.Raycast(ray, out hit))
