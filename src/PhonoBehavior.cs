@@ -170,8 +170,8 @@ public class PhonoBehavior : MonoBehaviour {
 		gate_In.GetComponent<Collider>().enabled = false;
 		gate_Out.GetComponent<Collider>().enabled = false;
 
-		// Order matters only in that later calls can override animations played by earlier ones on
-		// the same Animation component.
+		// Door stages are posed at their clip's end rather than played, so later calls do not cancel
+		// earlier ones on the same Animation component.
 		setBatteryTaken(Data.phono_batteryTaken);
 		setButtonPressed(Data.phono_buttonPressed);
 		setMagicTableStarterTaken(Data.phono_magicTableStarterTaken);
@@ -313,7 +313,7 @@ public class PhonoBehavior : MonoBehaviour {
 			button.GetComponent<Collider>().enabled = false;
 			separateCollider_SideDoor.GetComponent<Collider>().enabled = false;
 
-			anim.Play("sideDoor_Open");
+			sampleClipEnd("sideDoor_Open");
 
 			_setButtonPressed = true;
 		}
@@ -327,7 +327,7 @@ public class PhonoBehavior : MonoBehaviour {
 			magicTable_Starter.GetComponent<MeshRenderer>().enabled = false;
 			closerPoint2.SetActive(false);
 
-			anim.Play("sideDoor_Close");
+			sampleClipEnd("sideDoor_Close");
 
 			_setMagicTableStarterTaken = true;
 		}
@@ -345,7 +345,7 @@ public class PhonoBehavior : MonoBehaviour {
 			roller_3.GetComponent<RotateLikeLocker>().setValue(roller_3.name,5);
 			roller_4.GetComponent<RotateLikeLocker>().setValue(roller_4.name,5);
 			roller_1.GetComponent<Collider>().enabled = roller_2.GetComponent<Collider>().enabled = roller_3.GetComponent<Collider>().enabled = roller_4.GetComponent<Collider>().enabled = false;
-			anim.Play("frontDoor_Open");
+			sampleClipEnd("frontDoor_Open");
 			_setRollersSolved = true;
 		}
 	}
@@ -354,7 +354,7 @@ public class PhonoBehavior : MonoBehaviour {
 	{
 		if(switchOn)
 		{
-			anim.Play("frontDoor_Close");
+			sampleClipEnd("frontDoor_Close");
 			gate_In.GetComponent<Collider>().enabled = true;
 			gate_Out.GetComponent<Collider>().enabled = true;
 			Switch.GetComponent<Collider>().enabled = false;
@@ -399,6 +399,17 @@ public class PhonoBehavior : MonoBehaviour {
 		{
 			_setLevel1Solved = true;
 		}
+	}
+
+	private void sampleClipEnd(string clipName)
+	{
+		AnimationState state = anim[clipName];
+		state.enabled = true;
+		state.weight = 1f;
+		state.normalizedTime = 1f;
+		anim.Sample();
+		state.enabled = false;
+		state.time = 0f;
 	}
 
 	/// <summary>
@@ -523,6 +534,7 @@ public class PhonoBehavior : MonoBehaviour {
 		if(roller_1.GetComponent<RotateLikeLocker>().curValue==9 && roller_2.GetComponent<RotateLikeLocker>().curValue==6 && roller_3.GetComponent<RotateLikeLocker>().curValue==5 && roller_4.GetComponent<RotateLikeLocker>().curValue==5)
 		{
 			Data.phono_rollersSolved = true;
+			rollersSolvedCounter = 0;
 			_audio.volume = 0.5f;
 			_audio.PlayOneShot(Sfx.getSound("buttonPress"));
 			// An empty current file name makes Save use its default file; the same pattern is used
@@ -540,8 +552,7 @@ public class PhonoBehavior : MonoBehaviour {
 
 	void action_RollersSolved()
 	{
-		// Shares rollersSolvedCounter with detection; it is 0 here only because releasing all
-		// rollers reset it, otherwise the action waits until it is.
+		// Shares rollersSolvedCounter with detection, which resets it to 0 when the code matches.
 		if(Data.phono_rollersSolved && rollersSolvedCounter == 0)
 		{
 			rollersSolvedCounter++;
@@ -952,14 +963,15 @@ public class PhonoBehavior : MonoBehaviour {
 	/// </summary>
 	IEnumerator waitSecondToGoBackLastCameraSystem_gate(float second)
 	{
-		if(activate)
+		bool wasActive = activate;
+		yield return new WaitForSeconds(second);
+		if(wasActive)
 		{
-			yield return new WaitForSeconds(second);
 			smoothOrbitCam.setAudioEnable(true);
 			smoothOrbitCam.setActivate(true);
-			ObserveCamera_gate.GetComponent<AudioListener>().enabled = false;
-			ObserveCamera_gate.GetComponent<Camera>().enabled = false;
 		}
+		ObserveCamera_gate.GetComponent<AudioListener>().enabled = false;
+		ObserveCamera_gate.GetComponent<Camera>().enabled = false;
 	}
 	IEnumerator waitSecondForObserveCamera_MagicTable(float second)
 	{

@@ -275,6 +275,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PhonoGateViewEndsWhileAnItemIsLookedAtCloseUp()
+		{
+			using (var game = Start("pocketWatch_rollerSolved shark_phonoHandlerTaken phono_rollersSolved phono_batteryTaken phono_switchOn", "handler", "KeyBody"))
+			{
+				// the handler in, then the key body looked at close up while the gate opens
+				game.Run("tap phono", "tap phono", "wait 4", "tap CloserPoint4", "tap CloserPoint4", "wait 2", "drag frame1A onto handler", "wait 0.5", "tap frame1A", "wait 8");
+				Camera gate = UnityEngine.Object.FindObjectOfType<PhonoBehavior>().ObserveCamera_gate;
+				SmoothOrbitCam phono = ((GameObject)Data.CameraSystems["CameraSystem-phono"]).GetComponent<SmoothOrbitCam>();
+				Assert.False(gate.enabled || phono.isActivate());
+				game.Run("tap backToNormal", "wait 1");
+				Assert.True(phono.isActivate());
+			}
+		}
+
+		[Fact]
 		public void SlotMachineWrongCodeDropsNoCoinAndAReloadGoesOnToTheNextCoin()
 		{
 			using (var game = Start("pocketWatch_rollerSolved phono_rollersSolved phono_batteryTaken phono_switchOn", "battery"))

@@ -28,6 +28,8 @@ namespace UnityEngine
 		internal bool playing;
 		public float speed = 1f;
 		public float time;
+		public bool enabled;
+		public float weight;
 		public WrapMode wrapMode;
 		public string name { get { return clip.name; } }
 		public float length { get { return clip.length; } }
@@ -52,6 +54,9 @@ namespace UnityEngine
 		public AnimationClip GetClip(string name) { return this[name]?.clip; }
 		public bool isPlaying { get { return states.Values.Any(s => s.playing); } }
 		public bool IsPlaying(string name) { return this[name] != null && this[name].playing; }
+
+		/// <summary>Poses the enabled states at their time; the clips are blank, so there is nothing to pose.</summary>
+		public void Sample() { }
 
 		public bool Play() { return clip != null && Play(clip.name); }
 
