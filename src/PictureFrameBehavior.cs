@@ -15,6 +15,7 @@ public class PictureFrameBehavior : MonoBehaviour {
 	private int CameraSystemReadyCounter = 0, BigFrame2FoundCounter1 = 0, BigFrame2FoundCounter2 = 0, 
 	Key3TakenCounter1 = 0, Key3TakenCounter2 = 0;
 	private bool _setBigFrame2Found = false, _setKey3Taken = false;
+	private bool sideDoorOpen = false;
 	
 	[HideInInspector] public AudioSource _audio;
 
@@ -114,6 +115,7 @@ public class PictureFrameBehavior : MonoBehaviour {
 			
 			sideDoor.GetComponent<Animation>().Play("sideDoor_Open");
 			CloserPoint4.GetComponent<Collider>().enabled = true;
+			sideDoorOpen = true;
 			
 			_setBigFrame2Found = true;
 		}
@@ -172,7 +174,7 @@ public class PictureFrameBehavior : MonoBehaviour {
 		}
 		
 		if (CloserPoint4 != null && !Data.pictureFrame_Key3Taken) {
-			key3.GetComponent<Collider>().enabled = !CloserPoint4.GetComponent<Collider>().enabled;
+			key3.GetComponent<Collider>().enabled = sideDoorOpen && !CloserPoint4.GetComponent<Collider>().enabled;
 		}
 	}
 	
@@ -303,6 +305,7 @@ public class PictureFrameBehavior : MonoBehaviour {
 			
 			sideDoor.GetComponent<Animation>().Play("sideDoor_Open");
 			CloserPoint4.GetComponent<Collider>().enabled = true;
+			sideDoorOpen = true;
 		}
 	}
 	
