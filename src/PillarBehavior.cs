@@ -549,11 +549,11 @@ public class PillarBehavior : MonoBehaviour
                 key1.GetComponent<Collider>().enabled = !CloserPoint1.GetComponent<Collider>().enabled;
             }
 
-        // key1_pop's collider follows CloserPoint1 only after both items are taken. Before that it
-        // stays as action and restore code set it.
+        // key1_pop's collider follows CloserPoint1 only after both items are taken and until it is
+        // taken itself. Otherwise it stays as action and restore code set it.
         if (CloserPoint1 != null)
             if (ableToCloseTopCover)
-                if (Data.pillar_Key1Found)
+                if (Data.pillar_Key1Found && !Data.pillar_Key1Taken)
                 {
                     key1_pop.GetComponent<Collider>().enabled = !CloserPoint1.GetComponent<Collider>().enabled;
                 }
@@ -2009,7 +2009,7 @@ public class PillarBehavior : MonoBehaviour
             Key1TakenCounter2++;
             if (Key1TakenCounter2 == 1)
             {
-                key1.GetComponent<Collider>().enabled = key1.GetComponent<Renderer>().enabled = false;
+                key1_pop.GetComponent<Collider>().enabled = key1_pop.GetComponent<Renderer>().enabled = false;
 
                 StartCoroutine(waitSecondForObserveCamera_PiscexBox(3.2f));
             }

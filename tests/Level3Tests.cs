@@ -344,6 +344,8 @@ namespace Tests
 				game.Run("tap key1", "wait 0.5");
 				Assert.True(Data.pillar_Key1Taken);
 				Assert.Equal(new[] { "key2", "coin", "key1" }, Data.toolBarBag.Cast<string>());
+				// Taken, the key is gone from the cover: nothing is left there to tap.
+				Assert.False(game.Session.Tap("key1"));
 				foreach (string flag in new[] { "pillar_Key1Found", "pillar_Key1Solved", "pillar_AlphaSolved", "pillar_Key2Taken", "pillar_BaguaSolved", "pillar_CoinTaken", "pillar_Key1Taken" })
 					Assert.True(Game.Saved(flag));
 			}
