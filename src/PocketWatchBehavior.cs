@@ -280,7 +280,7 @@ public class PocketWatchBehavior : MonoBehaviour
             // it off.
             separateCollider.GetComponent<Collider>().enabled = true;
 
-            closerPoint1.SetActive(false);
+            closerPoint1.SetActive(true);
             anim.Play("upperCover_Close");
 
             _setRollersSolved = true;

@@ -96,6 +96,7 @@ namespace Tests
 
 				Continue(game);
 				Assert.True(Data.pocketWatch_rollerSolved && Data.starBox_gearCenterHasBeenTaken && Data.starBox_doorDSolved);
+				Assert.True(UnityEngine.Object.FindObjectOfType<PocketWatchBehavior>().closerPoint1.activeSelf);
 				Assert.False(UnityEngine.Object.FindObjectOfType<StarBoxBehavior>().CloserPoints_starBox.activeSelf);
 				Assert.True(Part("gear_Center", typeof(CheckWasHit)).GetComponent<MeshRenderer>().enabled);
 				Assert.False(Part("gear_Center", typeof(GrabIt_Rigidbody)).GetComponent<MeshRenderer>().enabled);
