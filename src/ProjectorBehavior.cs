@@ -602,7 +602,7 @@ public class ProjectorBehavior : MonoBehaviour
                 ((Renderer)(component)).enabled = openIt;
                 openIt = openIt;
                 component = outerRoller.gameObject.GetComponent("Collider");
-                ((Collider)(component)).enabled = openIt;
+                ((Collider)(component)).enabled = openIt && !Data.projector_RollersSolved;
 
                 //---middle
                 openIt = openIt;
@@ -610,7 +610,7 @@ public class ProjectorBehavior : MonoBehaviour
                 ((Renderer)(component)).enabled = openIt;
                 openIt = openIt;
                 component = middleRoller.gameObject.GetComponent("Collider");
-                ((Collider)(component)).enabled = openIt;
+                ((Collider)(component)).enabled = openIt && !Data.projector_RollersSolved;
 
 
 
@@ -618,7 +618,7 @@ public class ProjectorBehavior : MonoBehaviour
                 openIt = openIt;
                 component = innerRoller.gameObject.GetComponent("Renderer");
                 ((Renderer)component).enabled = openIt;
-                component.GetComponent<Collider>().enabled = openIt;
+                component.GetComponent<Collider>().enabled = openIt && !Data.projector_RollersSolved;
 
 
                 // The plate and screwdriver close-up colliders are enabled here, but their parts
@@ -1475,15 +1475,11 @@ public class ProjectorBehavior : MonoBehaviour
 
     System.Collections.IEnumerator waitSecondToBoardReady(float second)
     {
-        if (activate)
-        {
-            yield return new WaitForSeconds(second);
+        yield return new WaitForSeconds(second);
 
-            // Rollers and lights depend on boardReady, so they wait until the board animation has
-            // had 1 s to finish.
-            boardReady = true;
-
-        }
+        // Rollers and lights depend on boardReady, so they wait until the board animation has
+        // had 1 s to finish.
+        boardReady = true;
     }
 
 

@@ -392,6 +392,28 @@ namespace Tests
 			Assert.True(Data.projector_ScrewDriverTaken);
 		}
 
+		[Fact]
+		public void ProjectorRulesTopCapLeftForTheCloseUpViewRollersAndReload()
+		{
+			using (Game game = Level4Tests.Level4("projector_FilmFound", "projector_FilmSliderSolved"))
+			{
+				ProjectorCoin(game);
+				Closer(game, "CloserPoint2");
+				// coin2's close-up view takes over from the orbit camera during the top cap's delay.
+				game.Run("drag spinnerTop 0 37", "drag spinnerTop 0 37", "tap frame1A", "wait 3", "tap backToNormal", "wait 1");
+				Assert.True(Data.projector_TopCapSolved);
+				Closer(game, "CloserPoint5");
+				game.Run(ProjectorRollersAlike);
+				game.Run("wait 3");
+				Assert.True(Data.projector_RollersSolved);
+
+				Continue(game);
+				FlyTo(game, "projector");
+				Closer(game, "CloserPoint5");
+				Assert.False(game.Session.Drag("innerRoller", 0, -112));
+			}
+		}
+
 		/// <summary>The projector's screwdriver, given back after each screw, takes out the radio's four.</summary>
 		[Fact]
 		public void RadioMachineScrewsWithTheProjectorsScrewDriver()
