@@ -1145,7 +1145,7 @@ public class RadioMachineBehavior : MonoBehaviour
 				_counter6 = 2;
 			}//if
 		}//if
-		if (spinBlockRoller7.GetComponent <RotateLikeLocker>().curValue == 16 && counter7 == 0) {
+		if (spinBlockRoller7.GetComponent <RotateLikeLocker>().curValue == 16 && counterZ2 > 0 && _counter > 0 && _counter1 > 0 && _counter2 > 0 && _counter3 > 0 && _counter4 > 0 && _counter5 > 0 && _counter6 > 0 && counter7 == 0) {
 			counter7++;
 			if (counter7 == 1) {
 				spinBlockRoller7.GetComponent <Collider>().enabled = false;
@@ -1156,7 +1156,7 @@ public class RadioMachineBehavior : MonoBehaviour
 				counter7 = 2;
 			}//if
 		}//if
-		if (spinBlockRoller7.GetComponent <RotateLikeLocker>().curValue == 16 && !sb7.GetComponent <Animation>().IsPlaying("spinBlock7_Go") && _counter7 == 0) {
+		if (spinBlockRoller7.GetComponent <RotateLikeLocker>().curValue == 16 && counter7 > 0 && !sb7.GetComponent <Animation>().IsPlaying("spinBlock7_Go") && _counter7 == 0) {
 			_counter7++;
 			if (_counter7 == 1) {
 				sb7.GetComponent <Renderer>().enabled = false;

@@ -89,6 +89,9 @@ namespace Tests
 				game.Run("drag spinBlockRoller7 0 -200", "drag spinBlockRoller7 0 -16", "wait 1.2");
 				Assert.False(Data.radioMachine_Spinner9Solved);
 				game.Run("drag spinBlockRoller7 0 5", "wait 1.2");
+				Assert.False(Data.radioMachine_Spinner9Solved);
+				game.Run("drag spinBlockRoller7 0 200", "drag spinBlockRoller7 0 10");
+				game.Run(BlockRun);
 				Assert.True(Data.radioMachine_Spinner9Solved);
 				Assert.False(Data.radioMachine_NumGameSolved);
 				game.Run("wait 2");
