@@ -749,6 +749,7 @@ public class RollingMachineBehavior : MonoBehaviour {
 				// solved state. On the next frame, Update sees the flag and runs
 				// action_FrontPanelSolved.
 				Data.rollingMachine_FrontPanelSolved = true;
+				FrontPanelSolvedCounter2 = 0;
 				_audio.volume = 0.5f;
 				_audio.PlayOneShot(Sfx.getSound("takeMetal2"));
 
