@@ -70,13 +70,15 @@ public class RotateLikeSmooth : MonoBehaviour
 		{
 			transform.localEulerAngles = new Vector3 (transform.localRotation.eulerAngles.x, transform.localRotation.eulerAngles.y, rotZ);
 		}
-		percent = (rotZ - rotZMin ) / rotAvr;
-		// Exact float comparisons, so dragging only stops when the clamp lands exactly on a limit.
-		if (transform.GetComponent<DragRigidbody> () != null && transform.GetComponent<DragRigidbody> ().stopDraggingIfPercentageHundred && percent == 100) {
+		float rotPercent = rotZ;
+		if (rotPercent > rotZMax) rotPercent -= 360;
+		percent = (rotPercent - rotZMin ) / rotAvr;
+		// Approximate float comparisons, so dragging stops when the clamp lands on or near a limit.
+		if (transform.GetComponent<DragRigidbody> () != null && transform.GetComponent<DragRigidbody> ().stopDraggingIfPercentageHundred && (percent >= 100 || Mathf.Approximately(percent, 100))) {
 			transform.GetComponent<DragRigidbody> ().stopDragging();
 		}
 
-        if (transform.GetComponent<DragRigidbody>() != null && transform.GetComponent<DragRigidbody>().stopDraggingIfPercentageZero && percent == 0)
+        if (transform.GetComponent<DragRigidbody>() != null && transform.GetComponent<DragRigidbody>().stopDraggingIfPercentageZero && (percent <= 0 || Mathf.Approximately(percent, 0)))
         {
             transform.GetComponent<DragRigidbody>().stopDragging();
             transform.GetComponent<Rigidbody>().isKinematic = true;
