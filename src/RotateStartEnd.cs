@@ -31,8 +31,8 @@ public class RotateStartEnd : MonoBehaviour
 		tempQuaternion = transform.localRotation;
 		rotX = tempQuaternion.eulerAngles.x;
 		rotY = tempQuaternion.eulerAngles.y;
-		rotZ = tempQuaternion.eulerAngles.z;
-		// Plain clamp with no wrap, so a range crossing 0 or 360 degrees does not work.
+		rotZ = (rotZMin + rotZMax) / 2 + Mathf.DeltaAngle ((rotZMin + rotZMax) / 2, tempQuaternion.eulerAngles.z);
+		// Angle is taken relative to the middle of the range, so a range crossing 0 or 360 degrees works.
 		rotZ = Mathf.Clamp(rotZ, rotZMin, rotZMax);
 		tempQuaternion.eulerAngles = new Vector3 (rotX, rotY, rotZ);
 		transform.localRotation = tempQuaternion;
