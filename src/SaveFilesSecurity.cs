@@ -440,7 +440,9 @@ public class SaveFilesSecurity : MonoBehaviour
             // LoadData overwrites every saved flag in Data, including toolBarBag and curFileName,
             // so state from the previously active slot does not survive a load.
             LoadData(saver);
+            file.Position = 0;
             bin.Serialize(file, saver);
+            file.SetLength(file.Position);
             file.Close();
         }
     }
@@ -460,7 +462,9 @@ public class SaveFilesSecurity : MonoBehaviour
             FileStream file = File.Open(path, FileMode.Open);
             SaveManager saver = (SaveManager) bin.Deserialize(file);
             LoadData(saver);
+            file.Position = 0;
             bin.Serialize(file, saver);
+            file.SetLength(file.Position);
             file.Close();
         }
     }

@@ -77,6 +77,7 @@ namespace Tests
 				Assert.Equal("Level0", game.Scene);
 				Data.ModernKidsRoomAnimationFinished = true;
 				SaveFilesSecurity.Save("ANN");
+				byte[] saved = File.ReadAllBytes(game.ProfileFile("ANN"));
 
 				game.Restart();
 				game.ToProfiles();
@@ -88,6 +89,8 @@ namespace Tests
 				Assert.Equal("menu_Main", game.Scene);
 				Assert.Equal("ANN", Data.curFileName);
 				Assert.True(Data.ModernKidsRoomAnimationFinished);
+				// loading leaves the profile's file as it was saved
+				Assert.Equal(saved, File.ReadAllBytes(game.ProfileFile("ANN")));
 			}
 		}
 
