@@ -120,8 +120,8 @@ public class SlotMachineBehavior : MonoBehaviour {
 				foreach(Transform tmp1 in battery_collider){
 					if(tmp1.name.Equals("battery")){
 						battery = tmp1;
-						// The inserted battery's meshes are hidden until action_BatteryFound shows
-						// them.
+						// The inserted battery's meshes are hidden until action_BatteryFound or
+						// setBatteryFound shows them.
 						foreach(Transform tmp2 in battery){
 							tmp2.GetComponent<MeshRenderer>().enabled = false;
 						}
@@ -355,6 +355,9 @@ public class SlotMachineBehavior : MonoBehaviour {
 	void setBatteryFound(bool batteryFound){
 		//if it had been found, set it to corresponding position
 		if(batteryFound){
+			foreach(Transform tmp in battery){
+				tmp.GetComponent<MeshRenderer>().enabled = true;
+			}
 			// On load with the battery placed, coins not yet won are shown down and a digit is
 			// chosen for the current coin. Won coins are then moved up by the setCoinNDown calls
 			// that follow in Start.

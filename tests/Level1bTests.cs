@@ -309,6 +309,7 @@ namespace Tests
 
 				Continue(game);
 				Assert.True(Data.slotMachine_coin1Down);
+				Assert.True(UnityEngine.Object.FindObjectOfType<SlotMachineBehavior>().transform.Find("battery/battery/cell").GetComponent<MeshRenderer>().enabled);
 				Assert.False(Data.slotMachine_coin2Down);
 				Assert.InRange(ShownDigit(), 4, 6);
 			}
