@@ -896,6 +896,7 @@ public class StonePyramidBehavior : MonoBehaviour {
 			anim_topTriangle.Play("topTriangle_Up");
 			
 			CloserPoint3.SetActive(true);
+			_setEyeBallSolved = true;
 		}
 	}
 	IEnumerator waitSecondToPressSquareRock(float second)
@@ -981,6 +982,12 @@ public class StonePyramidBehavior : MonoBehaviour {
 	}
 	#endregion
 	#endregion
+	
+	void OnDisable()
+	{
+		if(!_setEyeBallSolved)
+			EyeBallSolvedCounter2 = 0;
+	}
 	
 	public void outOfTheRoom()
 	{
