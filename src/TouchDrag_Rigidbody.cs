@@ -151,6 +151,10 @@ public class TouchDrag_Rigidbody : MonoBehaviour
                         dragDepth = CameraPlane.CameraToPointDepth(cam, hit.point);
 
                         // We need to actually hit an object
+                        if (jointTrans != null)
+                        {
+                            Destroy(jointTrans.gameObject);
+                        }
                         jointTrans = AttachJoint(hit.rigidbody, hit.point);
                         // pressing stays true until HandleInputEnd or letGo destroys the joint.
                         pressing = true;
