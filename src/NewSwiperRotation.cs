@@ -16,6 +16,7 @@ public class NewSwiperRotation : TouchLogicV2{
 
 	public float touchDuration;
 	Touch touch;
+	Coroutine tapRoutine;
 
 	//Camera Th even Cam_Pivot rotation limits:
 	public float MinRotX,MaxRotX,MinRotY,MaxRotY;
@@ -400,7 +401,7 @@ public class NewSwiperRotation : TouchLogicV2{
 		// Only a touch shorter than 0.2 s with one finger down can start the tap check.
 		if(touchDuration < 0.2f && Input.touchCount == 1 && !attachingSwiperCamToOrbitCam && !movementScript.curCamPathIsPlaying)
 		{
-			StartCoroutine (singleOrDouble ());
+			tapRoutine = StartCoroutine (singleOrDouble ());
 		}
 	}
 
@@ -414,7 +415,7 @@ public class NewSwiperRotation : TouchLogicV2{
 		} 
 		else if (touch.tapCount == 2) 
 		{
-			StopCoroutine (singleOrDouble ());
+			StopCoroutine (tapRoutine);
 		    
 			ray = cam.ScreenPointToRay(touch.position);
 

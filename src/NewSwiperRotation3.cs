@@ -15,6 +15,7 @@ public class NewSwiperRotation3: TouchLogicV2
 	private RaycastHit hit;
 	public float touchDuration = 0.0f;
     private Touch touch;
+    private Coroutine tapRoutine;
 
     public float MinRotX;
     public float MaxRotX;
@@ -390,7 +391,7 @@ public class NewSwiperRotation3: TouchLogicV2
         // double tap.
         if (touchDuration < 0.2f && Input.touchCount == 1 && attachingSwiperCamToOrbitCam == false && movementScript3.curCamPathIsPlaying == false)
         {
-            StartCoroutine(singleOrDouble());
+            tapRoutine = StartCoroutine(singleOrDouble());
         }
     }
 
@@ -403,7 +404,7 @@ public class NewSwiperRotation3: TouchLogicV2
         }
         else if (touch.tapCount == 2)
         {
-            StopCoroutine(singleOrDouble());
+            StopCoroutine(tapRoutine);
 
             ray = cam.ScreenPointToRay(touch.position);
 

@@ -19,6 +19,7 @@ public class NewSwiperRotation5 : TouchLogicV2
 	RaycastHit hit;
 	public float touchDuration;
 	Touch touch;
+	Coroutine tapRoutine;
 
 	public float MinRotX = 0;
 	public float MaxRotX = 0;
@@ -317,7 +318,7 @@ public class NewSwiperRotation5 : TouchLogicV2
 		// Only a tap shorter than 0.2 s that ends with one finger down is checked for a double
 		// tap.
 		if (touchDuration < 0.2f && Input.touchCount == 1 && attachingSwiperCamToOrbitCam == false && movementScript5.curCamPathIsPlaying == false) {
-			StartCoroutine (singleOrDouble ());
+			tapRoutine = StartCoroutine (singleOrDouble ());
 		}
 	}
 	IEnumerator singleOrDouble()
@@ -329,7 +330,7 @@ public class NewSwiperRotation5 : TouchLogicV2
 		}
 		else if(touch.tapCount == 2)
 		{
-			StopCoroutine(singleOrDouble());
+			StopCoroutine(tapRoutine);
 			// this will called when the button touched 
 			ray = cam.ScreenPointToRay (touch.position);
 			if (Physics.Raycast (ray, out hit)) {
