@@ -278,6 +278,7 @@ public class MovementScript4 : MonoBehaviour {
                         setActivate(false);
                     curCameraSystem = null;
                     curCameraSystem_Camera = null;
+                    attachingSwiperCamToOrbitCam = false;
                     // Return here because curCameraSystem is now null, and the checks below would
                     // dereference it.
                     return;
