@@ -973,7 +973,7 @@ public class MovementScript : MonoBehaviour {
 			z = tempVector3.z - 360;
 		}
 		
-		swiperCamera.transform.rotation = new Quaternion(0f,0f,0f,0f);
+		swiperCamera.transform.localRotation = Quaternion.identity;
 
 		tempVector3 = new Vector3(x, y, z);
 		

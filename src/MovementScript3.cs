@@ -935,9 +935,7 @@ public class MovementScript3 : MonoBehaviour
 
 
 
-		// The all-zero quaternion is not a valid rotation. Unity normalises or rejects it, so the
-		// child's resulting orientation depends on that handling.
-		swiperCamera.transform.rotation = new Quaternion (0f, 0f, 0f, 0f);
+		swiperCamera.transform.localRotation = Quaternion.identity;
 
 		tempVector3 = new Vector3 (xDir, yDir, zDir);
 

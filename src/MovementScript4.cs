@@ -777,7 +777,7 @@ public class MovementScript4 : MonoBehaviour {
             z = tempVector3.z - 360f;
         }
 
-        swiperCamera.transform.rotation = new Quaternion(0, 0, 0, 0);
+        swiperCamera.transform.localRotation = Quaternion.identity;
         tempVector3 = new Vector3(x, y, z);
         Vector3 combinedEuler =
             cameraParentForSwiper.transform.localRotation.eulerAngles + tempVector3;

@@ -999,8 +999,7 @@ public class MovementScript5 : MonoBehaviour
         else if (tempVector3.z > 180)
             RotZ = tempVector3.z - 360;
 
-        // An all-zero quaternion is not a valid rotation.
-        swiperCamera.transform.rotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+        swiperCamera.transform.localRotation = Quaternion.identity;
 
         tempVector3 = new Vector3(RotX, RotY, RotZ);
 
