@@ -225,11 +225,11 @@ public class LevelProject : MonoBehaviour
             Data.WhichCameraSysIsActive.Add((string)camSys.Key, false);
         }
 
-        // Each animal must be present in the scene.
-        crab = FindObjectOfType<CrabBehavior>().gameObject;
-        giraffe = FindObjectOfType<GiraffeBehavior>().gameObject;
-        horse = FindObjectOfType<HorseBehavior>().gameObject;
-        shark = FindObjectOfType<SharkBehavior>().gameObject;
+        // An animal missing from the scene is left null for the checks below.
+        crab = FindObjectOfType<CrabBehavior>()?.gameObject;
+        giraffe = FindObjectOfType<GiraffeBehavior>()?.gameObject;
+        horse = FindObjectOfType<HorseBehavior>()?.gameObject;
+        shark = FindObjectOfType<SharkBehavior>()?.gameObject;
 
         // The list order is giraffe, crab, horse, shark, regardless of lookup order.
         Data.GameObjectInSmallRoom = new ArrayList();

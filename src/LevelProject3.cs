@@ -172,10 +172,9 @@ public class LevelProject3 : MonoBehaviour
 
 
 
-        // FindObjectOfType returns null when no PaperBehavior exists in the scene. Calling
-        // .gameObject on that null throws before the null check below is reached, so the scene
-        // must contain one.
-        paper = GameObject.FindObjectOfType<PaperBehavior>().gameObject;
+        // FindObjectOfType returns null when no PaperBehavior exists in the scene, and paper is
+        // then left null for the check below.
+        paper = GameObject.FindObjectOfType<PaperBehavior>()?.gameObject;
         Data.GameObjectInSmallRoom = new ArrayList();
         Data.GameObjectInSmallRoom.Clear();
         if (paper != null)
