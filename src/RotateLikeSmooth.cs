@@ -73,6 +73,7 @@ public class RotateLikeSmooth : MonoBehaviour
 		float rotPercent = rotZ;
 		if (rotPercent > rotZMax) rotPercent -= 360;
 		percent = (rotPercent - rotZMin ) / rotAvr;
+		if (Mathf.Approximately(percent, 100)) percent = 100;
 		// Approximate float comparisons, so dragging stops when the clamp lands on or near a limit.
 		if (transform.GetComponent<DragRigidbody> () != null && transform.GetComponent<DragRigidbody> ().stopDraggingIfPercentageHundred && (percent >= 100 || Mathf.Approximately(percent, 100))) {
 			transform.GetComponent<DragRigidbody> ().stopDragging();
