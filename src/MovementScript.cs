@@ -409,9 +409,9 @@ public class MovementScript : MonoBehaviour {
 
 					curCameraSystem.GetComponent<SmoothOrbitCam>().setOnlyOnce2Zero();
 					
-					/* Fixed Common Null Reference Error - 01 */	curCameraSystem.GetComponent<SmoothOrbitCam>().setActivate(false);
-					/* Fixed Common Null Reference Error - 02 */	curCameraSystem = null;
-					/* Fixed Common Null Reference Error - 03 */	curCameraSystem_Camera = null;
+					curCameraSystem.GetComponent<SmoothOrbitCam>().setActivate(false);
+					curCameraSystem = null;
+					curCameraSystem_Camera = null;
 					attachingSwiperCamToOrbitCam = false;
 					
 					return;
@@ -483,11 +483,11 @@ public class MovementScript : MonoBehaviour {
                     {
                         if (curCameraSystem != null)
                         {
-							/* Fixed Common Null Reference Error - 01 */	curCameraSystem.GetComponent<SmoothOrbitCam>().setOnlyOnce2Zero();
-							/* Fixed Common Null Reference Error - 02 */	curCameraSystem.GetComponent<SmoothOrbitCam>().setActivate(false);
+							curCameraSystem.GetComponent<SmoothOrbitCam>().setOnlyOnce2Zero();
+							curCameraSystem.GetComponent<SmoothOrbitCam>().setActivate(false);
                         }
-						/* Fixed Common Null Reference Error - 02 */	curCameraSystem = null;
-						/* Fixed Common Null Reference Error - 03 */	curCameraSystem_Camera = null;
+						curCameraSystem = null;
+						curCameraSystem_Camera = null;
                     }
 
 					startCounter1++;
@@ -1140,10 +1140,10 @@ public class MovementScript : MonoBehaviour {
     {
         yield return new WaitForSeconds(second);
 
-		/* Fixed Common Null Reference Error - 01 */curCameraSystem.GetComponent<SmoothOrbitCam>().setOnlyOnce2Zero();
-		/* Fixed Common Null Reference Error - 02 */curCameraSystem.GetComponent<SmoothOrbitCam>().setActivate(false);
-		/* Fixed Common Null Reference Error - 03 */curCameraSystem = null;
-		/* Fixed Common Null Reference Error - 04 */curCameraSystem_Camera = null;
+		curCameraSystem.GetComponent<SmoothOrbitCam>().setOnlyOnce2Zero();
+		curCameraSystem.GetComponent<SmoothOrbitCam>().setActivate(false);
+		curCameraSystem = null;
+		curCameraSystem_Camera = null;
     }
 
 }
