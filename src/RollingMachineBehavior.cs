@@ -234,8 +234,6 @@ public class RollingMachineBehavior : MonoBehaviour {
 		}
 	}
 
-	static Dictionary<string,int> py = new Dictionary<string,int>();
-
 	// Use this for initialization
 	void Start () {
 

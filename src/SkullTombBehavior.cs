@@ -108,7 +108,6 @@ public class SkullTombBehavior : MonoBehaviour
 	private bool firstTime;
 	private int playOnceCounter;
 	private int playOnceCounter2;
-	private static Dictionary<string, int> ox;
 	/// <summary>
 	/// The slot tables are built here by index. chessListPositions[i] is bottom position i and
 	/// abovePosition[i] is target slot i; detact_TombCoreSolvedOrNot compares slots by these same

@@ -33,9 +33,6 @@ public class SunnyKeyBehavior : MonoBehaviour {
 	public int counter1;
 	[HideInInspector] public AudioSource _audio;
 
-	//parameters name
-	private static Dictionary<string,int> pn;
-
 	/// <summary>
 	/// Children are found by exact name; a missing "triangle…" child leaves its field null and the
 	/// first toggle throws.
