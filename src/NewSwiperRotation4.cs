@@ -650,7 +650,7 @@ public class NewSwiperRotation4 : TouchLogicV2
                 // The final path rewrites only its first orientation and the start point
                 // transform. Its other orientations are left as authored, and the path plays with
                 // false unlike the station flights.
-                OrientationPoint defOrientation0 = orientationListFinal[0];
+                CameraPathOrientation defOrientation0 = orientationListFinal[0];
                
                 defOrientation0.rotation.eulerAngles = new Vector3(newCamParentRot.x, newCamParentRot.y, newCamParentRot.z);
 
@@ -675,7 +675,7 @@ public class NewSwiperRotation4 : TouchLogicV2
 
                 CameraPathOrientationList orientationList = at.cameraPath.orientationList;
 
-                OrientationPoint defOrientation0 =  orientationList[0];
+                CameraPathOrientation defOrientation0 =  orientationList[0];
 
 
                 defOrientation0.rotation.eulerAngles = new Vector3(newCamParentRot.x,newCamParentRot.y, newCamParentRot.z);

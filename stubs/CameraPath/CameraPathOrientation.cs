@@ -1,5 +1,10 @@
 // Stand-in for the camera-path package: the orientation at one control point of a path.
-/// <summary>Its public field rotation (path-local) is inherited from OrientationPoint.</summary>
-public class CameraPathOrientation : OrientationPoint
+using UnityEngine;
+
+/// <summary>
+/// Its rotation (path-local) is a field so that callers can write rotation.eulerAngles in place.
+/// </summary>
+public class CameraPathOrientation
 {
+    public Quaternion rotation = Quaternion.identity;
 }
