@@ -132,7 +132,7 @@ namespace Host
 			project.magicTableStarter_Sprite = new Sprite { name = "magicTable_Starter" };
 
 			Level1Machines(rig);
-			Level1Machines2(rig);
+			Level1OtherMachines(rig);
 		}
 
 		/// <summary>A collider tagged "touchable" for the swiper's double tap.</summary>
@@ -360,7 +360,7 @@ namespace Host
 		}
 
 		/// <summary>The other machines of Level1 (star box, cuckoo clock, pocket watch, phono, slot
-		/// machine, ancient phone), on their spots in rig.spots; given by host/Level1b.cs.</summary>
-		static partial void Level1Machines2(Level1Rig rig);
+		/// machine, ancient phone), on their spots in rig.spots; given by host/Level1OtherMachines.cs.</summary>
+		static partial void Level1OtherMachines(Level1Rig rig);
 	}
 }

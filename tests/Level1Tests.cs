@@ -271,7 +271,7 @@ namespace Tests
 			using (var game = Level1(new[] { "cuckooClock_clockFaceFound" }))
 			{
 				// into the giraffe's room as the cuckoo clock's closer point 3 leads there (that
-				// machine comes with host/Level1b.cs): the model shown, the clock's camera handed to the room's
+				// machine comes with host/Level1OtherMachines.cs): the model shown, the clock's camera handed to the room's
 				game.Run("tap cuckooClock", "tap cuckooClock", "wait 4");
 				var giraffe = (GameObject)Data.GameObjectInSmallRoom[0];
 				giraffe.GetComponent<GiraffeBehavior>().activateCount = 0;

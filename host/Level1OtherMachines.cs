@@ -98,7 +98,7 @@ namespace Host
 
 		/// <summary>Each machine's views: machine, name (a "CloserPointN" fills the field closerPointN),
 		/// place (local, the part it looks at), whether it is a closer point to double tap.</summary>
-		static readonly (string machine, string name, Vector3 at, bool closer)[] Level1bViews =
+		static readonly (string machine, string name, Vector3 at, bool closer)[] Level1OtherMachineViews =
 		{
 			("starBox", "CloserPoint1", new Vector3(-4, 1.5f, 0), true), ("starBox", "CloserPoint2", new Vector3(0, 1.5f, 0), true),
 			("starBox", "CloserPoint3", new Vector3(4, 1.5f, 0), true), ("starBox", "CloserPoint4", new Vector3(-4, -1.5f, 0), true),
@@ -120,13 +120,13 @@ namespace Host
 
 		/// <summary>The cameras that show another machine for a while: field, machine, place looked
 		/// at (from 10 in front).</summary>
-		static readonly (string field, string machine, string looksAt)[] Level1bObserveCameras =
+		static readonly (string field, string machine, string looksAt)[] Level1OtherMachineObserveCameras =
 		{
 			("observeCamera_starBox", "pocketWatch", "starBox"), ("observeCamera_magicTable", "phono", "magicTable"),
 			("ObserveCamera_gate", "phono", "phono"), ("observeCamera_phono", "acientPhone", "acientPhone"),
 		};
 
-		static partial void Level1Machines2(Level1Rig rig)
+		static partial void Level1OtherMachines(Level1Rig rig)
 		{
 			var made = new Dictionary<string, GameObject>();
 			foreach (var parts in new[] { StarBoxParts, CuckooClockParts, PocketWatchParts, PhonoParts, SlotMachineParts, AcientPhoneParts })
@@ -153,12 +153,12 @@ namespace Host
 				holders[h.Item1].position = made[h.Item1].transform.position;
 				Set(behaviours[h.Item3], h.Item2, holders[h.Item1].gameObject);
 			}
-			foreach (var v in Level1bViews)
+			foreach (var v in Level1OtherMachineViews)
 			{
 				Transform under = holders.ContainsKey(v.machine) ? holders[v.machine] : made[v.machine].transform;
 				Set(System.Array.Find(behaviours, b => b.name == v.machine), v.name.Replace("CloserPoint", "closerPoint"), Closer(rig.systems[v.machine], v.name, under, v.at, v.closer));
 			}
-			foreach (var c in Level1bObserveCameras)
+			foreach (var c in Level1OtherMachineObserveCameras)
 			{
 				GameObject camera = Go(c.field);
 				camera.transform.position = rig.spots[c.looksAt].transform.position - 10 * Vector3.forward;
