@@ -1,7 +1,7 @@
 // Level1's second half: the pocket watch and star box, the cuckoo clock, the phono, slot machine and
 // ancient phone, solved stage by stage from typed taps and drags, saved, and restored when the
-// profile is chosen again; their rules (a wrong setting does not solve, a stage waits on the one
-// before it) and the slips mended on the way.
+// profile is chosen again; and their rules (a wrong setting does not solve, a stage waits on the
+// one before it).
 using System;
 using System.Linq;
 using UnityEngine;
