@@ -652,10 +652,8 @@ public class DragUI : MonoBehaviour, IPointerDownHandler, IPointerUpHandler {
 					if (Data.book_CubeHorseTaken && !Data.book_GameSolved) {
 						foreach (Transform child in Data.Pillars) {
 							foreach (Transform p in child) {
-								Collider _coll = p.GetComponent<Collider> ();
-								bool _booler = false;
-								p.GetComponent<Renderer> ().enabled = _booler;
-								_coll.enabled = _booler;
+								p.GetComponent<Renderer> ().enabled = false;
+								p.GetComponent<Collider> ().enabled = false;
 							}
 						}
 					}
@@ -684,17 +682,13 @@ public class DragUI : MonoBehaviour, IPointerDownHandler, IPointerUpHandler {
 											if (ReferenceEquals (child.gameObject, targetWasHit.gameObject)) {
 												foreach (Transform p in child) {
 													playOnce = true;
-													Collider _coll = p.GetComponent<Collider> ();
-													bool _booler = true;
-													p.GetComponent<Renderer> ().enabled = _booler;
-													_coll.enabled = _booler;
+													p.GetComponent<Renderer> ().enabled = true;
+													p.GetComponent<Collider> ().enabled = true;
 												}
 											} else {
 												foreach (Transform p in child) {
-													Collider _coll = p.GetComponent<Collider> ();
-													bool _booler = false;
-													p.GetComponent<Renderer> ().enabled = _booler;
-													_coll.enabled = _booler;
+													p.GetComponent<Renderer> ().enabled = false;
+													p.GetComponent<Collider> ().enabled = false;
 												}
 											}
 										}
@@ -716,17 +710,13 @@ public class DragUI : MonoBehaviour, IPointerDownHandler, IPointerUpHandler {
 											if (ReferenceEquals (child.gameObject, targetWasHit.gameObject)) {
 												foreach (Transform p in child) {
 													playOnce = true;
-													Collider _coll = p.GetComponent<Collider> ();
-													bool _booler = true;
-													p.GetComponent<Renderer> ().enabled = _booler;
-													_coll.enabled = _booler;
+													p.GetComponent<Renderer> ().enabled = true;
+													p.GetComponent<Collider> ().enabled = true;
 												}
 											} else {
 												foreach (Transform p in child) {
-													Collider _coll = p.GetComponent<Collider> ();
-													bool _booler = false;
-													p.GetComponent<Renderer> ().enabled = _booler;
-													_coll.enabled = _booler;
+													p.GetComponent<Renderer> ().enabled = false;
+													p.GetComponent<Collider> ().enabled = false;
 												}
 											}
 										}
