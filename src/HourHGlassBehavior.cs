@@ -372,13 +372,12 @@ public class HourHGlassBehavior : MonoBehaviour {
 		
 		if(keyDTaken) {
 			
-			Collider col = keyD.GetComponent<Collider>();
 			// One value keeps keyD hidden and keeps both keyD and bottomCover unclickable once the
 			// key is taken.
 			bool _bool = false;
 			keyD.GetComponent<Renderer>().enabled = _bool;
 			bottomCover.GetComponent<Collider>().enabled = _bool;
-			col.enabled = _bool;
+			keyD.GetComponent<Collider>().enabled = _bool;
 			
 			_setKeyDTaken = true;
 		}
@@ -427,10 +426,9 @@ public class HourHGlassBehavior : MonoBehaviour {
 		//Closer Point 6 -> disc (middle & outer).
 		if(CloserPoint6 != null && !Data.hourGlass_CirclesSolved) {
 			
-			Collider col = discMiddle.GetComponent<Collider>();
 			bool _bool = !CloserPoint6.GetComponent<Collider>().enabled;
 			discOuter.GetComponent<Collider>().enabled = _bool;
-			col.enabled = _bool;
+			discMiddle.GetComponent<Collider>().enabled = _bool;
 		}
 		
 		//Closer Point 6 -> pointer.
@@ -450,10 +448,9 @@ public class HourHGlassBehavior : MonoBehaviour {
 		//Closer Point 7 -> keyD.
 		if(CloserPoint7 != null && !Data.hourGlass_KeyDTaken) {
 			
-			Collider col = keyD.GetComponent<Collider>();
 			bool _bool = !CloserPoint7.GetComponent<Collider>().enabled;
 			bottomCover.GetComponent<Collider>().enabled = _bool;
-			col.enabled = _bool;
+			keyD.GetComponent<Collider>().enabled = _bool;
 		}
 	}
 
@@ -839,11 +836,10 @@ public class HourHGlassBehavior : MonoBehaviour {
 			keyDTakenCounter2 ++;
 			if (keyDTakenCounter2 == 1) {
 				
-				Collider col = keyD.GetComponent<Collider>();
 				bool _bool = false;
 				keyD.GetComponent<Renderer>().enabled = _bool;
 				bottomCover.GetComponent<Collider>().enabled = _bool;
-				col.enabled = _bool;
+				keyD.GetComponent<Collider>().enabled = _bool;
 				
 				StartCoroutine(waitSecondToBackToFirstLayer2(3f));
 				

@@ -497,30 +497,28 @@ public class SlotMachineBehavior : MonoBehaviour {
 		// Once CloserPoint3 is deactivated, after the third coin or once the drawer opens, the
 		// controls stay off.
 		if(closerPoint3.activeInHierarchy){
-			Collider tmp = handle.GetComponent<Collider>();
-			bool tmp1 = !closerPoint3.GetComponent<Collider>().enabled;
-			btn8.GetComponent<Collider>().enabled = tmp1;
-			btn4.GetComponent<Collider>().enabled = tmp1;
-			btn2.GetComponent<Collider>().enabled = tmp1;
-			btn1.GetComponent<Collider>().enabled = tmp1;
-			rollerA_Top2.GetComponent<Collider>().enabled = tmp1;
-			rollerA_Top1.GetComponent<Collider>().enabled = tmp1;
-			rollerA_Top.GetComponent<Collider>().enabled = tmp1;
-			rollerBig.GetComponent<Collider>().enabled = tmp1;
-			tmp.enabled = tmp1;
+			bool controlsEnabled = !closerPoint3.GetComponent<Collider>().enabled;
+			btn8.GetComponent<Collider>().enabled = controlsEnabled;
+			btn4.GetComponent<Collider>().enabled = controlsEnabled;
+			btn2.GetComponent<Collider>().enabled = controlsEnabled;
+			btn1.GetComponent<Collider>().enabled = controlsEnabled;
+			rollerA_Top2.GetComponent<Collider>().enabled = controlsEnabled;
+			rollerA_Top1.GetComponent<Collider>().enabled = controlsEnabled;
+			rollerA_Top.GetComponent<Collider>().enabled = controlsEnabled;
+			rollerBig.GetComponent<Collider>().enabled = controlsEnabled;
+			handle.GetComponent<Collider>().enabled = controlsEnabled;
 		}
 		else{
-			Collider tmp = handle.GetComponent<Collider>();
-			bool tmp1 = false;
-			btn8.GetComponent<Collider>().enabled = tmp1;
-			btn4.GetComponent<Collider>().enabled = tmp1;
-			btn2.GetComponent<Collider>().enabled = tmp1;
-			btn1.GetComponent<Collider>().enabled = tmp1;
-			rollerA_Top2.GetComponent<Collider>().enabled = tmp1;
-			rollerA_Top1.GetComponent<Collider>().enabled = tmp1;
-			rollerA_Top.GetComponent<Collider>().enabled = tmp1;
-			rollerBig.GetComponent<Collider>().enabled = tmp1;
-			tmp.enabled = tmp1;
+			bool controlsEnabled = false;
+			btn8.GetComponent<Collider>().enabled = controlsEnabled;
+			btn4.GetComponent<Collider>().enabled = controlsEnabled;
+			btn2.GetComponent<Collider>().enabled = controlsEnabled;
+			btn1.GetComponent<Collider>().enabled = controlsEnabled;
+			rollerA_Top2.GetComponent<Collider>().enabled = controlsEnabled;
+			rollerA_Top1.GetComponent<Collider>().enabled = controlsEnabled;
+			rollerA_Top.GetComponent<Collider>().enabled = controlsEnabled;
+			rollerBig.GetComponent<Collider>().enabled = controlsEnabled;
+			handle.GetComponent<Collider>().enabled = controlsEnabled;
 		}
 		// The phone handle in the drawer can be grabbed only while focused on closer point 2.
 		if(closerPoint2.activeInHierarchy){

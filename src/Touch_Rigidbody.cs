@@ -130,10 +130,9 @@ public class Touch_Rigidbody : MonoBehaviour
                         // the name goes into the bag.
                         if(Data.book_CubeHorseTaken && !Data.book_GameSolved && hit.transform.name.Equals("cubeHorse"))
                         {
-                            Collider c = hit.transform.GetComponent<Collider>();
 
                             hit.transform.GetComponent<Renderer>().enabled = false;
-                            c.enabled = false;
+                            hit.transform.GetComponent<Collider>().enabled = false;
 
 
                             foreach (Image image4 in frameXAs)
@@ -163,9 +162,8 @@ public class Touch_Rigidbody : MonoBehaviour
                                 Data.toolBarBag.Add("keyA2");
                             }
 
-                            Collider c1 = hit.transform.GetComponent<Collider>();
                             hit.transform.GetComponent<Renderer>().enabled = false;
-                            c1.enabled = false;
+                            hit.transform.GetComponent<Collider>().enabled = false;
 
 
 
