@@ -595,27 +595,22 @@ public class ProjectorBehavior : MonoBehaviour
                 //-----------------------------------------------------
 
                 //---outer
-                component = innerRoller.gameObject.GetComponent<Collider>();
 
                 bool openIt = true;
                 component = outerRoller.gameObject.GetComponent("Renderer");
                 ((Renderer)(component)).enabled = openIt;
-                openIt = openIt;
                 component = outerRoller.gameObject.GetComponent("Collider");
                 ((Collider)(component)).enabled = openIt && !Data.projector_RollersSolved;
 
                 //---middle
-                openIt = openIt;
                 component = middleRoller.gameObject.GetComponent("Renderer");
                 ((Renderer)(component)).enabled = openIt;
-                openIt = openIt;
                 component = middleRoller.gameObject.GetComponent("Collider");
                 ((Collider)(component)).enabled = openIt && !Data.projector_RollersSolved;
 
 
 
                 //--------------------------------------------------------
-                openIt = openIt;
                 component = innerRoller.gameObject.GetComponent("Renderer");
                 ((Renderer)component).enabled = openIt;
                 component.GetComponent<Collider>().enabled = openIt && !Data.projector_RollersSolved;
@@ -626,7 +621,6 @@ public class ProjectorBehavior : MonoBehaviour
                 Collider collider = CloserPoint5.GetComponent<Collider>();
                 openIt = true;
                 CloserPoint7.GetComponent<Collider>().enabled = openIt;
-                openIt = openIt;
                 CloserPoint6.GetComponent<Collider>().enabled = openIt;
                 collider.enabled = openIt;
 
@@ -705,7 +699,6 @@ public class ProjectorBehavior : MonoBehaviour
             Collider collider = innerRoller.GetComponent<Collider>();
             bool closeIt = false;
             outerRoller.GetComponent<Collider>().enabled = closeIt;
-            closeIt = closeIt;
             middleRoller.GetComponent<Collider>().enabled = closeIt;
             collider.enabled = closeIt;
             //-----------------------------------
@@ -841,7 +834,6 @@ public class ProjectorBehavior : MonoBehaviour
             openIt = !CloserPoint5.GetComponent<Collider>().enabled;
             component = outerRoller.GetComponent<Collider>();
             ((Collider)component).enabled = openIt;
-            openIt = openIt;
             component = middleRoller.GetComponent<Collider>();
             ((Collider)component).enabled = openIt;
             collider.enabled = openIt;
@@ -1302,7 +1294,6 @@ public class ProjectorBehavior : MonoBehaviour
                 Collider collider = innerRoller.GetComponent<Collider>();
                 bool closeIt = false;
                 outerRoller.GetComponent<Collider>().enabled = closeIt;
-                closeIt = closeIt;
                 middleRoller.GetComponent<Collider>().enabled = closeIt;
                 collider.enabled = closeIt;
                 //-----------------------------------
