@@ -462,8 +462,7 @@ public class RadioMachineBehavior : MonoBehaviour
 	void setPokerSolved(bool PokerSolved)
 	{
 		if (PokerSolved) {
-			Collider c1 = block1.GetComponent <Collider>();
-			var c = c1.enabled = block2.GetComponent <Collider>().enabled = block3.GetComponent <Collider>().enabled = block4.GetComponent <Collider>().enabled = block5.GetComponent <Collider>().enabled = block6.GetComponent <Collider>().enabled = block7.GetComponent <Collider>().enabled = block8.GetComponent <Collider>().enabled = block9.GetComponent <Collider>().enabled = block10.GetComponent <Collider>().enabled = block11.GetComponent <Collider>().enabled = block12.GetComponent <Collider>().enabled = false;
+			block1.GetComponent <Collider>().enabled = block2.GetComponent <Collider>().enabled = block3.GetComponent <Collider>().enabled = block4.GetComponent <Collider>().enabled = block5.GetComponent <Collider>().enabled = block6.GetComponent <Collider>().enabled = block7.GetComponent <Collider>().enabled = block8.GetComponent <Collider>().enabled = block9.GetComponent <Collider>().enabled = block10.GetComponent <Collider>().enabled = block11.GetComponent <Collider>().enabled = block12.GetComponent <Collider>().enabled = false;
 			CloserPoint3.SetActive(false);
 			pokerCover.GetComponent <Animation>().Play("pokerCover_Close");
 			windMillStickCover.GetComponent <Animation>().Play("windMillStickCover_Open");
@@ -576,22 +575,17 @@ public class RadioMachineBehavior : MonoBehaviour
 		if (CloserPoint1 != null && !Data.radioMachine_RadioStickFound) {
 			radioStick.GetComponent <Collider>().enabled = !CloserPoint1.GetComponent <Collider>().enabled;
 		}//if
-		bool r;
 		if (CloserPoint3 != null && !Data.radioMachine_PokerSolved) {
-			Collider c2 = empty2.GetComponent <Collider>();
-			r = block12.GetComponent <Collider>().enabled = block11.GetComponent <Collider>().enabled = block10.GetComponent <Collider>().enabled = block9.GetComponent <Collider>().enabled = block8.GetComponent <Collider>().enabled = block7.GetComponent <Collider>().enabled = block6.GetComponent <Collider>().enabled = block5.GetComponent <Collider>().enabled = block4.GetComponent <Collider>().enabled = block3.GetComponent <Collider>().enabled = block2.GetComponent <Collider>().enabled = block1.GetComponent <Collider>().enabled = empty4.GetComponent <Collider>().enabled = empty3.GetComponent <Collider>().enabled = c2.enabled = !CloserPoint3.GetComponent <Collider>().enabled;
+			block12.GetComponent <Collider>().enabled = block11.GetComponent <Collider>().enabled = block10.GetComponent <Collider>().enabled = block9.GetComponent <Collider>().enabled = block8.GetComponent <Collider>().enabled = block7.GetComponent <Collider>().enabled = block6.GetComponent <Collider>().enabled = block5.GetComponent <Collider>().enabled = block4.GetComponent <Collider>().enabled = block3.GetComponent <Collider>().enabled = block2.GetComponent <Collider>().enabled = block1.GetComponent <Collider>().enabled = empty4.GetComponent <Collider>().enabled = empty3.GetComponent <Collider>().enabled = empty2.GetComponent <Collider>().enabled = !CloserPoint3.GetComponent <Collider>().enabled;
 		}//if
 		if (CloserPoint4 != null && !Data.radioMachine_ScrewsSolved) {
-			Collider c3 = screwDriver1.GetComponent <Collider>();
-			r = screwDriver4.GetComponent <Collider>().enabled = screwDriver3.GetComponent <Collider>().enabled = screwDriver2.GetComponent <Collider>().enabled = c3.enabled = !CloserPoint4.GetComponent <Collider>().enabled;
+			screwDriver4.GetComponent <Collider>().enabled = screwDriver3.GetComponent <Collider>().enabled = screwDriver2.GetComponent <Collider>().enabled = screwDriver1.GetComponent <Collider>().enabled = !CloserPoint4.GetComponent <Collider>().enabled;
 		}//if
 		if (CloserPoint5 != null && !Data.radioMachine_NumGameSolved) {
-			Collider c4 = roller1.GetComponent <Collider>();
-			r = roller4.GetComponent <Collider>().enabled = roller3.GetComponent <Collider>().enabled = roller2.GetComponent <Collider>().enabled = c4.enabled = !CloserPoint5.GetComponent <Collider>().enabled;
+			roller4.GetComponent <Collider>().enabled = roller3.GetComponent <Collider>().enabled = roller2.GetComponent <Collider>().enabled = roller1.GetComponent <Collider>().enabled = !CloserPoint5.GetComponent <Collider>().enabled;
 		}//if
 		if (CloserPoint7 != null && !Data.radioMachine_Spinner9Solved) {
-			Collider c5 = spinBlockRoller.GetComponent <Collider>();
-			r = spinBlockRoller7.GetComponent <Collider>().enabled = spinBlockRoller6.GetComponent <Collider>().enabled = spinBlockRoller5.GetComponent <Collider>().enabled = spinBlockRoller4.GetComponent <Collider>().enabled = spinBlockRoller3.GetComponent <Collider>().enabled = spinBlockRoller2.GetComponent <Collider>().enabled = spinBlockRoller1.GetComponent <Collider>().enabled = c5.enabled = !CloserPoint7.GetComponent <Collider>().enabled;
+			spinBlockRoller7.GetComponent <Collider>().enabled = spinBlockRoller6.GetComponent <Collider>().enabled = spinBlockRoller5.GetComponent <Collider>().enabled = spinBlockRoller4.GetComponent <Collider>().enabled = spinBlockRoller3.GetComponent <Collider>().enabled = spinBlockRoller2.GetComponent <Collider>().enabled = spinBlockRoller1.GetComponent <Collider>().enabled = spinBlockRoller.GetComponent <Collider>().enabled = !CloserPoint7.GetComponent <Collider>().enabled;
 		}//if
 	}//check_CloserPoint_ColliderEnableOrNot
 
@@ -784,8 +778,7 @@ public class RadioMachineBehavior : MonoBehaviour
 		if (Data.radioMachine_PokerSolved && PokerSolvedCounter2 == 0) {
 			PokerSolvedCounter2++;
 			if (PokerSolvedCounter2 == 1) {
-				Collider c6 = block1.GetComponent <Collider>();
-				var co = c6.enabled = block2.GetComponent <Collider>().enabled = block3.GetComponent <Collider>().enabled = block4.GetComponent <Collider>().enabled = block5.GetComponent <Collider>().enabled = block6.GetComponent <Collider>().enabled = block7.GetComponent <Collider>().enabled = block8.GetComponent <Collider>().enabled = block9.GetComponent <Collider>().enabled = block10.GetComponent <Collider>().enabled = block11.GetComponent <Collider>().enabled = block12.GetComponent <Collider>().enabled = false;
+				block1.GetComponent <Collider>().enabled = block2.GetComponent <Collider>().enabled = block3.GetComponent <Collider>().enabled = block4.GetComponent <Collider>().enabled = block5.GetComponent <Collider>().enabled = block6.GetComponent <Collider>().enabled = block7.GetComponent <Collider>().enabled = block8.GetComponent <Collider>().enabled = block9.GetComponent <Collider>().enabled = block10.GetComponent <Collider>().enabled = block11.GetComponent <Collider>().enabled = block12.GetComponent <Collider>().enabled = false;
 				StartCoroutine(waitSecondToWaitASecond(1F));
 			} else if (PokerSolvedCounter2 > 10) {
 				PokerSolvedCounter2 = 2;
