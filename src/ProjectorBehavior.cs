@@ -142,7 +142,6 @@ public class ProjectorBehavior : MonoBehaviour
 
 
 
-            Component component;
 
 
 
@@ -155,8 +154,7 @@ public class ProjectorBehavior : MonoBehaviour
                 case "spotlight":
 
                     spotlight = t;
-                    component = spotlight.gameObject.GetComponent<Light>();
-                    ((Light)(component)).enabled = false;
+                    spotlight.gameObject.GetComponent<Light>().enabled = false;
 
                     break;
                 #endregion
@@ -165,8 +163,7 @@ public class ProjectorBehavior : MonoBehaviour
                 case "pointlight":
 
                     pointlight = t;
-                    component = pointlight.gameObject.GetComponent<Light>();
-                    ((Light)(component)).enabled = false;
+                    pointlight.gameObject.GetComponent<Light>().enabled = false;
 
                     break;
 
@@ -206,8 +203,7 @@ public class ProjectorBehavior : MonoBehaviour
                         {
 
                             film = h;
-                            component = film.gameObject.GetComponent<Renderer>();
-                            ((Renderer)(component)).enabled = false;
+                            film.gameObject.GetComponent<Renderer>().enabled = false;
 
 
                             // Every child of film is assigned to film2, so with several children
@@ -217,8 +213,7 @@ public class ProjectorBehavior : MonoBehaviour
 
 
                                 film2 = k;
-                                component = film2.gameObject.GetComponent<Renderer>();
-                                ((Renderer)(component)).enabled = false;
+                                film2.gameObject.GetComponent<Renderer>().enabled = false;
 
 
                             }
@@ -269,13 +264,11 @@ public class ProjectorBehavior : MonoBehaviour
 
                                 innerRoller = p;
 
-                                Collider collider = innerRoller.gameObject.GetComponent<Collider>();
                                 bool openIt = false;
 
-                                component = innerRoller.gameObject.GetComponent("Renderer");
-                                ((Renderer)(component)).enabled = openIt;
+                                innerRoller.gameObject.GetComponent<Renderer>().enabled = openIt;
 
-                                collider.enabled = openIt;
+                                innerRoller.gameObject.GetComponent<Collider>().enabled = openIt;
 
                                 break;
                             #endregion
@@ -286,13 +279,11 @@ public class ProjectorBehavior : MonoBehaviour
 
                                 middleRoller = p;
 
-                                Collider collider2 = middleRoller.gameObject.GetComponent<Collider>();
                                 openIt = false;
 
-                                component = middleRoller.gameObject.GetComponent("Renderer");
-                                ((Renderer)(component)).enabled = openIt;
+                                middleRoller.gameObject.GetComponent<Renderer>().enabled = openIt;
 
-                                collider2.enabled = openIt;
+                                middleRoller.gameObject.GetComponent<Collider>().enabled = openIt;
 
                                 break;
                             #endregion
@@ -303,13 +294,11 @@ public class ProjectorBehavior : MonoBehaviour
 
                                 outerRoller = p;
 
-                                Collider collider3 = outerRoller.gameObject.GetComponent<Collider>();
                                 openIt = false;
 
-                                component = outerRoller.gameObject.GetComponent("Renderer");
-                                ((Renderer)(component)).enabled = openIt;
+                                outerRoller.gameObject.GetComponent<Renderer>().enabled = openIt;
 
-                                collider3.enabled = openIt;
+                                outerRoller.gameObject.GetComponent<Collider>().enabled = openIt;
 
                                 break;
                             #endregion
@@ -588,41 +577,33 @@ public class ProjectorBehavior : MonoBehaviour
                     _audio.PlayOneShot(Sfx.getSound("fluorescentLight"));
                 }
 
-                Component component = spotlight.gameObject.GetComponent<Light>();
-                ((Light)(component)).enabled = true;
-                component = pointlight.gameObject.GetComponent<Light>();
-                ((Light)(component)).enabled = true;
+                spotlight.gameObject.GetComponent<Light>().enabled = true;
+                pointlight.gameObject.GetComponent<Light>().enabled = true;
                 //-----------------------------------------------------
 
                 //---outer
 
                 bool openIt = true;
-                component = outerRoller.gameObject.GetComponent("Renderer");
-                ((Renderer)(component)).enabled = openIt;
-                component = outerRoller.gameObject.GetComponent("Collider");
-                ((Collider)(component)).enabled = openIt && !Data.projector_RollersSolved;
+                outerRoller.gameObject.GetComponent<Renderer>().enabled = openIt;
+                outerRoller.gameObject.GetComponent<Collider>().enabled = openIt && !Data.projector_RollersSolved;
 
                 //---middle
-                component = middleRoller.gameObject.GetComponent("Renderer");
-                ((Renderer)(component)).enabled = openIt;
-                component = middleRoller.gameObject.GetComponent("Collider");
-                ((Collider)(component)).enabled = openIt && !Data.projector_RollersSolved;
+                middleRoller.gameObject.GetComponent<Renderer>().enabled = openIt;
+                middleRoller.gameObject.GetComponent<Collider>().enabled = openIt && !Data.projector_RollersSolved;
 
 
 
                 //--------------------------------------------------------
-                component = innerRoller.gameObject.GetComponent("Renderer");
-                ((Renderer)component).enabled = openIt;
-                component.GetComponent<Collider>().enabled = openIt && !Data.projector_RollersSolved;
+                innerRoller.gameObject.GetComponent<Renderer>().enabled = openIt;
+                innerRoller.gameObject.GetComponent<Collider>().enabled = openIt && !Data.projector_RollersSolved;
 
 
                 // The plate and screwdriver close-up colliders are enabled here, but their parts
                 // are guarded by Data flags in check_CloserPoint_ColliderEnableOrNot.
-                Collider collider = CloserPoint5.GetComponent<Collider>();
                 openIt = true;
                 CloserPoint7.GetComponent<Collider>().enabled = openIt;
                 CloserPoint6.GetComponent<Collider>().enabled = openIt;
-                collider.enabled = openIt;
+                CloserPoint5.GetComponent<Collider>().enabled = openIt;
 
             }//projectCounter close
             else if (projectCounter > 10)
@@ -696,11 +677,10 @@ public class ProjectorBehavior : MonoBehaviour
             outerRoller.GetComponent<RotateLikeLocker>().setValue("outerRoller", 1);
 
 
-            Collider collider = innerRoller.GetComponent<Collider>();
             bool closeIt = false;
             outerRoller.GetComponent<Collider>().enabled = closeIt;
             middleRoller.GetComponent<Collider>().enabled = closeIt;
-            collider.enabled = closeIt;
+            innerRoller.GetComponent<Collider>().enabled = closeIt;
             //-----------------------------------
 
             gameCover.GetComponent<Animation>().Play("gameCover_Open");
@@ -790,32 +770,28 @@ public class ProjectorBehavior : MonoBehaviour
     void check_CloserPoint_ColliderEnableOrNot()
     {
 
-        Component component;
         Collider collider;
         bool openIt;
 
         if (CloserPoint1 != null && !Data.projector_CoinFound)
         {
 
-            component = coin2.GetComponent<Collider>();
             openIt = !CloserPoint1.GetComponent<Collider>().enabled;
-            ((Collider)component).enabled = coinHolderCover.GetComponent<Collider>().enabled = openIt;
+            coin2.GetComponent<Collider>().enabled = coinHolderCover.GetComponent<Collider>().enabled = openIt;
         }
 
         if (CloserPoint2 != null && !Data.projector_TopCapSolved)
         {
 
-            component = spinnerTop.GetComponent<Collider>();
             openIt = !CloserPoint2.GetComponent<Collider>().enabled;
-            ((Collider)component).enabled = openIt;
+            spinnerTop.GetComponent<Collider>().enabled = openIt;
         }
 
         if (CloserPoint3 != null && !closerPoint4ShowUp && !Data.projector_FilmSliderSolved)
         {
 
-            component = filmHolderSlider.GetComponent<Collider>();
             openIt = !CloserPoint3.GetComponent<Collider>().enabled;
-            ((Collider)component).enabled = openIt;
+            filmHolderSlider.GetComponent<Collider>().enabled = openIt;
         }
 
         if (CloserPoint4 != null && closerPoint4ShowUp && !Data.projector_FilmFound)
@@ -830,39 +806,32 @@ public class ProjectorBehavior : MonoBehaviour
         {
 
 
-            collider = innerRoller.GetComponent<Collider>();
             openIt = !CloserPoint5.GetComponent<Collider>().enabled;
-            component = outerRoller.GetComponent<Collider>();
-            ((Collider)component).enabled = openIt;
-            component = middleRoller.GetComponent<Collider>();
-            ((Collider)component).enabled = openIt;
-            collider.enabled = openIt;
+            outerRoller.GetComponent<Collider>().enabled = openIt;
+            middleRoller.GetComponent<Collider>().enabled = openIt;
+            innerRoller.GetComponent<Collider>().enabled = openIt;
 
         }
 
         if (CloserPoint6 != null && !Data.projector_MetalSliderSolved && Data.projector_RollersSolved)
         {
 
-            component = plate.GetComponent<Collider>();
             openIt = !CloserPoint6.GetComponent<Collider>().enabled;
-            ((Collider)component).enabled = openIt;
+            plate.GetComponent<Collider>().enabled = openIt;
             // The plate's Rigidbody stays kinematic unless the camera is at its close-up point, so
             // it cannot drift when nobody is looking at it.
-            component = plate.GetComponent<Rigidbody>();
             openIt = CloserPoint6.GetComponent<Collider>().enabled;
-            ((Rigidbody)component).isKinematic = openIt;
+            plate.GetComponent<Rigidbody>().isKinematic = openIt;
 
         }
 
         if (CloserPoint7 != null && !Data.projector_ScrewDriverTaken && Data.projector_MetalSliderSolved)
         {
 
-            component = screwDriver.GetComponent<Collider>();
             openIt = !CloserPoint7.GetComponent<Collider>().enabled;
-            ((Collider)component).enabled = openIt;
-            component = screwDriver.GetComponent<Rigidbody>();
+            screwDriver.GetComponent<Collider>().enabled = openIt;
             openIt = CloserPoint7.GetComponent<Collider>().enabled;
-            ((Rigidbody)component).isKinematic = openIt;
+            screwDriver.GetComponent<Rigidbody>().isKinematic = openIt;
 
         }
     }
@@ -1291,11 +1260,10 @@ public class ProjectorBehavior : MonoBehaviour
             RollersSolvedCounter2++;
             if (RollersSolvedCounter2 == 1)
             {
-                Collider collider = innerRoller.GetComponent<Collider>();
                 bool closeIt = false;
                 outerRoller.GetComponent<Collider>().enabled = closeIt;
                 middleRoller.GetComponent<Collider>().enabled = closeIt;
-                collider.enabled = closeIt;
+                innerRoller.GetComponent<Collider>().enabled = closeIt;
                 //-----------------------------------
 
 
