@@ -551,7 +551,7 @@ public class MagicTableBehavior : MonoBehaviour {
 			foreach (Transform child in starter){
 				child.GetComponent<MeshRenderer>().enabled = true;
 			}
-			anim.Play("door1A_Open");
+			sampleClipEnd("door1A_Open");
 			_setStarterFound = true;
 		}
 	}
@@ -612,7 +612,7 @@ public class MagicTableBehavior : MonoBehaviour {
 	}
 	private void setKnobSolved(bool knobSolved){
 		if (knobSolved){
-			anim.Play("door2A_Open");
+			sampleClipEnd("door2A_Open");
 			sliderA.transform.localPosition = new Vector3 (0.8126588f, 0.3823f, 0.4213847f);
 			sliderB.transform.localPosition = new Vector3 (0.8126588f, 0.3823f, 0.609749f);
 			closerPoint6.SetActive(false);
@@ -621,7 +621,7 @@ public class MagicTableBehavior : MonoBehaviour {
 	}
 	private void setDoorA_R_Solved(bool doorA_R_Solved){
 		if (doorA_R_Solved){
-			anim.Play("door1A_Close");
+			sampleClipEnd("door1A_Close");
 			anim_doorA_L.Play("doorA_L_Open");
 			bloomBlue_A.gameObject.SetActive(true);
 			_setDoorA_R_Solved = true;
@@ -637,7 +637,7 @@ public class MagicTableBehavior : MonoBehaviour {
 	}
 	private void setDoorB_R_Solved(bool doorB_R_Solved){
 		if (doorB_R_Solved){
-			anim.Play("door2A_Close");
+			sampleClipEnd("door2A_Close");
 			anim_doorB_L.Play("doorB_L_Open");
 			bloomBlue_B.gameObject.SetActive(true);
 			_setDoorB_R_Solved = true;
@@ -688,6 +688,18 @@ public class MagicTableBehavior : MonoBehaviour {
 			poker1.localPosition = trianglePosition [5];
 			_setTableSolved = true;
 		}
+	}
+
+	// Doors 1A and 2A are posed at their clip's end rather than played on load, so a later door's
+	// clip on the same Animation does not stop them before they pose.
+	private void sampleClipEnd(string clipName){
+		AnimationState state = anim[clipName];
+		state.enabled = true;
+		state.weight = 1f;
+		state.normalizedTime = 1f;
+		anim.Sample();
+		state.enabled = false;
+		state.time = 0f;
 	}
 
 	private void checkIf_MagicTable_IsReady(){
