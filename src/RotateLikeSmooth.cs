@@ -74,8 +74,8 @@ public class RotateLikeSmooth : MonoBehaviour
 		if (rotPercent > rotZMax) rotPercent -= 360;
 		percent = (rotPercent - rotZMin ) / rotAvr;
 		if (Mathf.Approximately(percent, 100)) percent = 100;
-		// Approximate float comparisons, so dragging stops when the clamp lands on or near a limit.
-		if (transform.GetComponent<DragRigidbody> () != null && transform.GetComponent<DragRigidbody> ().stopDraggingIfPercentageHundred && (percent >= 100 || Mathf.Approximately(percent, 100))) {
+		// A percent next to a limit counts as on it, so dragging stops when the clamp lands on or near it.
+		if (transform.GetComponent<DragRigidbody> () != null && transform.GetComponent<DragRigidbody> ().stopDraggingIfPercentageHundred && percent >= 100) {
 			transform.GetComponent<DragRigidbody> ().stopDragging();
 		}
 
