@@ -1049,7 +1049,7 @@ public class PiscesBoxBehavior : MonoBehaviour{
     
     // Positions are compared after rounding to three decimals. For example, -0.1057 formats as
     // "-0.106" and passes, while -0.1054 gives "-0.105" and does not.
-    if( slider2_Left.localPosition.x.ToString("0.000").Equals("-0.106") && slider2_Right.localPosition.x.ToString("0.000").Equals("-0.106") && HandlersSolvedCounter1 == 0){
+    if( slider2_Left.localPosition.x.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture).Equals("-0.106") && slider2_Right.localPosition.x.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture).Equals("-0.106") && HandlersSolvedCounter1 == 0){
       HandlersSolvedCounter1++;
       if(HandlersSolvedCounter1 == 1){
         Data.piscesBox_HandlersSolved = true;

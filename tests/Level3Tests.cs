@@ -368,6 +368,10 @@ namespace Tests
 				game.Run("drag keySpinner -150 0", "wait 0.5", "drag keySpinner -150 0", "wait 0.5", "drag keySpinner -150 0", "wait 2");
 				Assert.True(Data.piscesBox_Key1Solved);
 				Zoom(game, "CloserPoint6");
+				// On a system whose numbers take a decimal comma the handles are solved all the same.
+				var comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+				comma.NumberFormat.NumberDecimalSeparator = ",";
+				System.Globalization.CultureInfo.CurrentCulture = comma;
 				game.Run("drag slider2_Left -100 0", "drag slider2_Right -100 0", "wait 1");
 				Assert.True(Data.piscesBox_HandlersSolved);
 				game.Run("wait 1", "tap scroll2", "wait 0.5");
